@@ -1,0 +1,11 @@
+namespace MyCollection
+{
+	public class OL_MainForm
+	{
+
+	}
+	public class ObjectLabeling
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace MyCollection
+{
+    [Serializable]
+    public struct PDescriptionParameter
+    {
+        public string Parameter { get; set; }
+        public string Value { get; set; }
+    }
+}

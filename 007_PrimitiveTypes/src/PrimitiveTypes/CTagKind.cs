@@ -1,0 +1,10 @@
+namespace NArchiveCoding
+{
+    public enum CTagKind
+    {
+        Findspot,
+        Mint,
+        HistoricLocation,
+        Others
+    }
+}

@@ -1,0 +1,10 @@
+namespace NArchiveCoding
+{
+    public enum SovereignityKind
+    {
+        Secular,
+        Clerical,
+        Municipal,
+        NoInformation
+    }
+}

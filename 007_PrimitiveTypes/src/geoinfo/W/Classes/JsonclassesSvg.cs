@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+namespace NArchiveCoding
+{
+    public struct Coordinates
+    {
+        public double Long { get; set; }
+
+        public double Lat { get; set; }
+    }
+
+    public struct CTags
+    {
+        public Coordinates Coordinates { get; set; }
+        public string Name { get; set; }
+        public CTagKind Kind { get; set; }
+        public int Number { get; set; }
+    }
+    public struct GeoPolygram
+    {
+        public List<Coordinates> Edges { get; set; }
+        public string Name { get; set; }
+        public System.Drawing.Color BackColor { get; set; }
+    }
+}

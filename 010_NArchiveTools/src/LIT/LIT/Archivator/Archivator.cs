@@ -1,0 +1,1057 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using System.IO;
+using System.Drawing;
+using NArchive;
+using System.Threading;
+using System.Diagnostics;
+
+namespace NArchiveTools
+{
+    public partial class Archivator : Form
+    {
+        public void UpdateLinks()
+        {
+            linksToolStripMenuItem.DropDownItems.Clear();
+
+            string p = Main.temporary + "#archivator/linklist";
+            if (!NArchive.IOEnvironment.FileX.Exists(p))
+                return;
+
+            foreach (Data.Links.NamedLink di in Data.Links.GetAll())
+            {
+                ToolStripMenuItem rename = new ToolStripMenuItem();
+                rename.Name = "umbenennenToolStripMenuItem";
+                rename.Size = new System.Drawing.Size(152, 22);
+                rename.Text = "Umbenennen";
+                rename.Click += (sender2, e2) =>
+                {
+                    if (Data.Links.Rename(di.Name) != di.Name)
+                        UpdateLinks();
+                };
+
+                ToolStripMenuItem load = new ToolStripMenuItem();
+                load.Name = "ladenToolStripMenuItem";
+                load.Size = new System.Drawing.Size(152, 22);
+                load.Text = "Laden";
+                load.Click += (sender2, e2) =>
+                {
+                    Data.Links.NamedLink nl = Data.Links.Get(di.Name);
+
+                    if (nl.Url != null)
+                    {
+                        textBox1.Text = nl.Url;
+                        webBrowser1.Navigate(nl.Url);
+                    }
+                };
+
+               
+
+                ToolStripMenuItem del = new ToolStripMenuItem();
+                del.Name = "löschenToolStripMenuItem";
+                del.Size = new System.Drawing.Size(152, 22);
+                del.Text = "Löschen";
+                del.Click += (sender2, e2) =>
+                {
+                    if (Data.Links.Delete(di.Name))
+                        linksToolStripMenuItem.DropDownItems.RemoveByKey(di.Name);
+                };
+
+                ToolStripMenuItem item = new ToolStripMenuItem();
+                item.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+                    rename,
+                    load,
+                    del      
+                });
+                item.Name = di.Name;
+                item.Size = new System.Drawing.Size(152, 22);
+                item.Text = "'"+ di.Name + "'";
+
+                linksToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { item });
+            }
+        }
+
+        public void UpdateSingleLists()
+        {
+            einzellisten.DropDownItems.Clear();
+            DirectoryInfo di = new DirectoryInfo(Main.temporary + "#archivator/lists");
+            
+                foreach (DirectoryInfo lol in di.EnumerateDirectories())
+                {
+                    {
+                        ToolStripMenuItem rename = new ToolStripMenuItem();
+                        rename.Name = "umbenennenToolStripMenuItem";
+                        rename.Size = new System.Drawing.Size(152, 22);
+                        rename.Text = "Umbenennen";
+                        rename.Click += (sender2, e2) =>
+                        {
+                            if (Data.Lists.RenameList(lol.Name) != lol.Name)
+                            {
+                                UpdateSingleLists();
+                            }
+                        };
+
+                        ToolStripMenuItem load = new ToolStripMenuItem();
+                        load.Name = "ladenToolStripMenuItem";
+                        load.Size = new System.Drawing.Size(152, 22);
+                        load.Text = "Laden";
+                        load.Click += (sender2, e2) =>
+                        {
+                            Data.Lists.LoadList(lol.Name, dataGridView1, label4);
+                        };
+
+                        ToolStripMenuItem del = new ToolStripMenuItem();
+                        del.Name = "löschenToolStripMenuItem";
+                        del.Size = new System.Drawing.Size(152, 22);
+                        del.Text = "Löschen";
+                        del.Click += (sender2, e2) =>
+                        {
+                            if (Data.Lists.DeleteList(lol.Name))
+                                einzellisten.DropDownItems.RemoveByKey(lol.Name);
+                        };
+
+                        List<ToolStripItem> thisSectionsProj = new List<ToolStripItem>();
+
+                        foreach (string section in Main.GetSections())
+                        {
+                            ToolStripMenuItem stri = new ToolStripMenuItem();
+                            stri.Name = section;
+                            stri.Size = new System.Drawing.Size(152, 22);
+                            stri.Text = section;
+                            stri.Click += (object sender, EventArgs e) =>
+                            {
+                                Data.QuickInfo.GetList(section, Data.Lists.GetPathFromName(lol.Name));
+                            };
+
+                            thisSectionsProj.Add(stri);
+                        }
+
+                        ToolStripMenuItem inThisProj = new ToolStripMenuItem();
+                        inThisProj.DropDownItems.AddRange(thisSectionsProj.ToArray());
+                        inThisProj.Name = "zuProjektStripMenuItem";
+                        inThisProj.Size = new System.Drawing.Size(152, 22);
+                        inThisProj.Text = "Mit Sektion abgleichen";
+
+                        ToolStripMenuItem item = new ToolStripMenuItem();
+                        item.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+                                rename, load,
+                                del,inThisProj
+                            });
+                        item.Name = lol.Name;
+                        item.Size = new System.Drawing.Size(152, 22);
+                        item.Text = "'" + lol.Name + "'";
+
+                        
+
+                        einzellisten.DropDownItems.AddRange(new ToolStripItem[] { item });
+                    }
+                
+            };
+        }
+
+        private void button2_Click_2(object sender, EventArgs e)
+        {
+            webBrowser1.GoForward();
+        }
+
+        private void textBox1_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (e.KeyChar == 13)
+            {
+                webBrowser1.Navigate(textBox1.Text);
+                Synth.SynthInfo info = currentEntry.Info;
+                info.SourceURL = null;
+                currentEntry.Info = info;
+
+                e.Handled = true;
+            }
+        }
+
+        private void button4_Click(object sender, EventArgs e)
+        {
+            
+            SaveListForm slf = new SaveListForm();
+
+            if (slf.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                return;
+
+            string listname = slf.ListName;
+
+            if (sy.ListingIsAlive)
+            {
+                System.Windows.Forms.MessageBox.Show("Der vorausgehende Vorgang muss erst abgeschlossen werden!");
+                return;
+            }
+
+            string Section = label4.Text;
+
+            if (slf.SaveInCategorie)
+            {
+                Data.CategorizedLists.SaveList(listname, slf.ListCategorie, dataGridView1, Section, TopMost);
+                UpdateCatLists();
+            }
+            else
+            {
+                Data.Lists.SaveList(listname, dataGridView1, Section, TopMost);
+                UpdateSingleLists();
+            }
+        }
+
+        private void button6_Click(object sender, EventArgs e)
+        {
+            Synth.Entry entr = sy.GetEntry(textBox1.Text);
+
+            if (entr.PicturePath == null)
+                return;
+
+            SetEntrys(entr);
+        }
+
+
+
+        private void button7_Click(object sender, EventArgs e)
+        {
+            RegisterSingle();
+        }
+
+        private void button11_Click(object sender, EventArgs e)
+        {
+            if (sy.ListingIsAlive)
+            {
+                if (System.Windows.Forms.MessageBox.Show("Wollen Sie den laufenden Vorgang wirklich abbrechen?", "Abbruch?", System.Windows.Forms.MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
+                {
+                    if (sy.AbortListing())
+                    {
+                        label5.Text = "Vorgang abgebrochen";
+                    }
+                }
+            }
+        }
+
+        private void button5_Click_1(object sender, EventArgs e)
+        {
+            StringInputForm S = new StringInputForm();
+
+            if (S.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                return;
+
+            string name = S.StringText;
+
+            if (name == null)
+                return;
+
+            SetControlToCurrent();
+
+            Data.SingleObject.Save(name, currentEntry);
+
+            UpdateObjects();
+
+            DisposeCurrentInfo();
+        }
+
+        private void archivSectionsBox1_Load(object sender, EventArgs e)
+        {
+
+        }
+
+        void searchList()
+        {
+            if (sy.ListingIsAlive)
+            {
+                System.Windows.Forms.MessageBox.Show("Der aktuelle Suchvorgang muss erst beendet werden!");
+                return;
+            }
+            else
+            {
+                if (radioButton2.Checked)
+                    sy.StartListingEntriesByRoutine(comboBox1.Text,txt_suchbegriff.Text, (int)numericUpDown1.Value, (int)numericUpDown2.Value);
+                else
+                {
+                    sy.StartListingEntriesByURL(textBox2.Text, txt_suchbegriff.Text, (int)numericUpDown1.Value, (int)numericUpDown2.Value);
+                }
+            }
+        }
+
+        private void button1_Click(object sender, EventArgs e)
+        {
+            searchList();
+        }
+
+        private void button8_Click_1(object sender, EventArgs e)
+        {
+            if (sy.ListingIsAlive)
+            {
+                System.Windows.Forms.MessageBox.Show("Der vorausgehende Vorgang muss erst abgeschlossen werden!");
+                return;
+            }
+
+            List<string> offerNr = new List<string>();
+
+            foreach (DataGridViewRow dgvr in dataGridView1.Rows)
+            {
+                offerNr.Add((string)dgvr.Cells[(int)Synth.ListCollumns.ShortDescription].Value);
+            }
+
+            ListArcHelper arch = new ListArcHelper(offerNr);
+            
+            if (arch.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                if (!arch.OnlyOneReference)
+                {
+
+                    for (int i = 0; i < dataGridView1.Rows.Count; i++)
+                    {
+                        string res = arch.Data[i][(int)ListRefHelper.References.RefernzNr];
+
+                        if (res.Trim() == "")
+                        {
+                            res = arch.DefaultValue;
+                        }
+                        else
+                        {
+                            if (arch.Predicate != null)
+                                res = arch.Predicate.Find(x => x[(int)ListRefHelper.References.UniqueRef]
+                                    == arch.Data[i][(int)ListRefHelper.References.UniqueRef])[(int)ListRefHelper.References.PrefixRef] + res;
+                        }
+                        dataGridView1.Rows[i].Cells[(int)Archivator.Synth.ListCollumns.Reference].Value = res;
+                    }
+                }
+                else
+                {
+                    for (int i = 0; i < dataGridView1.Rows.Count; i++)
+                    {
+                        dataGridView1.Rows[i].Cells[(int)Archivator.Synth.ListCollumns.Reference].Value = arch.SingleReference;
+                    }
+                }   
+            }
+        }
+
+        private void button10_Click(object sender, EventArgs e)
+        {
+            if (sy.PauseOrRestartListing())
+            {
+                button10.Text = "||";
+                label5.Text = "Vorgang läuft";
+            }
+            else
+            {
+                button10.Text = "▷";
+                label5.Text = "Vorgang pausiert";
+            }
+        }
+
+        private void btn_start_archiv_Click(object sender, EventArgs e)
+        {
+            string section = archivSectionsBox2.Section;
+
+            if (sy.ListingIsAlive)
+            {
+                System.Windows.Forms.MessageBox.Show("Der vorausgehende Vorgang muss erst abgeschlossen werden!");
+                return;
+            }
+
+            
+            ListArchivator box = new ListArchivator();
+
+            box.Section = archivSectionsBox2.Section;
+
+            box.CreateNewTypes = false;
+            box.SetEmptyTodefault = false;
+            box.DuplicateSourcesAllowed = false;
+            box.DuplicateSourcesWarning = true;
+            
+            if (box.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                archivate(box.Section, box.CreateNewTypes, box.NewCategorie, box.DefaultRefValue, 
+                    box.DuplicateSourcesAllowed, box.DuplicateSourcesWarning, box.MarkArchivated, 
+                    box.RemoveArchivated, box.DeleteWithoutReference, box.SetEmptyTodefault);
+            }
+            
+        }
+
+
+        public void LoadArchivationView()
+        {
+            dataGridView2.Rows.Clear();
+            
+            foreach (var lol in new DirectoryInfo(Main.temporary + "#archivator/arcinfo/").EnumerateDirectories())
+            {
+                string arcinfoDir = lol.FullName +"/";
+
+                string[] arc = IOEnvironment.FileX.ReadAllLines(arcinfoDir+"arc", Encoding.Default);
+
+                string section = arc[0];
+                string cat = arc[1];
+
+                string[] set = IOEnvironment.FileX.ReadAllLines(arcinfoDir+"set", Encoding.Default);
+
+                string createNew = set[0];
+                string defRef = set[1];
+                string dupsAllowed = set[2];
+                string dupsWarn = set[3];
+                string mark = set[4];
+                string dele = set[5];
+                string woref = set[6];
+
+                string comment = IOEnvironment.FileX.ReadAllText(arcinfoDir + "comment", Encoding.Default);
+                string info = IOEnvironment.FileX.ReadAllText(arcinfoDir + "info", Encoding.Default);
+
+                bool singleObj = IOEnvironment.FileX.Exists(arcinfoDir + "sO");
+
+                string[] sources = IOEnvironment.FileX.ReadAllLines(arcinfoDir + "sources", Encoding.Default);
+                string[] nSources = IOEnvironment.FileX.ReadAllLines(arcinfoDir + "nsources", Encoding.Default);
+
+                string time = "";
+
+                try
+                {
+                    time = DateTime.FromFileTimeUtc(long.Parse(lol.Name)).ToString("dd.MM.yyyy HH:mm:ss");
+                }
+                catch
+                {
+                }
+
+            
+                dataGridView2.Rows.Add(new object[]{
+                time,
+                    section,
+                    cat,
+                    (!singleObj).ToString(),
+                    createNew,
+                    defRef,
+                    dupsAllowed,
+                    dupsWarn,
+                    info,
+                    mark,
+                    dele,
+                    woref,
+                    comment,
+                    lol.FullName,
+                    string.Join("|", sources),
+                    string.Join("|", nSources)
+                });
+            }
+        }
+
+        public static void ListArchivationView(string section, bool create_new, 
+            string categorie, string defaultRef, bool duplicateSourcesAllowed, 
+            bool duplicateSourceWarning, bool mark, bool delete, 
+            bool deleteWithoutRef, bool withoutRefOnDef, string info, string comment, string[] sources, 
+            string[] neglectedSources)
+        {
+            DateTime now = DateTime.Now;
+
+            string Ordner = Main.temporary + "#archivator/arcinfo/" + now.ToFileTimeUtc().ToString() + "/";
+            IOEnvironment.DirectoryX.CreateDirectory(Ordner);
+
+
+            IOEnvironment.FileX.WriteAllLines(Ordner + "arc", new string[]{section,categorie},Encoding.Default);
+            IOEnvironment.FileX.WriteAllLines(Ordner + "set", new string[] { create_new.ToString(),
+                defaultRef, duplicateSourcesAllowed.ToString(), duplicateSourceWarning.ToString(), 
+                mark.ToString(), deleteWithoutRef.ToString(), withoutRefOnDef.ToString() }, Encoding.Default);
+
+            IOEnvironment.FileX.WriteAllText(Ordner + "comment", comment, Encoding.Default);
+            IOEnvironment.FileX.WriteAllText(Ordner + "info", info, Encoding.Default);
+
+            IOEnvironment.FileX.WriteAllText(Ordner + "list", "", Encoding.Default);
+
+            IOEnvironment.FileX.WriteAllLines(Ordner + "sources", sources, Encoding.Default);
+            IOEnvironment.FileX.WriteAllLines(Ordner + "nsources", neglectedSources, Encoding.Default);
+        }
+
+        
+        public static void SingleArchivationView(string section, bool create_new,
+           string categorie, string info, string comment, string source)
+        {
+            DateTime now = DateTime.Now;
+
+            string Ordner = Main.temporary + "#archivator/arcinfo/" + now.ToFileTimeUtc().ToString() + "/";
+            IOEnvironment.DirectoryX.CreateDirectory(Ordner);
+
+
+            IOEnvironment.FileX.WriteAllLines(Ordner + "arc", new string[] { section, categorie }, Encoding.Default);
+            IOEnvironment.FileX.WriteAllLines(Ordner + "set", new string[] { create_new.ToString(),
+                "", "-", "TRUE", "","",""}, Encoding.Default);
+
+            IOEnvironment.FileX.WriteAllText(Ordner + "comment", comment, Encoding.Default);
+            IOEnvironment.FileX.WriteAllText(Ordner + "info", info, Encoding.Default);
+            IOEnvironment.FileX.WriteAllText(Ordner + "sO","",Encoding.Default);
+
+            IOEnvironment.FileX.WriteAllLines(Ordner + "sources", new string[]{ source }, Encoding.Default);
+            IOEnvironment.FileX.WriteAllLines(Ordner + "nsources", new string[0], Encoding.Default);
+        }
+
+        public void archivate(string section, bool create_new,
+            string new_categorie, string defaultRef, bool duplicateSourcesAllowed, 
+            bool duplicateSourceWarning, bool mark, bool delete, 
+            bool deleteWithoutRef, bool withoutRefOnDef)
+        {
+            #region ÖÖÖ
+
+            List<string> usedSources = new List<string>();
+            List<string> neglectedSources = new List<string>();
+
+            Thread t = new Thread(() =>
+            {
+                List<ArchivatorBases.SQLParameter> pars = new List<ArchivatorBases.SQLParameter>();
+
+                NArchive.Connection conn = NArchive.Section.GetSection(section).OpenConnection();
+
+                foreach (DataGridViewRow dr in dataGridView1.Rows)
+                {
+                    Synth.Entry ent = new Synth.Entry()
+                    {
+                        Bidder = (string)dr.Cells[(int)Synth.ListCollumns.Bidder].Value,
+                        Auction = (string)dr.Cells[(int)Synth.ListCollumns.Auction].Value,
+                        LotNumber = (string)dr.Cells[(int)Synth.ListCollumns.LotNumber].Value,
+                        Estimate = (string)dr.Cells[(int)Synth.ListCollumns.Estimate].Value,
+                        StartingPrice = (string)dr.Cells[(int)Synth.ListCollumns.Startingprice].Value,
+                        HammerPrice = (string)dr.Cells[(int)Synth.ListCollumns.Hammerprice].Value,
+                        Currency = (string)dr.Cells[(int)Synth.ListCollumns.Currency].Value,
+                        ShortDescription = (string)dr.Cells[(int)Synth.ListCollumns.ShortDescription].Value,
+                        Definition = (string)dr.Cells[(int)Synth.ListCollumns.Definition].Value,
+                        Source = (string)dr.Cells[(int)Synth.ListCollumns.Source].Value,
+                        TargetReference = ((string)dr.Cells[(int)Synth.ListCollumns.Reference].Value).Split('/'),
+                        AuctionDate = (string)dr.Cells[(int)Synth.ListCollumns.Day].Value
+                    };
+
+                    if (neglectedSources.Contains(ent.Source) || usedSources.Contains(ent.Source))
+                    {
+                        if (duplicateSourcesAllowed)
+                        {
+                            if (duplicateSourceWarning)
+                            {
+                                if (MessageBox.Show("Die Quelle '" + ent.Source + "' wurde " + (neglectedSources.Contains(ent.Source) ? "vorher übersprungen" : "bereits archiviert") + "." + Environment.NewLine +
+                                    "Möchten Sie die Archivierung dennoch durchführen?", "Archivierungs-Warnung!",
+                                    MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.No)
+                                {
+                                    if (!usedSources.Contains(ent.Source))
+                                        usedSources.Add(ent.Source);
+                                    continue;
+                                }
+                            }
+                        }
+                        else
+                        {
+                            continue;
+                        }
+                    }
+
+                    if (dr.DefaultCellStyle.BackColor != Color.FromKnownColor(KnownColor.White))
+                    {
+                        if (!usedSources.Contains(ent.Source))
+                            usedSources.Add(ent.Source);
+
+                        continue;
+                    }
+                    if (deleteWithoutRef)
+                    {
+                        if (ent.TargetReference.Length == 1)
+                        {
+                            if (ent.TargetReference[0].Trim() == "")
+                            {
+                                if (withoutRefOnDef || defaultRef == "")
+                                {
+                                    if (!neglectedSources.Contains(ent.Source))
+                                        neglectedSources.Add(ent.Source);
+
+                                    sy.FinalizeEntry(ent, dr.Cells[(int)Synth.ListCollumns.Picture].Value, delete, true,mark);
+                                    continue;
+                                }
+                            }
+                            else if(ent.TargetReference[0].Trim() == "-")
+                            {
+                                if (!neglectedSources.Contains(ent.Source))
+                                    neglectedSources.Add(ent.Source);
+
+                                continue;
+                            }
+                        }
+                        else if (ent.TargetReference.Length == 2)
+                        {
+                            if (ent.TargetReference[1].Trim() == "")
+                            {
+                                dr.Cells[(int)Synth.ListCollumns.Reference].Value = ent.TargetReference[0] + "/" + defaultRef;
+                                ent.TargetReference[1] = defaultRef;
+                            }
+                        }
+                        else
+                        {
+                            continue;
+                        }
+                    }
+
+                    Data.BaseData.SearchResults res = Data.BaseData.OwnSearch(section.Split('/')[0], ent);
+
+                    if (res.Fails > 0)
+                    {
+                        DataGridView dgv = new DataGridView();
+
+                        Form f = Data.CategorizedLists.FailBox(
+                            Color.FromKnownColor(KnownColor.Salmon),
+                        res.RemainCollector,
+                        res.FailCollector,
+                        dgv, TopMost);
+
+                        f.ShowDialog();
+                    }
+
+                    string reference = ent.TargetReference[0];
+
+                    if (ent.TargetReference.Length == 2)
+                        if (ent.TargetReference[1].Trim() != "")
+                            reference = ent.TargetReference[1] + "/" + reference;
+
+                    double uhegal = 0;
+
+                    double.TryParse(ent.StartingPrice, out uhegal);
+
+                    ArchivatorBases.SQLParameter para = new ArchivatorBases.SQLParameter()
+                    {
+                        Auktion = ent.Auction,
+                        DaySeller = ((ent.AuctionDate.Trim() == "" ? ent.ReadableDate : "") + "/" + ent.Bidder).Trim(new char[] { '/' }),
+                        IndexNumber = ent.LotNumber,
+                        Reference = reference,
+                        Currency = ent.Currency,
+                        Description = ent.ShortDescription,
+                        Info = ent.Definition,
+                        Estimate = ent.Estimate,
+                        Hammerprice = ent.HammerPrice.Trim() == "" ? "0" : ent.HammerPrice,
+                        Startingprice = ent.StartingPrice.Trim() == "" ? uhegal.ToString() : ent.StartingPrice
+                    };
+
+                    pars.Add(para);
+                    
+                    string[] pictures = (string[])dr.Cells[(int)Synth.ListCollumns.Picture].Value;
+
+
+                    List<AbstractIStaticPicture> bmp_pictures = new List<AbstractIStaticPicture>();
+
+                    foreach (var pic in pictures)
+                    {
+                        AbstractIStaticPicture bmp = ArchivatorBases.VarHelper.GetPreferedPicture(pic, ent);
+
+                        if (bmp != null)
+                            bmp_pictures.Add(bmp);
+                    }
+                    
+                    if ((int)NArchive.Section.GetSection(section).Type == 5)
+                    {
+                        foreach (var pic in pictures)
+                        {
+                            ent.Picture = (Bitmap)Bitmap.FromFile(pic);
+                            ent.Bidder = ((string)ent.Bidder).Replace('/', '-');
+
+                            sy.FinalizeEntry(ent, dr.Cells[(int)Synth.ListCollumns.Picture].Value, delete, create_new,mark);
+
+                            usedSources.Add(ent.Source);
+                        }
+                    }
+
+                    NArchive.SetInsertResults sir;
+                    string err = conn.ExecuteBasicPicture(para, bmp_pictures.ToArray(), false, out sir, null);
+
+                    if (err.Trim() != "")
+                    {
+                        MessageBox.Show(err);
+                    }
+                    else
+                    {
+                        if (sy != null)
+                            sy.FinalizeEntry(ent, pictures, delete, create_new, mark);
+                    }
+
+                    usedSources.Add(ent.Source);
+                }
+            });
+
+            t.IsBackground = true;
+            t.Start();
+
+            L2Form wa = new L2Form("Archiviere Liste... Bitte warten!", t, TopMost);
+
+            wa.ShowDialog();
+            #endregion
+
+            MessageBox.Show(usedSources.Count + " archiviert" + Environment.NewLine + neglectedSources.Count + " nicht archiviert");
+        }
+
+        private void bearbeitenToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            MessageBox.Show("Diese Funktion steht bislang nicht zur Verfügung!");
+        }
+
+        private void button13_Click(object sender, EventArgs e)
+        {
+            Data.Links.Save(textBox1.Text);
+            UpdateLinks();
+        }
+
+        private void dataGridView1_CellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.ColumnIndex == (int)Synth.ListCollumns.Picture)
+            {
+                ContextMenu cm = new ContextMenu();
+
+                MenuItem mi1 = new MenuItem();
+                mi1.Text = "Alle Bilder anzeigen";
+                mi1.Click += (sender2, e2) =>
+                {
+                    NArchiveForms.PictureForm nh = new NArchiveForms.PictureForm(dataGridView1.Rows[e.RowIndex].Cells[(int)Synth.ListCollumns.PicturePath].Value.ToString().Split('|'));
+                    nh.Show();
+                };
+                MenuItem mi2 = new MenuItem();
+                mi2.Text = "Bilder ändern";
+                mi2.Click += (sender2, e2) =>
+                {
+                    OpenFileDialog ofd = new OpenFileDialog();
+                    ofd.Multiselect = true;
+                    ofd.Filter = "Image Files(*.BMP;*.JPG;*.GIF)|*.BMP;*.JPG;*.GIF";
+
+                    if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    {
+                        Bitmap pic = (Bitmap)Bitmap.FromFile(ofd.FileNames[0]);
+                        pic = ImageProcessing.ResizeImage(pic, (int)(pic.Width * (150.0 / (double)pic.Height)), 150);
+
+                        dataGridView1.Rows[e.RowIndex].Cells[(int)Synth.ListCollumns.Picture].Value = pic;
+                        dataGridView1.Rows[e.RowIndex].Cells[(int)Synth.ListCollumns.PicturePath].Value = string.Join("|", ofd.FileNames);
+                    }
+                };
+
+                MenuItem mi3 = new MenuItem();
+                mi3.Text = "Bilder entfernen";
+                mi3.Click += (sender2, e2) =>
+                {
+                    if (MessageBox.Show("Bilder entfernen?", "", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
+                    {
+                        Bitmap pic = (Bitmap)Icons.DefaultPicture;
+
+                        dataGridView1.Rows[e.RowIndex].Cells[(int)Synth.ListCollumns.Picture].Value = pic;
+                        dataGridView1.Rows[e.RowIndex].Cells[(int)Synth.ListCollumns.PicturePath].Value = "";
+                    }
+                };
+
+                cm.MenuItems.Add(mi1);
+                cm.MenuItems.Add(mi2);
+                cm.MenuItems.Add(mi3);
+
+                cm.Show(this, this.PointToClient(Cursor.Position));
+            }
+            else if (e.ColumnIndex == -1)
+            {
+                ContextMenu cm = new ContextMenu();
+
+                MenuItem mi1 = new MenuItem();
+                mi1.Text = "Diesen Eintrag löschen";
+                mi1.Click += (sender2, e2) =>
+                {
+                    if (MessageBox.Show("Möchten Sie diesen Eintrag wirklich löschen?", "Löschen?", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
+                        dataGridView1.Rows.RemoveAt(e.RowIndex);
+                };
+
+                MenuItem mi2 = new MenuItem();
+                mi2.Text = "Diesen Eintrag kopieren";
+                mi2.Click += (sender2, e2) =>
+                {
+                    List<object> newRow = new List<object>();
+
+                    foreach (object o in dataGridView1.Rows[e.RowIndex].Cells)
+                    {
+                        DataGridViewCell cell = o as DataGridViewCell;
+                        newRow.Add(cell.Value);
+                    }
+
+                    dataGridView1.Rows.Insert(e.RowIndex + 1, newRow.ToArray());
+                };
+
+                MenuItem mi3 = new MenuItem();
+                mi3.Text = "Farbmarkierung entfernen";
+                mi3.Click += (sender2, e2) =>
+                {
+                    dataGridView1.Rows[e.RowIndex].DefaultCellStyle.BackColor = System.Drawing.Color.White;
+                };
+
+                MenuItem mi4 = new MenuItem();
+                mi4.Text = "Farbmarkierung hinzufügen";
+                mi4.Click += (sender2, e2) =>
+                {
+                    ColorDialog cd = new ColorDialog();
+
+                    if(cd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    dataGridView1.Rows[e.RowIndex].DefaultCellStyle.BackColor = cd.Color;
+                };
+
+                MenuItem mi5 = new MenuItem();
+                mi5.Text = "Quelle auf Archivierungen prüfen";
+                mi5.Click += (sender2, e2) =>
+                {
+                    string source = dataGridView1.Rows[e.RowIndex].Cells[(int)Synth.ListCollumns.Source].Value.ToString();
+                    List<string> exist = new List<string>();
+
+                    foreach (FileInfo fi in new DirectoryInfo(Main.temporary + "#archivator").EnumerateFiles("*.arc-sources"))
+                    {
+                        string[] sources = IOEnvironment.FileX.ReadAllLines(fi.FullName, Encoding.Default);
+
+                        if (sources.Contains(source))
+                        {
+                            exist.Add(fi.Name);
+                        }
+                    }
+
+                    if (exist.Count > 0)
+                    {
+                        MessageBox.Show("Die Quelle \"" + source + "\" wurde in folgenden Sektionen verwendet:" +
+                            Environment.NewLine + Environment.NewLine + string.Join(Environment.NewLine, exist.ToArray()) + "");
+                    }
+                    else
+                    {
+                        MessageBox.Show("Die Quelle wurde noch nicht verwendet!");
+                    }
+                };
+
+                MenuItem mi6 = new MenuItem();
+                mi6.Text = "Quelle öffnen...";
+                mi6.Click += (sender2, e2) =>
+                {
+                    string source = dataGridView1.Rows[e.RowIndex].Cells[(int)Synth.ListCollumns.Source].Value.ToString();
+
+                    try
+                    {
+                        Process.Start(source);
+                    }
+                    catch
+                    {
+                        MessageBox.Show("\"" + source + "\" kann nicht geöffnet werden!");
+                    }
+                };
+
+                cm.MenuItems.Add(mi1);
+                cm.MenuItems.Add(mi2);
+                cm.MenuItems.Add(mi3);
+                cm.MenuItems.Add(mi4);
+                cm.MenuItems.Add(mi5);
+                cm.MenuItems.Add(mi6);
+                cm.Show(this, this.PointToClient(Cursor.Position));
+            }
+        }
+
+
+        private void button14_Click(object sender, EventArgs e)
+        {
+
+            ListAddRowsForm arf = new ListAddRowsForm();
+
+            if (arf.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                return;
+
+            if (arf.Result.Description == null)
+                return;
+
+            ListAddRowsForm.Results result = arf.Result;
+
+            Bitmap b = (Bitmap)Icons.DefaultPicture;
+
+            for (int i = result.Start; i <= result.End; i++)
+            {
+                string lp = result.LotPredicate;
+                if (result.ShowNumbers)
+                {
+                    lp += " " + i.ToString();
+                }
+                dataGridView1.Rows.Add(new object[] {
+                    "",
+                    b,         
+                    result.Seller,
+                    result.Auction,                   
+                    lp,
+                    result.StringDate,
+                    result.Estimate,
+                    result.Startprice,
+                    result.Result,
+                    result.Currency,
+                    result.Unsold,
+                    result.Description,
+                    result.Comment });
+            }
+        }
+
+        private void button15_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show("Möchten Sie wirklich alle Zeilen löschen?", "Alles löschen?", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
+            {
+                dataGridView1.Rows.Clear();
+            }
+        }
+
+        private void button12_Click(object sender, EventArgs e)
+        {
+            ListFilterForm lff = new ListFilterForm();
+
+            lff.FilterSet = CurrentFilter;
+
+            if (lff.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                Filter cfilt = new Filter(lff.FilterSet);
+
+                for (int i = dataGridView1.Rows.Count - 1; i >= 0; i--)
+                {
+                    DataGridViewRow dgvr = dataGridView1.Rows[i];
+
+                    int day = 0;
+                    int month = 0;
+                    int year = 0;
+
+                    string[] date = dgvr.Cells[(int)Synth.ListCollumns.Day].Value.ToString().Split('-');
+
+                    try
+                    {
+                        day = int.Parse(date[0]);
+                        month = int.Parse(date[1]);
+                        year = int.Parse(date[2]);
+                    }
+                    catch
+                    {
+                    }
+
+                    double esti = 0;
+
+                    double startm = 0;
+
+
+                    double hamm = 0;
+
+                    double.TryParse(dgvr.Cells[(int)Synth.ListCollumns.Estimate].Value.ToString(), out esti);
+                    double.TryParse(dgvr.Cells[(int)Synth.ListCollumns.Startingprice].Value.ToString(), out startm);
+                    double.TryParse(dgvr.Cells[(int)Synth.ListCollumns.Hammerprice].Value.ToString(), out hamm);
+
+                    bool isMarked = false;
+
+                    if (dgvr.DefaultCellStyle.BackColor.R != 0)
+                    {
+                        isMarked = true;
+                    }
+                    if (dgvr.DefaultCellStyle.BackColor.G != 0)
+                    {
+                        isMarked = true;
+                    }
+                    if (dgvr.DefaultCellStyle.BackColor.B != 0)
+                    {
+                        isMarked = true;
+                    }
+
+                    bool hasPictures = CellText(dgvr.Cells[(int)Synth.ListCollumns.PicturePath].Value) != "";
+
+                    if (!cfilt.IsOK(
+                        hasPictures,
+                        isMarked,
+                        CellText(dgvr.Cells[(int)Synth.ListCollumns.Source].Value),
+                        CellText(dgvr.Cells[(int)Synth.ListCollumns.Bidder].Value),
+                        CellText(dgvr.Cells[(int)Synth.ListCollumns.Auction].Value),
+                        CellText(dgvr.Cells[(int)Synth.ListCollumns.LotNumber].Value),
+                        day, month, year,
+                        esti,
+                        startm,
+                        hamm,
+                        CellText(dgvr.Cells[(int)Synth.ListCollumns.Currency].Value),
+                        CellText(dgvr.Cells[(int)Synth.ListCollumns.ShortDescription].Value),
+                        CellText(dgvr.Cells[(int)Synth.ListCollumns.Definition].Value),
+                        CellText(dgvr.Cells[(int)Synth.ListCollumns.Reference].Value).Split('/'),
+                        (bool)dgvr.Cells[(int)Synth.ListCollumns.Unsold].Value
+                        ))
+                    {
+                        dataGridView1.Rows.RemoveAt(i);
+                    }
+                }
+            }
+
+            CurrentFilter = lff.FilterSet;
+        }
+
+        private void pictureBox1_Click(object sender, EventArgs e)
+        {
+            ContextMenu cm = new ContextMenu();
+
+            MenuItem mi1 = new MenuItem();
+            mi1.Text = "Alle Bilder anzeigen";
+            mi1.Click += (sender2, e2) =>
+            {
+                NArchiveForms.PictureForm nh = new NArchiveForms.PictureForm(currentEntry.PicturePath);
+                nh.Show();
+            };
+            MenuItem mi2 = new MenuItem();
+            mi2.Text = "Bilder ändern";
+            mi2.Click += (sender2, e2) =>
+            {
+                OpenFileDialog ofd = new OpenFileDialog();
+                ofd.Multiselect = true;
+                ofd.Filter = "Image Files(*.BMP;*.JPG;*.GIF)|*.BMP;*.JPG;*.GIF";
+
+                if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    Synth.Entry newEntry = currentEntry;
+                    newEntry.PicturePath = ofd.FileNames;
+                    currentEntry = newEntry;
+                    pictureBox1.Image = Bitmap.FromFile(ofd.FileNames[0]);
+                }
+            };
+
+            MenuItem mi3 = new MenuItem();
+            mi3.Text = "Bilder entfernen";
+            mi3.Click += (sender2, e2) =>
+            {
+                if (MessageBox.Show("Bilder entfernen?", "", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
+                {
+                    Synth.Entry newEntry = currentEntry;
+                    newEntry.PicturePath = new string[0];
+                    currentEntry = newEntry;
+                    pictureBox1.Image = Icons.DefaultPicture;
+                }
+            };
+
+            cm.MenuItems.Add(mi1);
+            cm.MenuItems.Add(mi2);
+            cm.MenuItems.Add(mi3);
+
+            cm.Show(this, this.PointToClient(Cursor.Position));
+        }
+
+        private void dataGridView1_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
+        {
+            label2.Text = dataGridView1.Rows.Count.ToString();
+        }
+
+        private void dataGridView1_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
+        {
+            label2.Text = dataGridView1.Rows.Count.ToString();
+        }
+
+        private void einträgeSuchenToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            
+        }
+
+        private void einträgeSuchenToolStripMenuItem_DoubleClick(object sender, EventArgs e)
+        {
+            EntrySearchForm esf = new EntrySearchForm(true);
+
+            esf.Show();
+        }
+
+        private void allgemeinToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            EntrySearchForm esf = new EntrySearchForm(false);
+
+            esf.Show();
+        }
+
+        private void handelToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            EntrySearchForm esf = new EntrySearchForm(true);
+
+            esf.Show();
+        }
+    }
+}

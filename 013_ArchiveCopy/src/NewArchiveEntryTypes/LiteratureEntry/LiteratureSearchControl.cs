@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using NArchiveHTML;
+using NArchive;
+using System.Threading;
+
+namespace NewArchive
+{
+    public partial class LiteratureSearchControl : UserControl
+    {
+        int treffer = 0;
+        public LiteratureSearchControl()
+        {
+            InitializeComponent();
+            comboBox2.Section = archivSectionsBox1.Section;
+            archivSectionsBox1.ComboBox.TextChanged += ComboBox_TextUpdate;
+            archivBrowser1.BringToFront();
+            Main.EnterHandling enter = new Main.EnterHandling(this, Start);
+        }
+        void ComboBox_TextUpdate(object sender, EventArgs e)
+        {
+            comboBox2.Section = archivSectionsBox1.Section;
+        }
+
+        public void Start()
+        {
+            mainlabel.Text = "";
+            Thread th = new Thread(new ThreadStart(co));
+            th.IsBackground = true;
+            th.Start();
+            loadControl1.BringToFront();
+            while (th.IsAlive)
+            {
+                Application.DoEvents();
+            }
+            archivBrowser1.BringToFront();
+        }
+        private void co()
+        {
+            string section = "";
+            string[] cat = { "" };
+            AllSearchSettings aset = new AllSearchSettings();
+            SortModes sm = new SortModes();
+            this.Invoke(new Action(delegate
+            {
+                Form1 frm1 = (Form1)Application.OpenForms["Form1"];
+                aset = frm1.GetAllSearchSettings();
+                sm = frm1.GetSortModes();
+            }
+            ));
+            archivSectionsBox1.Invoke(new Action(delegate
+            {
+                section = archivSectionsBox1.Section;
+            }
+            ));
+            comboBox2.Invoke(new Action(delegate
+            {
+                cat = new string[] { comboBox2.Categorie };
+                if (aset.AddSubVariants)
+                {
+                    cat = Main.GetVariants(section, comboBox2.Categorie);
+                }
+            }
+            ));
+
+            LiteratureSearchResults sr;
+            if (aset.Exact)
+                sr = Literature.Search(section,
+                    cat, new string[] { author_txt.StringValue },
+                    new string[] { essay_txt.StringValue },
+                    new string[] { publishedin_txt.StringValue },
+                    new string[] { publicationplace_txt.StringValue },
+                    new string[] { editor_txt.StringValue },
+                    new string[] { publishing_company_txt.StringValue },
+                    new string[] {
+                        page_txt.StringValue }, new string[] { date_txt.StringValue},
+                        Convert.ToInt32(year_txt.Value), new string[] { description_txt.StringValue }, new string[] {
+                    comment_txt.StringValue}, aset.DirectSearchSettings);
+            else
+                sr = Literature.Search(section,
+                cat, author_txt.StringValue.Split(' '),
+                essay_txt.StringValue.Split(' '),
+                    publishedin_txt.StringValue.Split(' '), publicationplace_txt.StringValue.Split(' '), editor_txt.StringValue.Split(' '),
+                    publishing_company_txt.StringValue.Split(' '), page_txt.StringValue.Split(' '),
+                    date_txt.StringValue.Split(' '),
+                    Convert.ToInt32(year_txt.Value), description_txt.StringValue.Split(' '),
+                    comment_txt.StringValue.Split(' '), aset.DirectSearchSettings);
+
+            if (sr.Successful)
+            {
+                List<LiteratureEntry> les = sr.LiteratureEntrys;
+                les = Literature.Sort(les, sm.Literature);
+                NArchiveHTML.HTML.GeneralConverter gc = new NArchiveHTML.HTML.GeneralConverter(
+                        aset.HTMLMainSet, aset.HTMLSet);
+                string[] pages = gc.ToPages(les.ToArray(), section, aset.ResultsPerPage);
+                treffer = sr.LiteratureEntrys.Count;
+                if (treffer > 0)
+                    this.Invoke(new Action(delegate
+                    {
+                        mainlabel.Text = NArchiveSet.Strings.Infos.SearchInfo(treffer, 1, pages.Length);
+                        archivBrowser1.CurrentPage = 0;
+                        archivBrowser1.HTMLPages = pages;
+                        archivBrowser1.Section = section;
+                    }
+                    ));
+                else
+                {
+                    this.Invoke(new Action(delegate
+                    {
+                        mainlabel.Text = "Keine Treffer";
+                        archivBrowser1.Empty();
+                    }
+                    ));
+                }
+            }
+        }
+        private void button1_Click(object sender, EventArgs e)
+        {
+            Start();
+        }
+
+        private void previous_Click(object sender, EventArgs e)
+        {
+            if (treffer > 0)
+            {
+                archivBrowser1.PreviousPage();
+                mainlabel.Text = NArchiveSet.Strings.Infos.SearchInfo(treffer, archivBrowser1.CurrentPage + 1,
+                    archivBrowser1.Pages);
+            }
+        }
+
+        private void next_Click(object sender, EventArgs e)
+        {
+            if (treffer > 0)
+            {
+                archivBrowser1.NextPage();
+                mainlabel.Text = NArchiveSet.Strings.Infos.SearchInfo(treffer, archivBrowser1.CurrentPage + 1,
+                    archivBrowser1.Pages);
+            }
+        }
+
+        private void button1_MouseEnter(object sender, EventArgs e)
+        {
+            button1.Image = Icons.SearchOver;
+        }
+
+        private void button1_MouseLeave(object sender, EventArgs e)
+        {
+            button1.Image = Icons.Search;
+        }
+
+        private void previous_MouseEnter(object sender, EventArgs e)
+        {
+            previous.ForeColor = Color.White;
+        }
+
+        private void previous_MouseLeave(object sender, EventArgs e)
+        {
+            previous.ForeColor = Color.Gray;
+        }
+
+        private void next_MouseEnter(object sender, EventArgs e)
+        {
+            next.ForeColor = Color.White;
+        }
+
+        private void next_MouseLeave(object sender, EventArgs e)
+        {
+            next.ForeColor = Color.Gray;
+        }
+    }
+}
