@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+
+namespace NewArchive
+{
+    public static class Program
+    {
+        public static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.Run(new Form1());
+        }
+    }
+}
