@@ -1412,6 +1412,7 @@ namespace NArchiveWeb
         public Environment(string env)
         {
             environment = env;
+            if (env != null) temporary = env;
         }
 
         public string Types_GetPreviousInList(string section, string name)

@@ -21,6 +21,7 @@ namespace NArchiveCoding {
 
         public Environment(string env) {
             this.environment = env;
+            if (env != null) temporary = env;
         }
 
         public string Types_GetPreviousInList(string section, string name) {
