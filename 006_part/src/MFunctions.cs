@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 
 namespace MFunctions
 {
@@ -79,7 +80,7 @@ namespace MFunctions
                     if (split.Length > 1) { monat = MFunctions.Int.TryParse( split[1].Trim()); }
                 }
 
-                return Convert.ToDouble (currentYear + monat*0.01 + jeardouble*0.001);
+                return Convert.ToDouble (currentYear + monat*0.01 + jeardouble*0.0001);
             }
         }
         public class Arrays
@@ -209,7 +210,27 @@ namespace MFunctions
             {
                 public static System.Windows.Forms.Form DefaultPasswordForm(string username, string password, System.Windows.Forms.Form targetForm)
                 {
-                    return new System.Windows.Forms.Form();
+                    Form form = new Form { Text = "Anmeldung", ClientSize = new System.Drawing.Size(260, 110), FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterScreen };
+                    TextBox user = new TextBox { Name = "username", Location = new System.Drawing.Point(110, 12), Width = 135 };
+                    TextBox pass = new TextBox { Name = "password", Location = new System.Drawing.Point(110, 42), Width = 135, UseSystemPasswordChar = true };
+                    Button ok = new Button { Name = "ok", Text = "OK", Location = new System.Drawing.Point(170, 75) };
+                    ok.Click += (s, e) =>
+                    {
+                        if (user.Text == username && pass.Text == password)
+                        {
+                            form.Hide();
+                            targetForm.FormClosed += (s2, e2) => form.Close();
+                            targetForm.Show();
+                        }
+                        else
+                        {
+                            form.Text = "Benutzername oder Passwort falsch";
+                            pass.Clear();
+                        }
+                    };
+                    form.Controls.AddRange(new Control[] { new Label { Text = "Benutzername", Location = new System.Drawing.Point(12, 15) }, user, new Label { Text = "Passwort", Location = new System.Drawing.Point(12, 45) }, pass, ok });
+                    form.AcceptButton = ok;
+                    return form;
                 }
             }
         }

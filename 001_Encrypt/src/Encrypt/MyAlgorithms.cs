@@ -79,7 +79,7 @@ namespace Encrypt
             StringBuilder sb = new StringBuilder();
             foreach(int i in bytes)
             {
-                sb.Append(Encoding.Default.GetString(new[] { Convert.ToByte(i) }));
+                sb.Append(Encoding.GetEncoding(28591).GetString(new[] { Convert.ToByte(i) }));
             }
             return sb.ToString();
         }
@@ -165,12 +165,12 @@ namespace Encrypt
             {
                 if (i == 0)
                 {
-                    stringBuilder.Append(Encoding.Default.GetString(new[] { Convert.ToByte(byteints.ToArray()[i]) }));
+                    stringBuilder.Append(Encoding.GetEncoding(28591).GetString(new[] { Convert.ToByte(byteints.ToArray()[i]) }));
                     linear = byteints.ToArray()[i];
                 }
                 else
                 {
-                    stringBuilder.Append(Encoding.Default.GetString(new[] { Convert.ToByte(byteints.ToArray()[i] + linear) }));
+                    stringBuilder.Append(Encoding.GetEncoding(28591).GetString(new[] { Convert.ToByte(byteints.ToArray()[i] + linear) }));
                     linear = byteints.ToArray()[i] + linear;
                 }
             }
@@ -258,7 +258,7 @@ namespace Encrypt
             StringBuilder stringBuilder = new StringBuilder();
             foreach (int i in bytes)
             {
-                stringBuilder.Append(Encoding.Unicode.GetString(new[] { Convert.ToByte(i) }));
+                stringBuilder.Append((char)i);
             }
             return stringBuilder.ToString();
         }
@@ -323,7 +323,7 @@ namespace Encrypt
 
             public static string Decrypt(string str, string passwort)
             {
-                return "";
+                return BytesToString(DecryptIntArray(str.Select(c => (int)c).ToArray(), GetByteArray(passwort), true));
             }
         }
     }

@@ -97,7 +97,7 @@ namespace Encrypt
                     {
                         FileEntry entry = new FileEntry();
                         entry.Directory = reader.ReadBoolean();
-                        entry.DName = reader.ReadString();
+                        entry.DName = reader.ReadString().Replace('\\', '/');
                         int length = reader.ReadInt32();
                         entry.FileContents = length < 0 ? null : reader.ReadBytes(length);
                         Content.Add(entry);
@@ -357,7 +357,7 @@ namespace Encrypt
             string dest_name = Path.Combine(parent, name + ".zip");
             if (!File.Exists(dest_name))
             {
-                ZipFile.CreateFromDirectory(path, dest_name, CompressionLevel.Fastest, true);
+                ZipFile.CreateFromDirectory(path, dest_name, CompressionLevel.Fastest, false);
                 byte[] bytes = File.ReadAllBytes(dest_name);
                 File.WriteAllBytes(dest_name, EncryptBytes(bytes, password, saltValue));
             }
@@ -430,12 +430,12 @@ namespace Encrypt
         {
             byte[] bytes = Encoding.Default.GetBytes(str);
             byte[] EncryptedBytes = EncryptBytes(bytes, password, saltValue);
-            return Encoding.Default.GetString(EncryptedBytes);
+            return Convert.ToBase64String(EncryptedBytes);
         }
 
         public static string DecryptString(string str, string password, string saltValue)
         {
-            byte[] bytes = Encoding.Default.GetBytes(str);
+            byte[] bytes = Convert.FromBase64String(str);
             byte[] DecryptedBytes = DecryptBytes(bytes, password, saltValue);
             return Encoding.Default.GetString(DecryptedBytes);
         }
