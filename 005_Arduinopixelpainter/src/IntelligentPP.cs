@@ -246,7 +246,7 @@ namespace IntelligentPP
         /// Counts black pixels in a row
         /// </summary>
         /// <param name="i">index of row</param>
-        static int countBlackPixelsInRow(int i, ref e a)
+        static int Check(int i, ref TrimState a)
         {
             int count = 0;
             for (int j = 0; j < a.bpn2.Height; j++)
@@ -262,7 +262,7 @@ namespace IntelligentPP
         /// Counts black pixels in a column
         /// </summary>
         /// <param name="j">index of column</param>
-        static int countBlackPixelsInColumn(int j, ref e a)
+        static int Check2(int j, ref TrimState a)
         {
             int count = 0;
             for (int i = 0; i < a.bpn2.Width; i++)
@@ -274,59 +274,28 @@ namespace IntelligentPP
             }
             return count;
         }
-        /// <summary>
-        /// Counts black pixels in a row
-        /// </summary>
-        /// <param name="i">index of row</param>
-        static int countBlackPixelsInRow(int i, ref k a)
-        {
-            int count = 0;
-            for (int j = 0; j < a.bpn2.Height; j++)
-            {
-                if (a.bpn2.GetPixel(i, j).GetBrightness() < 0.7)
-                {
-                    count++;
-                }
-            }
-            return count;
-        }
-        /// <summary>
-        /// Counts black pixels in a rcolumn
-        /// </summary>
-        /// <param name="j">index of column</param>
-        static int countBlackPixelsInColumn(int j, ref k a)
-        {
-            int count = 0;
-            for (int i = 0; i < a.bpn2.Width; i++)
-            {
-                if (a.bpn2.GetPixel(i, j).GetBrightness() < 0.7)
-                {
-                    count++;
-                }
-            }
-            return count;
-        }
-        private static Color GetInnerColor(int x, int y, ref t a)
+        private static Color GetPixel(int x, int y, BitmapData data, int stride)
         {
             unsafe
             {
-                byte* p = (byte*)(void*)a.data.Scan0;
-                return Color.FromArgb(255, p[x * 3 + (y * a.stride) + 2], p[x * 3 + (y * a.stride) + 1], p[x * 3 + (y * a.stride)]);
+                byte* p = (byte*)(void*)data.Scan0;
+                return Color.FromArgb(255, p[x * 3 + (y * stride) + 2], p[x * 3 + (y * stride) + 1], p[x * 3 + (y * stride)]);
             }
         }
-        private static void SetInnerColor(int x, int y, Color c, ref t a)
+        private static void SetPixel(int x, int y, BitmapData data, int stride, Color c)
         {
             unsafe
             {
-                byte* p = (byte*)(void*)a.data.Scan0;
+                byte* p = (byte*)(void*)data.Scan0;
 
-                p[x * 3 + y * a.stride] = c.B;
-                p[x * 3 + y * a.stride + 1] = c.G;
-                p[x * 3 + y * a.stride + 2] = c.R;
+                p[x * 3 + y * stride] = c.B;
+                p[x * 3 + y * stride + 1] = c.G;
+                p[x * 3 + y * stride + 2] = c.R;
             }
         }
-        private static Bitmap deleteNeighbourHood(Bitmap b, int x, int y, ref u a)
+        private static Bitmap DrawRect(Bitmap b, int x, int y, BitmapData data2, int stride2)
         {
+            u a = new u { data2 = data2, stride2 = stride2 };
             for (int i = x * 20; i < x * 20 + 20; i++)
                 for (int j = y * 20; j < y * 20 + 20; j++)
                 {
@@ -337,8 +306,9 @@ namespace IntelligentPP
                 }
             return b;
         }
-        private static bool isOutLine(Bitmap b, int x, int y, ref u a)
+        private static bool CompareBright(Bitmap b, int x, int y, BitmapData data, int stride, double df)
         {
+            u a = new u { data = data, stride = stride, df = df };
             bool isLine = true;
             //upper side
             try

@@ -247,7 +247,7 @@ namespace IntelligentPP
                     if (Function.Invoke(set, img.GetPixel(x, y), top) == false)
                     {
                         n++;
-                        resultPoints1.Add(new EPoint() { n = n, X = x - 1, Y = y - 1 });
+                        resultPoints1.Add(new EPoint() { n = n, X = x, Y = y - 1 });
                         break;
                     }
                 }
@@ -262,7 +262,7 @@ namespace IntelligentPP
                     if (Function.Invoke(set, img.GetPixel(x, y), top) == false)
                     {
                         b -= 1;
-                        resultPoints1.Add(new EPoint() { n = b, X = x - 1, Y = y + 1 });
+                        resultPoints1.Add(new EPoint() { n = b, X = x, Y = y + 1 });
                         break;
                     }
                 }
@@ -281,7 +281,7 @@ namespace IntelligentPP
 
                     if (Function.Invoke(set, img.GetPixel(x, y), left) == false)
                     {
-                        resultPoints1.Add(new EPoint() { n = n++, X = x - 1, Y = y - 1 });
+                        resultPoints1.Add(new EPoint() { n = n++, X = x - 1, Y = y });
                         break;
                     }
                 }
@@ -295,7 +295,7 @@ namespace IntelligentPP
 
                     if (Function.Invoke(set, img.GetPixel(x, y), left) == false)
                     {
-                        resultPoints1.Add(new EPoint() { n = b--, X = x + 1, Y = y - 1 });
+                        resultPoints1.Add(new EPoint() { n = b--, X = x + 1, Y = y });
                         break;
                     }
                 }
@@ -519,7 +519,7 @@ namespace IntelligentPP
             {
                 try
                 {
-                    if (GetPixel(row, y, bmpD, stride) != Color.White)
+                    if (GetPixel(0, y, bmpD, stride).ToArgb() != Color.White.ToArgb())
                     {
                         bmp.UnlockBits(bmpD);
                         return false;
@@ -544,7 +544,7 @@ namespace IntelligentPP
             {
                 try
                 {
-                    if (GetPixel(x, height, bmpD, stride) != Color.White)
+                    if (GetPixel(x, 0, bmpD, stride).ToArgb() != Color.White.ToArgb())
                     {
                         bmp.UnlockBits(bmpD);
                         return false;
@@ -658,7 +658,7 @@ namespace IntelligentPP
                 percieved = 0.2126 * c1.R + 0.7152 * c1.G + 0.0722 * c1.B;
             }
 
-            if (!(percieved != 0 && c1.R != 0 && c1.G != 0) || c1.B == 0)
+            if (percieved == 0)
             {
                 return Color.FromArgb(255, tone, tone, tone);
             }

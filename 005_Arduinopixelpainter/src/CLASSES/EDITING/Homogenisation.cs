@@ -7,20 +7,6 @@ using System.Windows.Forms;
 namespace IntelligentPP {
 	public static partial class Editing {
 		public partial class AdvancedIteration {
-			private struct IsolationContext {
-				public Bitmap bmp;
-				public List<int> XRowsExceptions;
-				public List<int> YRowsExceptions;
-			}
-
-			private struct ColumnContext {
-				public int CurrentX;
-			}
-
-			private struct RowContext {
-				public int CurrentY;
-			}
-
 			#region ITER Matrix
 			Point ITER(Point p, Point pp) {
 				Point tl = new Point(p.X - 1, p.Y - 1);
@@ -370,7 +356,7 @@ namespace IntelligentPP {
 			}
 
 			public Bitmap Isolate(Color c) {
-				IsolationContext isoState = new IsolationContext();
+				SpanContext isoState = new SpanContext();
 				if (!lastSuccessful) {
 					return oi;
 				} else if (critical && !AllowCriticalIso) {
@@ -419,7 +405,7 @@ namespace IntelligentPP {
 				isoState.YRowsExceptions = new List<int>();
 				int k = 0;
 				while (k < sortedX.Count - 1) {
-					ColumnContext columnState = new ColumnContext();
+					ColumnState columnState = new ColumnState();
 					columnState.CurrentX = sortedX[k].X;
 					List<Point> ps = new List<Point>();
 					while (sortedX[k].X == columnState.CurrentX) {
@@ -458,7 +444,7 @@ namespace IntelligentPP {
 							CorrectedPointSpans.Add(ps2);
 						}
 					}
-					foreach (PointSpan itps in da(CorrectedPointSpans, ref isoState, ref columnState)) {
+					foreach (PointSpan itps in SplitColumnSpans(CorrectedPointSpans, ref isoState, ref columnState)) {
 						for (int i = itps.FirstPoint.Y; i < itps.LastPoint.Y; i++) {
 							isoState.bmp.SetPixel(columnState.CurrentX, i, c);
 						}
@@ -467,7 +453,7 @@ namespace IntelligentPP {
 				}
 				int l = 0;
 				while (l < sortedY.Count - 1) {
-					RowContext rowState = new RowContext();
+					RowState rowState = new RowState();
 					rowState.CurrentY = sortedY[l].Y;
 					List<Point> ps = new List<Point>();
 					while (sortedY[l].Y == rowState.CurrentY) {
@@ -506,7 +492,7 @@ namespace IntelligentPP {
 							CorrectedPointSpans.Add(ps2);
 						}
 					}
-					foreach (PointSpan itps in db(CorrectedPointSpans, ref isoState, ref rowState)) {
+					foreach (PointSpan itps in SplitRowSpans(CorrectedPointSpans, ref isoState, ref rowState)) {
 						for (int i = itps.FirstPoint.X; i < itps.LastPoint.X; i++) {
 							isoState.bmp.SetPixel(i, rowState.CurrentY, c);
 						}
@@ -559,6 +545,7 @@ namespace IntelligentPP {
 			public void Reset() {
 				total_i = 0;
 				PointList.Clear();
+				x_min = x_max = y_min = y_max = -1;
 			}
 
 			public Functions Function {

@@ -26,7 +26,7 @@ namespace IntelligentPP
             //declare new rectangle the size of the image       
             Rectangle r1 = new Rectangle(0, 0, width, height);
             //locks rest of memory
-            var bmpData = bmp.LockBits(r1, ImageLockMode.ReadWrite, bmp.PixelFormat);
+            var bmpData = bmp.LockBits(r1, ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
 
             //gets pointer to first pixel of data
             IntPtr ptr = bmpData.Scan0;
@@ -410,7 +410,7 @@ namespace IntelligentPP
                     {
                         old_pixel = img.GetPixel(x - 1, y);
                     }
-                    info.UpdateArea(y, x);
+                    info.UpdateArea(x, y);
                     if (Function.Invoke(set, info, img.GetPixel(x, y), old_pixel))
                     {
                         edit_img.SetPixel(x, y, set.BackColor);
@@ -431,7 +431,7 @@ namespace IntelligentPP
                     {
                         old_pixel = img.GetPixel(x + 1, y);
                     }
-                    info.UpdateArea(y, x);
+                    info.UpdateArea(x, y);
                     if (Function.Invoke(set, info, img.GetPixel(x, y), old_pixel))
                     {
                         edit_img.SetPixel(x, y, set.BackColor);
@@ -831,8 +831,8 @@ namespace IntelligentPP
             {
                 edit = LinksNeu2 - imgDif;
             }
-            int edit2 = resizebmp.Height - edit - 1;
-            if ((WidthV + imgDif2 + edit) < resizebmp.Height)
+            int edit2 = resizebmp.Width - edit - 1;
+            if ((WidthV + imgDif2 + edit) < resizebmp.Width)
             {
                 edit2 = WidthV + imgDif2;
             }
@@ -890,7 +890,7 @@ namespace IntelligentPP
 
         public static System.Drawing.Image TrimAdvanced(Bitmap img, int factor, int MaxHeight, Func<Settings, Color, Color, bool> iteration1, Settings set1, Func<Settings, Color, Color, bool> iteration2, Settings set2)
         {
-            Trim2 trim = new Trim2();
+            TrimState trim = new TrimState();
             double Imgprozent = 1 / (double)factor;
             int imgDif = 1;
             int imgDif2 = 3;
@@ -906,7 +906,7 @@ namespace IntelligentPP
             int TimesBiggerThanWidthMax = 0;
             for (int i = 0; i < trim.bpn2.Width; i++)
             {
-                int check = Check3(i, ref trim);
+                int check = Check(i, ref trim);
                 if (check > 0)
                 {
                     if (check > MaxWidth)
@@ -934,8 +934,8 @@ namespace IntelligentPP
             {
                 edit = LinksNeu2 - imgDif;
             }
-            int edit2 = resizebmp.Height - edit - 1;
-            if ((WidthV + imgDif2 + edit) < resizebmp.Height)
+            int edit2 = resizebmp.Width - edit - 1;
+            if ((WidthV + imgDif2 + edit) < resizebmp.Width)
             {
                 edit2 = WidthV + imgDif2;
             }
@@ -948,7 +948,7 @@ namespace IntelligentPP
             int MaxWidthStart2 = 0;
             for (int i = 0; i < trim.bpn2.Height; i++)
             {
-                int check = Check4(i, ref trim);
+                int check = Check2(i, ref trim);
                 if (check > 0)
                 {
                     TimesBiggerThanWidthH2++;
@@ -1015,6 +1015,7 @@ namespace IntelligentPP
             var destRect = new Rectangle(0, 0, newWidth, newHeight);
             var destImage = new Bitmap(newWidth, newHeight);
 
+            if (bmp.HorizontalResolution > 0 && bmp.VerticalResolution > 0)
             destImage.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
 
             using (var graphics = Graphics.FromImage(destImage))
@@ -1040,6 +1041,7 @@ namespace IntelligentPP
             var destRect = new Rectangle(0, 0, width, height);
             var destImage = new Bitmap(width, height);
 
+            if (image.HorizontalResolution > 0 && image.VerticalResolution > 0)
             destImage.SetResolution(image.HorizontalResolution, image.VerticalResolution);
 
             using (var graphics = Graphics.FromImage(destImage))

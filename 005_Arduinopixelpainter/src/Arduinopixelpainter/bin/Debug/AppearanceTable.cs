@@ -66,7 +66,7 @@ namespace IntelligentPP
             {
                 var myPixel = img.GetPixel(p.X, p.Y);
                 var otherPixel = Color.White;
-                double otherbright = 0;
+                double otherbright = otherPixel.GetBrightness();
                 if (IsInImage(pp))
                 {
                     otherPixel = img.GetPixel(pp.X, pp.Y);
