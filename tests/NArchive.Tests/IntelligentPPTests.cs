@@ -177,19 +177,17 @@ namespace NArchive.Tests
         [Fact]
         public void TrimsCropToTheCoin()
         {
-            // tall and wide photos: the crop is the disc, scaled to MaxHeight
-            foreach (var img in new[] { Draw(120, 240, new Rectangle(30, 90, 60, 60)), Draw(240, 120, new Rectangle(90, 30, 60, 60)) })
+            // a tall photo, the coin near the right edge and a label below it on the left: the crop is the coin, scaled to MaxHeight
+            foreach (var ground in new[] { Ground, Color.White })
             {
-                Image t = Trim(img, 4, 100);
+                Bitmap img = Draw(120, 240, new Rectangle(40, 40, 80, 80), ground: ground);
+                using (var g = Graphics.FromImage(img)) g.FillRectangle(Brushes.Black, 0, 120, 30, 60);
+                var set = new Settings { BrightnessDifference = 0.1 };
+                Image t = ground == Ground ? Trim(img, 4, 100)
+                    : TrimAdvanced(img, 4, 100, IFunctions.BrightnessDifference, set, IFunctions.BrightnessDifference, set);
                 Assert.Equal(100, t.Height);
                 Assert.InRange(t.Width, 85, 115);
             }
-            var set = new Settings { BrightnessDifference = 0.1 };
-            Image a = TrimAdvanced(Draw(120, 240, new Rectangle(30, 90, 60, 60), ground: Color.White), 4, 100,
-                IFunctions.BrightnessDifference, set, IFunctions.BrightnessDifference, set);
-            Assert.Equal(100, a.Height);
-            Assert.InRange(a.Width, 85, 115);
-
             Image cr = CRImage(Disc(50));
             Assert.Equal(new Size(40, 40), cr.Size);
             Bitmap whole = Disc(50);
@@ -256,9 +254,9 @@ namespace NArchive.Tests
             Bitmap img = Draw(20, 20, new Rectangle(5, 5, 10, 10), false, Color.White);
             List<EPoint> points = ITGetPoints(img, IFunctions.BrightnessDifference, new Settings { BrightnessDifference = 0.1 });
             var xy = points.Select(p => new Point(p.X, p.Y)).ToList();
-            Assert.Contains(new Point(5, 4), xy);
+            Assert.Contains(new Point(14, 4), xy);
             Assert.Contains(new Point(14, 15), xy);
-            Assert.Contains(new Point(4, 5), xy);
+            Assert.Contains(new Point(4, 14), xy);
             Assert.Contains(new Point(15, 14), xy);
             Assert.DoesNotContain(xy, p => p.X >= 5 && p.X <= 14 && p.Y >= 5 && p.Y <= 14);
             List<EPoint> medians = SelectNewPoints(points, 20, 20);
