@@ -1010,7 +1010,11 @@ namespace NArchiveCoding
                 string catfile = cat.Trim();
                 if (File.Exists(this.environment + section + "/struct/" + catfile))
                 {
-                    File.AppendAllText(this.environment + section + "/struct/all", File.ReadAllText(this.environment + section + "/struct/" + catfile, Encoding.Default), Encoding.Default);
+                    byte[] bytes = File.ReadAllBytes(this.environment + section + "/struct/" + catfile);
+                    using (FileStream fileStream = new FileStream(this.environment + section + "/struct/all", FileMode.Append))
+                    {
+                        fileStream.Write(bytes, 0, bytes.Length);
+                    }
                 }
             }
         }
@@ -1444,7 +1448,7 @@ namespace NArchiveCoding
                 public Tables(string env, string section)
                 {
                     this.environment = env;
-                    string str = this.Section + "\\nb\\expl\\tbls";
+                    string str = this.environment + section + "/nb/expl/tbls";
                     if (!Directory.Exists(str))
                     {
                         Directory.CreateDirectory(str);
@@ -1461,13 +1465,13 @@ namespace NArchiveCoding
                     {
                         return false;
                     }
-                    if (File.Exists(this.Section + "\\nb\\expl\\tbls\\" + t.Name))
+                    if (File.Exists(this.environment + this.Section + "/nb/expl/tbls/" + t.Name))
                     {
                         return false;
                     }
                     DataSet dataSet = new DataSet();
                     dataSet.Tables.Add(t.DataTable);
-                    dataSet.WriteXml(this.Section + "\\nb\\expl\\tbls\\" + t.Name);
+                    dataSet.WriteXml(this.environment + this.Section + "/nb/expl/tbls/" + t.Name);
                     return true;
                 }
 

@@ -2315,9 +2315,9 @@ namespace NArchiveWeb
                 int dark = 0;
                 int middle = 0;
                 int bright = 0;
-                for (int y = 0; y < 10; y++)
+                for (int y = 0; y < 7; y++)
                 {
-                    for (int x = 0; x < 10; x++)
+                    for (int x = 0; x < 7; x++)
                     {
                         if (n.GetPixel(y, x).GetBrightness() < 0.25)
                         {

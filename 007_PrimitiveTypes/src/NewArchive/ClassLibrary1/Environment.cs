@@ -55,6 +55,7 @@ namespace NArchiveCoding {
         }
 
         public void SetCurrentSection(string section) {
+            Directory.CreateDirectory(environment + "settings");
             string[] sec = GetSections();
             if (!sec.Contains(section)) {
                 File.WriteAllText(environment + "settings/current_section", sec[0], Encoding.Default);
@@ -272,7 +273,7 @@ namespace NArchiveCoding {
                 pricesList.Add(result);
             }
             
-            var allDC = soldList;
+            var allDC = new List<double>(soldList);
             if (probsoldList.Count > 0) {
                 allDC.AddRange(probsoldList);
             }
@@ -710,7 +711,7 @@ namespace NArchiveCoding {
 
                 public Tables(string env, string section) {
                     this.environment = env;
-                    string path = environment + Section + "\\nb\\expl\\tbls";
+                    string path = environment + section + "/nb/expl/tbls";
                     if (!Directory.Exists(path)) {
                         Directory.CreateDirectory(path);
                     }
@@ -740,7 +741,7 @@ namespace NArchiveCoding {
                 }
 
                 public Table Get(string name) {
-                    string path = environment + Section + "\\nb\\expl\\tbls\\"+name;
+                    string path = environment + Section + "/nb/expl/tbls/"+name;
                     System.Data.DataTable dt = new System.Data.DataTable();
                     if (File.Exists(path)) {
                         SecureStreamResult ssr = Environment.GetSecureFileStream(path, FileMode.Open);
@@ -759,7 +760,7 @@ namespace NArchiveCoding {
 
                 public List<Table> GetAll() {
                     List<Table> res = new List<Table>();
-                    string path = environment + Section + "\\nb\\expl\\tbls";
+                    string path = environment + Section + "/nb/expl/tbls";
                     DirectoryInfo di = new DirectoryInfo(path);
                     foreach(FileInfo fi in di.GetFiles()) {
                         res.Add(Get(fi.Name));
@@ -818,9 +819,9 @@ namespace NArchiveCoding {
             }
             List<TradeEntry> outlist = new List<TradeEntry>();
             if (IsCCFile(section, cccat)) {
-                TradeSearchResults r2 = OldTrade_SingleSearch(section, cccat);
+                TradeSearchResults r2 = OldTrade_Search(section, cccat, sset);
                 List<TradeEntry> l = r2.TradeEntrys;
-                TradeSearchResults res = Trade_SingleSearch(section, cccat);
+                TradeSearchResults res = Trade_Search(section, cccat, sset);
                 l.AddRange(res.TradeEntrys);
                 foreach (TradeEntry te in l) {
                     if (te.IsMatch(seller, auction, lot, day, month, year, estimate, startprice, result, description, notes, currency, sset)) {
@@ -830,11 +831,8 @@ namespace NArchiveCoding {
                 return new TradeSearchResults() { TradeEntrys = outlist, InfoString = res.InfoString, Successful = res.Successful };
             } else if (CatfileExists(section, cccat)) {
                 List<TradeEntry> tel = new List<TradeEntry>();
-                string[] ccts = GetCCTypesByFile(section, cccat);
-                foreach (string str in ccts) {
-                    tel.AddRange(OldTrade_SingleSearch(section, str).TradeEntrys);
-                    tel.AddRange(Trade_SingleSearch(section, str).TradeEntrys);
-                }
+                tel.AddRange(OldTrade_Search(section, cccat, sset).TradeEntrys);
+                tel.AddRange(Trade_Search(section, cccat, sset).TradeEntrys);
                 foreach (TradeEntry te in tel) {
                     if (te.IsMatch(seller, auction, lot, day, month, year, estimate, startprice, result, description, notes, currency, sset)) {
                         outlist.Add(te);
@@ -851,9 +849,9 @@ namespace NArchiveCoding {
             }
             List<TradeEntry> outlist = new List<TradeEntry>();
             if (IsCCFile(section, cccat)) {
-                TradeSearchResults r2 = OldTrade_SingleSearch(section, cccat);
+                TradeSearchResults r2 = OldTrade_Search(section, cccat, sset);
                 List<TradeEntry> l = r2.TradeEntrys;
-                TradeSearchResults res = Trade_SingleSearch(section, cccat);
+                TradeSearchResults res = Trade_Search(section, cccat, sset);
                 l.AddRange(res.TradeEntrys);
                 foreach (TradeEntry te in l) {
                     if (StringContainsArray(te.ConcatAll(" "), searchtherm, sset)) {
@@ -863,11 +861,8 @@ namespace NArchiveCoding {
                 return new TradeSearchResults() { TradeEntrys = outlist, InfoString = res.InfoString, Successful = res.Successful };
             } else if (CatfileExists(section, cccat)) {
                 List<TradeEntry> tel = new List<TradeEntry>();
-                string[] ccts = GetCCTypesByFile(section, cccat);
-                foreach (string str in ccts) {
-                    tel.AddRange(OldTrade_SingleSearch(section, str).TradeEntrys);
-                    tel.AddRange(Trade_SingleSearch(section, str).TradeEntrys);
-                }
+                tel.AddRange(OldTrade_Search(section, cccat, sset).TradeEntrys);
+                tel.AddRange(Trade_Search(section, cccat, sset).TradeEntrys);
                 foreach (TradeEntry te in tel) {
                     if (StringContainsArray(te.ConcatAll(" "), searchtherm, sset)) {
                         outlist.Add(te);
@@ -881,9 +876,9 @@ namespace NArchiveCoding {
 
         public List<TradeEntry> GeneralTrade_Sort(List<TradeEntry> tsr, GeneralTrade_SortMode sm) {
             if (sm == GeneralTrade_SortMode.Date) {
-                tsr = tsr.OrderBy(o => (o.Year * 365) + (o.Month * 30.5) + o.Day).ToList();
+                tsr = tsr.OrderBy(o => (o.Year * 10000) + (o.Month * 100) + o.Day).ToList();
             } else if (sm == GeneralTrade_SortMode.DateDescending) {
-                tsr = tsr.OrderByDescending(o => (o.Year * 365) + (o.Month * 30.5) + o.Day).ToList();
+                tsr = tsr.OrderByDescending(o => (o.Year * 10000) + (o.Month * 100) + o.Day).ToList();
             } else if (sm == GeneralTrade_SortMode.Comment) {
                 tsr = tsr.OrderBy(o => o.Note).ToList();
             } else if (sm == GeneralTrade_SortMode.CommentDecreasing) {
@@ -1834,9 +1829,9 @@ namespace NArchiveCoding {
             } else if (sm == Forums_SortMode.ForumDescending) {
                 tsr = tsr.OrderByDescending(o => o.Forum).ToList();
             } else if (sm == Forums_SortMode.Date) {
-                tsr = tsr.OrderBy(o => (o.Year * 365) + (o.Month * 30.5) + o.Day).ToList();
+                tsr = tsr.OrderBy(o => (o.Year * 10000) + (o.Month * 100) + o.Day).ToList();
             } else if (sm == Forums_SortMode.DateDescending) {
-                tsr = tsr.OrderByDescending(o => (o.Year * 365) + (o.Month * 30.5) + o.Day).ToList();
+                tsr = tsr.OrderByDescending(o => (o.Year * 10000) + (o.Month * 100) + o.Day).ToList();
             } else if (sm == Forums_SortMode.Member) {
                 tsr = tsr.OrderBy(o => o.Member).ToList();
             } else if (sm == Forums_SortMode.MemberDescending) {
@@ -2137,7 +2132,7 @@ namespace NArchiveCoding {
             string pp = img_GetPictureHash10p2(extern_path);
             string opp = img_GetPictureHash20p3(extern_path);
             List<string> indexedInternPaths = new List<string>();
-            DirectoryInfo di = new DirectoryInfo(section + "/Pictures");
+            DirectoryInfo di = new DirectoryInfo(environment + section + "/Pictures");
             int c3 = 0;
             if (exact) {
                 List<string> is_similar = new List<string>();
@@ -2162,7 +2157,7 @@ namespace NArchiveCoding {
                     string[] of = img_search_GetImagesOfCCCat(section, cccat);
                     c3 = of.Length;
                     foreach (string fn in of) {
-                        if (!File.Exists(section + "/Pictures/" + fn)) continue;
+                        if (!File.Exists(environment + section + "/Pictures/" + fn)) continue;
                         img_InternGetHashingResult slltring = img_GetInternHash10p2(section, fn);
                         string so = slltring.HashString;
                         if (so == pp) {
@@ -2451,8 +2446,8 @@ namespace NArchiveCoding {
                     append+=more;
                     i++;
                 }
-                x += append * Math.Pow(79235168, -s_);
-                s_++;
+                x += (s.Length * Math.Pow(38, i) + append) * Math.Pow(38, -s_ - i - 1);
+                s_ += i + 1;
             }
             return x;
         }
@@ -2508,7 +2503,7 @@ namespace NArchiveCoding {
         public static int EditedHammingDistance(string str1, string str2) {
             int i = 0, count = 0;
             while (i < str1.Length) {
-                if ((str1[i] != str2[i])) {
+                if (i >= str2.Length || str1[i] != str2[i]) {
                     try {
                         if ((int.Parse(str1[i].ToString()) + int.Parse(str2[i].ToString())) == 2) {
                             count++;

@@ -100,7 +100,7 @@ namespace NArchiveCoding
         public bool NotSold { get; set; }
         public string ConcatAll(string str)
         {
-            return CC + str + PicturePath + str + Seller + str + Auction + str + Lot + str + Year.ToString() + str + Month.ToString() + str + Day.ToString() + str + Estimate.ToString() + str + Startprice.ToString() + str + Result.ToString() + Currency + str + Description + str + Note + str + Link;
+            return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Seller + str + Auction + str + Lot + str + Year.ToString() + str + Month.ToString() + str + Day.ToString() + str + Estimate.ToString() + str + Startprice.ToString() + str + Result.ToString() + Currency + str + Description + str + Note + str + Link;
         }
 
         public bool IsMatch(string[] seller, string[] auction, string[] lot, int day, int month, int year, double estimate, double startprice, double result, string[] description, string[] notes, string currency, SearchSettings sset)
@@ -134,7 +134,7 @@ namespace NArchiveCoding
         public string FullTextLink { get; set; }
         public string ConcatAll(string str)
         {
-            return CC + str + PicturePath + str + Autor + str + Essay + str + PublishedIn + str + PublicationPlace + str + Editor + str + PublishingCompany + str + PageNr + str + PublicationDate + str + Year.ToString() + Description + str + Note + str + FullTextLink;
+            return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Autor + str + Essay + str + PublishedIn + str + PublicationPlace + str + Editor + str + PublishingCompany + str + PageNr + str + PublicationDate + str + Year.ToString() + Description + str + Note + str + FullTextLink;
         }
 
         public bool IsMatch(string[] autor, string[] essay, string[] publishedin, string[] publicationplace, string[] editor, string[] publishingcompany, string[] pagenr, string[] publicationdate, int year, string[] description, string[] note, SearchSettings sset)
@@ -165,7 +165,7 @@ namespace NArchiveCoding
         public string Note { get; set; }
         public string ConcatAll(string str)
         {
-            return CC + str + PicturePath + str + Designation + str + Place + str + Date + str + Year.ToString() + str + Editing + str + EditingLiterature.Autor + str + EditingLiterature.Editor + str + EditingLiterature.Essay + str + EditingLiterature.FullTextLink + str + EditingLiterature.PageNr + str + EditingLiterature.PublicationDate + str + EditingLiterature.PublicationPlace + str + EditingLiterature.PublishedIn + str + EditingLiterature.PublishingCompany + str + EditingLiterature.Year + str + FindDescription + str + CoinDescription + str + Note;
+            return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Designation + str + Place + str + Date + str + Year.ToString() + str + Editing + str + EditingLiterature.Autor + str + EditingLiterature.Editor + str + EditingLiterature.Essay + str + EditingLiterature.FullTextLink + str + EditingLiterature.PageNr + str + EditingLiterature.PublicationDate + str + EditingLiterature.PublicationPlace + str + EditingLiterature.PublishedIn + str + EditingLiterature.PublishingCompany + str + EditingLiterature.Year + str + FindDescription + str + CoinDescription + str + Note;
         }
 
         public bool IsMatch(string[] designation, string[] place, string[] date, int year, string[] editing, string[] finddescription, string[] coindescription, string[] note, SearchSettings sset)
@@ -195,7 +195,7 @@ namespace NArchiveCoding
         public string Link { get; set; }
         public string ConcatAll(string str)
         {
-            StringBuilder strb = new StringBuilder(CC + str + PicturePath + str + Museum + str + Location + str);
+            StringBuilder strb = new StringBuilder(string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Museum + str + Location + str);
             foreach (var asd in Publications)
             {
                 strb.Append(asd.Title + str + asd.Link + str);
@@ -238,7 +238,7 @@ namespace NArchiveCoding
         public string Note { get; set; }
         public string ConcatAll(string str)
         {
-            StringBuilder strb = new StringBuilder(CC + str + PicturePath + str + Forum + str + Member + str + Year.ToString() + Month.ToString() + Day.ToString() + str + ContributionTitle + str + Contribution);
+            StringBuilder strb = new StringBuilder(string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Forum + str + Member + str + Year.ToString() + Month.ToString() + Day.ToString() + str + ContributionTitle + str + Contribution);
             foreach (var an in Answers)
             {
                 strb.Append(str + an.Text + str + an.Member);
@@ -280,7 +280,7 @@ namespace NArchiveCoding
 
         public string ConcatAll(string str)
         {
-            return CC + str + PicturePath + str + Kind + str + Description + str + Note;
+            return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Kind + str + Description + str + Note;
         }
 
         public bool IsMatch(string[] kind, string[] description, string[] note, SearchSettings sset)
