@@ -1,5 +1,8 @@
 using System.Drawing;
+using System.Net;
 using System.Windows.Forms;
+using NArchive;
+using NArchiveCoding;
 using NArchiveSet;
 
 namespace NewArchive
@@ -9,11 +12,45 @@ namespace NewArchive
     /// </summary>
     public class Form1 : Form
     {
+        private readonly SearchControl searchControl = new SearchControl { Dock = DockStyle.Fill };
+        private readonly SettingsPage settingsPage = new SettingsPage { Dock = DockStyle.Fill, Visible = false };
+
         public Form1()
         {
             Name = "Form1";
             Text = Strings.WindowsTitle.ArchiveSearch;
+            Icon = Icons.Archive;
             ClientSize = new Size(1000, 420);
+            var menu = new MenuStrip();
+            menu.Items.Add(Strings.General.Search, null, (sender, e) => ShowPage(searchControl, Strings.WindowsTitle.ArchiveSearch));
+            menu.Items.Add(Strings.General.SettingsBtnText.Trim(), null, (sender, e) => ShowPage(settingsPage, Strings.WindowsTitle.ArchiveSettings));
+            Controls.AddRange(new Control[] { searchControl, settingsPage, menu });
+        }
+
+        public bool OnlyCurrent => settingsPage.OnlyCurrent;
+
+        /// <summary>
+        /// Whether the window is bright (dark text on a light background)
+        /// </summary>
+        public bool BrightMode => BackColor.GetBrightness() > 0.5;
+
+        public NetworkCredential Credentials { get; set; }
+
+        public AllSearchSettings GetAllSearchSettings()
+        {
+            return settingsPage.GetAllSearchSettings();
+        }
+
+        public SortModes GetSortModes()
+        {
+            return settingsPage.GetSortModes();
+        }
+
+        private void ShowPage(Control page, string title)
+        {
+            searchControl.Visible = page == searchControl;
+            settingsPage.Visible = page == settingsPage;
+            Text = title;
         }
     }
 }

@@ -4,7 +4,10 @@ using System.Linq;
 using System.Threading;
 using NArchive;
 using NArchiveHTML.HTML;
-using NArchiveSet.Strings;
+using NArchiveCoding;
+using Categorie = NArchiveSet.Strings.Categorie;
+using General = NArchiveSet.Strings.General;
+using Infos = NArchiveSet.Strings.Infos;
 
 namespace NewArchive
 {

@@ -1,0 +1,130 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using NArchive;
+using NArchiveCoding;
+using NewArchive;
+using Xunit;
+
+namespace NArchive.Tests
+{
+    /// <summary>
+    /// The trade search of the main window, on an archive of section "Rom" with the types Aug1 and Aug2
+    /// </summary>
+    public class TradeSearchTests : IDisposable
+    {
+        private readonly string root = Path.Combine(Path.GetTempPath(), "narchive-" + Guid.NewGuid().ToString("N")) + "/";
+        private readonly Form1 form;
+        private readonly TradeSearchControl search;
+
+        public TradeSearchTests()
+        {
+            Directory.CreateDirectory(root);
+            var ds = new DataSetting(root);
+            ds.AddSection("Rom");
+            ds.AddCategorie("Rom", "Kaiser");
+            ds.AddType("Rom", "Aug1", "Kaiser", "", "");
+            ds.AddType("Rom", "Aug2", "Kaiser", "", "");
+            ds.Trade_Register("Rom", new[] { "Aug1" }, new[] { "a.jpg" }, "Künker", "A 300", "12", 2018, 5, 3, 500, 400, 650, "EUR", false, "", "Denar", "");
+            ds.Trade_Register("Rom", new[] { "Aug1" }, new[] { "" }, "Künker", "A 310", "7", 2019, 3, 1, 300, 0, 0, "EUR", true, "", "Denar", "");
+            ds.Trade_Register("Rom", new[] { "Aug1" }, new[] { "" }, "Gorny", "A 20", "5", 2020, 6, 10, 800, 600, 0, "EUR", false, "http://gorny.example/5", "Denar", "");
+            ds.Trade_Register("Rom", new[] { "Aug1" }, new[] { "" }, "Rauch", "A 9", "1", 2021, 1, 15, 200, 0, 250, "EUR", false, "", "Denar", "");
+            ds.OldTrade_Register("Rom", new[] { "Aug1" }, new[] { "" }, "Künker", "A 50", "3", 1995, 4, 2, 100, 0, 120, "DM", false, "", "Denar", "");
+            ds.Trade_Register("Rom", new[] { "Aug2" }, new[] { "" }, "Künker", "A 1", "2", 2017, 2, 2, 100, 0, 90, "EUR", false, "", "Aureus", "");
+            Main.temporary = root;
+            form = new Form1();
+            form.Show();
+            search = (TradeSearchControl)form.Controls.Find("TradeSearchControl", true)[0];
+            ((TabControl)search.Parent.Parent).SelectedTab = (TabPage)search.Parent;
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            form.Close();
+            form.Dispose();
+            Directory.Delete(root, true);
+        }
+
+        private T Find<T>(string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>
+        /// Searches the type with the seller and period given, returns the auctions found in the order shown
+        /// </summary>
+        private string[] Search(string type, string seller = "", string period = "Alle")
+        {
+            search.comboBox2.Categorie = type;
+            Find<GeneralTextBox>("seller_txt").StringValue = seller;
+            Find<ComboBox>("comboBox1").Text = period;
+            search.Start();
+            return search.TradeEntrys == null ? null : search.TradeEntrys.Select(te => te.Auction).ToArray();
+        }
+
+        private string Label => Find<Label>("mainlabel").Text;
+
+        [Fact]
+        public void SearchBySellerShowsHisEntriesWithTheirPictures()
+        {
+            Assert.Equal("Rom", search.archivSectionsBox1.Section);
+            Assert.Equal(new[] { "A 50", "A 300", "A 310" }, Search("Aug1", "Künker"));
+            Assert.Equal("3 Treffer (Seite 1 von 1)", Label);
+            string page = search.archivBrowser1.HTMLPages.Single();
+            Assert.Contains("A 300", page);
+            Assert.DoesNotContain("Gorny", page);
+            Assert.Contains(new Uri(root + "Rom/Pictures/a.jpg").AbsoluteUri, page);
+        }
+
+        [Fact]
+        public void PeriodSearchesTradeFrom2000OrOldTradeUntil1999()
+        {
+            Assert.Equal(new[] { "A 300", "A 310" }, Search("Aug1", "Künker", "Ab 2000"));
+            Assert.Equal(new[] { "A 50" }, Search("Aug1", "Künker", "Bis 1999"));
+        }
+
+        [Fact]
+        public void ResultsAreSortedAsSet()
+        {
+            Find<ComboBox>("sortHandel").SelectedItem = NArchiveCoding.Environment.GeneralTrade_SortMode.DateDescending;
+            Assert.Equal(new[] { "A 9", "A 20", "A 310", "A 300", "A 50" }, Search("Aug1"));
+            string page = search.archivBrowser1.HTMLPages.Single();
+            Assert.True(page.IndexOf("A 9") < page.IndexOf("A 20") && page.IndexOf("A 20") < page.IndexOf("A 50"));
+        }
+
+        [Fact]
+        public void OnlyCurrentKeepsTheRunningOffers()
+        {
+            Find<CheckBox>("onlyCurrent").Checked = true;
+            Assert.Equal(new[] { "A 20" }, Search("Aug1"));
+        }
+
+        [Fact]
+        public void PagesHoldResultsPerPageAndArePagedThrough()
+        {
+            Find<NumericUpDown>("resultsPerPage").Value = 2;
+            Search("Aug1");
+            Assert.Equal(3, search.archivBrowser1.Pages);
+            Assert.Single(search.archivBrowser1.HTMLPages[2].Split(new[] { "<hr>" }, StringSplitOptions.None), part => part.Contains("<div"));
+            Action<string> click = name => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<Label>(name), new object[] { EventArgs.Empty });
+            click("next");
+            Assert.Equal("5 Treffer (Seite 2 von 3)", Label);
+            click("next");
+            click("next");
+            Assert.Equal("5 Treffer (Seite 3 von 3)", Label);
+            click("previous");
+            Assert.Equal("5 Treffer (Seite 2 von 3)", Label);
+        }
+
+        [Fact]
+        public void UnknownTypeFindsNothing()
+        {
+            Assert.Null(Search("Aug9"));
+            Assert.Equal("", Label);
+            Assert.Null(search.archivBrowser1.HTMLPages);
+        }
+    }
+}
