@@ -16,6 +16,7 @@ namespace NArchive.Tests
     public class TradeSearchTests : IDisposable
     {
         private readonly string root = Path.Combine(Path.GetTempPath(), "narchive-" + Guid.NewGuid().ToString("N")) + "/";
+        private readonly string before = Main.temporary;
         private readonly Form1 form;
         private readonly TradeSearchControl search;
 
@@ -45,6 +46,7 @@ namespace NArchive.Tests
         {
             form.Close();
             form.Dispose();
+            Main.temporary = before;
             Directory.Delete(root, true);
         }
 
