@@ -73,8 +73,9 @@ namespace NArchive.Tests
         public void SearchBySellerShowsHisEntriesWithTheirPictures()
         {
             Assert.Equal("Rom", search.archivSectionsBox1.Section);
-            Assert.Equal(new[] { "A 50", "A 300", "A 310" }, Search("Aug1", "Künker"));
-            Assert.Equal("3 Treffer (Seite 1 von 1)", Label);
+            Assert.Equal("Alle", search.comboBox2.Categorie);
+            Assert.Equal(new[] { "A 50", "A 1", "A 300", "A 310" }, Search("Alle", "Künker"));
+            Assert.Equal("4 Treffer (Seite 1 von 1)", Label);
             string page = search.archivBrowser1.HTMLPages.Single();
             Assert.Contains("A 300", page);
             Assert.DoesNotContain("Gorny", page);
