@@ -10,6 +10,8 @@ using static IntelligentPP.Editing;
 
 namespace NArchive.Tests
 {
+    using Settings = IntelligentPP.Editing.Settings;
+
     public class IntelligentPPTests
     {
         static readonly Color Ground = Color.FromArgb(235, 235, 225);
