@@ -9,6 +9,21 @@ namespace NArchive
     /// </summary>
     public static class Trade
     {
+        public static TradeSearchResults Search(string section, string[] cc, string[] terms, SearchSettings sset)
+        {
+            return Main.Archive().Trade_Search(section, cc, terms, sset);
+        }
+
+        public static TradeSearchResults Search(string section, string cccat, SearchSettings sset)
+        {
+            return Main.Archive().Trade_Search(section, cccat, sset);
+        }
+
+        public static TradeSearchResults Search(string section, string cccat)
+        {
+            return Search(section, cccat, new SearchSettings());
+        }
+
         public static TradeSearchResults Search(string section, string[] cc, string[] seller, string[] auction, string[] lot, int day, int month, int year, double estimate, double startprice, double result, string currency, string[] description, string[] notes, SearchSettings sset)
         {
             return Main.Archive().Trade_Search(section, cc, seller, auction, lot, day, month, year, estimate, startprice, result, currency, description, notes, sset);
@@ -38,6 +53,21 @@ namespace NArchive
     /// </summary>
     public static class OldTrade
     {
+        public static TradeSearchResults Search(string section, string[] cc, string[] terms, SearchSettings sset)
+        {
+            return Main.Archive().OldTrade_Search(section, cc, terms, sset);
+        }
+
+        public static TradeSearchResults Search(string section, string cccat, SearchSettings sset)
+        {
+            return Main.Archive().OldTrade_Search(section, cccat, sset);
+        }
+
+        public static TradeSearchResults Search(string section, string cccat)
+        {
+            return Search(section, cccat, new SearchSettings());
+        }
+
         public static TradeSearchResults Search(string section, string[] cc, string[] seller, string[] auction, string[] lot, int day, int month, int year, double estimate, double startprice, double result, string currency, string[] description, string[] notes, SearchSettings sset)
         {
             return Main.Archive().OldTrade_Search(section, cc, seller, auction, lot, day, month, year, estimate, startprice, result, currency, description, notes, sset);
@@ -59,6 +89,11 @@ namespace NArchive
     /// </summary>
     public static class GeneralTrade
     {
+        public static TradeSearchResults Search(string section, string[] cc, string[] terms, SearchSettings sset)
+        {
+            return Main.Archive().GeneralTrade_Search(section, cc, terms, sset);
+        }
+
         public static TradeSearchResults Search(string section, string[] cc, string[] seller, string[] auction, string[] lot, int day, int month, int year, double estimate, double startprice, double result, string currency, string[] description, string[] notes, SearchSettings sset)
         {
             return Main.Archive().GeneralTrade_Search(section, cc, seller, auction, lot, day, month, year, estimate, startprice, result, currency, description, notes, sset);
