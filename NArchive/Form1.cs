@@ -24,6 +24,8 @@ namespace NewArchive
             var menu = new MenuStrip();
             menu.Items.Add(Strings.General.Search, null, (sender, e) => ShowPage(searchControl, Strings.WindowsTitle.ArchiveSearch));
             menu.Items.Add(Strings.General.SettingsBtnText.Trim(), null, (sender, e) => ShowPage(settingsPage, Strings.WindowsTitle.ArchiveSettings));
+            var extras = new ToolStripMenuItem(Strings.General.ExtrasBtnText.Trim());
+            menu.Items.Add(extras);
             Controls.AddRange(new Control[] { searchControl, settingsPage, menu });
         }
 
