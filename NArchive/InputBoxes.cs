@@ -64,5 +64,14 @@ namespace NArchiveForms
         {
             Controls.Add(new Label { Text = "Bitte warten...", Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleCenter });
         }
+
+        /// <summary>
+        /// Dark text for a bright background
+        /// </summary>
+        public bool BrightMode
+        {
+            get { return ForeColor == System.Drawing.Color.Black; }
+            set { ForeColor = value ? System.Drawing.Color.Black : System.Drawing.Color.White; }
+        }
     }
 }

@@ -12,7 +12,7 @@ namespace MyCollection
         {
             if (mode == SortModes.AcquisitionDate) return objects.OrderByDescending(x => x.Acquisition.Date).ToList();
             if (mode == SortModes.AcquisitionDateUp) return objects.OrderBy(x => x.Acquisition.Date).ToList();
-            if (mode == SortModes.ArchiveReferences) return objects.OrderBy(x => x.ArchiveReferences).ToList();
+            if (mode == SortModes.ArchiveReferences) return objects.OrderBy(x => x.ArchiveReferences == null ? 0 : x.ArchiveReferences.Count).ToList();
             if (mode == SortModes.EstimateDown) return objects.OrderByDescending(x => x.Acquisition.PayedEUR).OrderByDescending(x => x.Value.HigherEstimateEUR).ToList();
             if (mode == SortModes.EstimateUp) return objects.OrderBy(x => x.Acquisition.PayedEUR).OrderBy(x => x.Value.HigherEstimateEUR).ToList();
             if (mode == SortModes.Inventory) return objects.OrderBy(x => x.InventoryNr).ToList();
@@ -29,7 +29,7 @@ namespace MyCollection
         }
         public static List<CollectionObject> GetObjectsByReferenceSection(string section)
         {
-            return GetAllObjects().Where(x => x.ArchiveReferences.Select(y => y.Section).Contains(section)).ToList();
+            return GetAllObjects().Where(x => x.ArchiveReferences != null && x.ArchiveReferences.Select(y => y.Section).Contains(section)).ToList();
         }
         public static List<CollectionObject> GetAllObjects()
         {

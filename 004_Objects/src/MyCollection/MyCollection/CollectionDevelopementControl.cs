@@ -27,7 +27,7 @@ namespace MyCollection
 
         public void LoadObjects()
         {
-            var tys = CollectionObjects.Select(x => x.Acquisition.Date.Year);
+            var tys = (CollectionObjects ?? new List<CollectionObject>()).Select(x => x.Acquisition.Date.Year);
             chart1.Series[0].Points.Clear();
             if (Mode== DisplayMode.AmountPerYear)
             {

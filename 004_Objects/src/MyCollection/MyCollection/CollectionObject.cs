@@ -1,5 +1,6 @@
 using IntelligentPP;
 using NArchive;
+using NArchiveCoding;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -34,7 +35,7 @@ namespace MyCollection
         }
         public static CollectionObject FromInv(string inv)
         {
-            var path = Main.temporary + "_C/objects/" + inv;
+            var path = NArchive.Main.temporary + "_C/objects/" + inv;
             if (!File.Exists(path + "/data"))
             {
                 return new CollectionObject(Path.GetFileName(path.Trim('/')));
@@ -44,7 +45,7 @@ namespace MyCollection
         }
         public static bool Exists(string inv)
         {
-            var path = Main.temporary + "_C/objects/" + inv;
+            var path = NArchive.Main.temporary + "_C/objects/" + inv;
             return Directory.Exists(path);
         }
 
@@ -99,7 +100,7 @@ namespace MyCollection
                 + " " + TechnicalData.Blank
                 + " " + TechnicalData.Centering
                 + " " + TechnicalData.DiameterMin
-                + " " + TechnicalData.DiameterMin
+                + " " + TechnicalData.DiameterMax
                 + " " + TechnicalData.Material
                 + " " + TechnicalData.Shape
                 + " " + TechnicalData.StampPosition
@@ -134,8 +135,8 @@ namespace MyCollection
             StringBuilder sb = new StringBuilder();
             foreach(var a in lr)
             {
-                sb.Append(joinString(a.Nr.ToList()));
-                sb.Append(a.Section);
+                sb.Append(joinString(a.Nr?.ToList()));
+                sb.Append(" " + a.Section + " ");
             }
             return sb.ToString();
         }
@@ -169,7 +170,7 @@ namespace MyCollection
         public List<Coordinates> GeoLocations { get; set; }
         public List<GeoPolygram> GeoAreas { get; set; }
 
-        public string FolderPath { get { return Main.temporary + "_C/objects/" + InventoryNr; } }
+        public string FolderPath { get { return NArchive.Main.temporary + "_C/objects/" + InventoryNr; } }
         public string ThumbPath
         {
             get
@@ -178,8 +179,8 @@ namespace MyCollection
                 var fullPath = FolderPath + "/thumb.jpg";
                 if (!File.Exists(fullPath))
                 {
-                    fullPath = Main.temporary + "_C/def_data/thumb.jpg";
-                    Directory.CreateDirectory(Main.temporary + "_C/def_data/");
+                    fullPath = NArchive.Main.temporary + "_C/def_data/thumb.jpg";
+                    Directory.CreateDirectory(NArchive.Main.temporary + "_C/def_data/");
                     if (!File.Exists(fullPath))
                     {
                         Icons.DefaultPicture.Save(fullPath, System.Drawing.Imaging.ImageFormat.Jpeg);
@@ -254,9 +255,9 @@ namespace MyCollection
 
         public void Save()
         {
-            Directory.CreateDirectory(Main.temporary + "_C/");
-            Directory.CreateDirectory(Main.temporary + "_C/objects/");
-            Directory.CreateDirectory(Main.temporary + "_C/objects/" + InventoryNr);
+            Directory.CreateDirectory(NArchive.Main.temporary + "_C/");
+            Directory.CreateDirectory(NArchive.Main.temporary + "_C/objects/");
+            Directory.CreateDirectory(NArchive.Main.temporary + "_C/objects/" + InventoryNr);
             BinarySerialization.WriteToBinaryFile<CollectionObject>(FolderPath + "/data", this);
         }
 

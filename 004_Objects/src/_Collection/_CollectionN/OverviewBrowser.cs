@@ -53,13 +53,13 @@ namespace MyCollection
             Thread t = new Thread(() =>
             {
                 StringBuilder strb = new StringBuilder("<!DOCTYPE html><html><head><style>.brightness {-webkit-filter: brightness(1.5);filter: brightness(1.5);}</style> </head><body><body link=\"#FFFFFF\" vlink=\"#FFFFFF\" alink=\"#FFFFFF\"> <center>");
-                foreach (var f in CollectionObjects)
+                foreach (var f in ol ?? new List<CollectionObject>())
                 {
                     strb.Append("<a href='#mc:inv:" + f.InventoryNr + "'><img title='(" + f.InventoryNr + ")   " + HttpUtility.HtmlEncode(f.CollectionNr + ": " + f.BasicData.Name) + "' src='" + f.ThumbPath + "' height='100 px'></a>");
                 }
                 archivBrowser1.Invoke(new Action(() =>
                 {
-                    archivBrowser1.Browser.DocumentText = strb.ToString();
+                    archivBrowser1.HTMLPages = new[] { strb.ToString() };
                 }));
             })
             { IsBackground = true };

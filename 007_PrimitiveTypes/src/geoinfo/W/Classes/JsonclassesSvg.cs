@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 namespace NArchiveCoding
 {
+    [System.Serializable]
     public struct Coordinates
     {
         public double Long { get; set; }
@@ -16,6 +17,7 @@ namespace NArchiveCoding
         public CTagKind Kind { get; set; }
         public int Number { get; set; }
     }
+    [System.Serializable]
     public struct GeoPolygram
     {
         public List<Coordinates> Edges { get; set; }
