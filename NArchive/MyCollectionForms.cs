@@ -31,7 +31,17 @@ namespace MyCollection
 
         private static void ShowDevelopement(List<CollectionObject> objects)
         {
-            var chart = new CollectionDevelopementControl { Dock = DockStyle.Fill, CollectionObjects = objects };
+            CollectionDevelopementControl chart;
+            try
+            {
+                chart = new CollectionDevelopementControl { Dock = DockStyle.Fill, CollectionObjects = objects };
+            }
+            catch (NotImplementedException)
+            {
+                // Mono's chart control is an empty shell (the chart works on .NET Framework)
+                MessageBox.Show("Das Diagramm kann auf diesem System nicht angezeigt werden.");
+                return;
+            }
             var form = new Form { Text = "Entwicklung der Sammlung", ClientSize = chart.Size };
             form.Controls.Add(chart);
             chart.LoadObjects();
