@@ -26,6 +26,7 @@ namespace NewArchive
             menu.Items.Add(Strings.General.SettingsBtnText.Trim(), null, (sender, e) => ShowPage(settingsPage, Strings.WindowsTitle.ArchiveSettings));
             var extras = new ToolStripMenuItem(Strings.General.ExtrasBtnText.Trim());
             menu.Items.Add(extras);
+            extras.DropDownItems.Add("DBIntegrator", null, (sender, e) => new NArchiveTools.DBIntegrator().Show());
             Controls.AddRange(new Control[] { searchControl, settingsPage, menu });
         }
 

@@ -212,7 +212,7 @@ namespace NArchiveTools
             this.Controls.Add(this.button1);
             this.Controls.Add(this.checkBox5);
             this.Controls.Add(this.groupBox1);
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Icon = NArchive.Icons.Archive;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "DBIntegrator";

@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using NArchive;
+using NArchiveCoding;
 using NArchiveForms;
 
 namespace NArchiveTools
@@ -52,7 +53,7 @@ namespace NArchiveTools
                         data.AddRange(Trade.SingleSearch(section, nr).TradeEntrys);
                         ttotal = data.Count;
                         List<string> ff5 = new List<string>();
-                        if (add)
+                        if (add && info2.Trade != null)
                         {
                             ff5.AddRange(info2.Trade);
                         }
@@ -62,7 +63,7 @@ namespace NArchiveTools
                             {
                                 continue;
                             }
-                            int si = sellers.FindIndex(x => x.Seller.ToLower().Contains(te.Seller.ToLower().Trim()));
+                            int si = sellers.FindIndex(x => te.Seller.Trim() != "" && x.Seller.ToLower().Contains(te.Seller.ToLower().Trim()));
                             if (si >= 0 && use_abrv)
                             {
                                 ff5.Add(sellers[si].Abbreviation + " " + Regex.Replace(te.Auction.Trim(), "^(A|a)u(k|c)tion ", "") + ", " + te.Lot);
@@ -75,7 +76,7 @@ namespace NArchiveTools
                         List<LiteratureEntry> le = Literature.SingleSearch(section, nr).LiteratureEntrys;
                         List<string> bibl = new List<string>();
                         List<string> ff9 = new List<string>();
-                        if (add)
+                        if (add && info2.Literature != null)
                         {
                             bibl.AddRange(info2.Literature);
                             ff9.AddRange(info2.References);
@@ -103,7 +104,7 @@ namespace NArchiveTools
                         }
                         List<FindsEntry> fe = Finds.SingleSearch(section, nr).FindsEntry;
                         List<string> ff = new List<string>();
-                        if (add)
+                        if (add && info2.Finds != null)
                         {
                             ff.AddRange(info2.Finds);
                         }
@@ -125,7 +126,7 @@ namespace NArchiveTools
                         }
                         List<MuseumsEntry> me = MuseumsCollections.SingleSearch(section, nr).MuseumsEntry;
                         List<string> mu = new List<string>();
-                        if (add)
+                        if (add && info2.Museums != null)
                         {
                             mu.AddRange(info2.Museums);
                         }
@@ -145,11 +146,11 @@ namespace NArchiveTools
                                 mu.Add(te.Museum);
                             }
                         }
-                        info2.Finds = ff.ToArray();
-                        info2.Literature = bibl.ToArray();
-                        info2.Museums = mu.ToArray();
-                        info2.References = ff9.ToArray();
-                        info2.Trade = ff5.ToArray();
+                        info2.Finds = ff.Distinct().ToArray();
+                        info2.Literature = bibl.Distinct().ToArray();
+                        info2.Museums = mu.Distinct().ToArray();
+                        info2.References = ff9.Distinct().ToArray();
+                        info2.Trade = ff5.Distinct().ToArray();
                     }
                     if (use_r)
                     {
@@ -159,7 +160,7 @@ namespace NArchiveTools
                         }
                         if (info2.Rarity == 0 || !add_r)
                         {
-                            info2.Rarity = ttotal * 1000d / total;
+                            info2.Rarity = total == 0 ? 0 : ttotal * 1000d / total;
                         }
                     }
                     if (info2.Description == null)
