@@ -27,6 +27,7 @@ namespace NewArchive
             var extras = new ToolStripMenuItem(Strings.General.ExtrasBtnText.Trim());
             menu.Items.Add(extras);
             extras.DropDownItems.Add("DBIntegrator", null, (sender, e) => new NArchiveTools.DBIntegrator().Show());
+            extras.DropDownItems.Add("Erweitertes Archiv - Coding", null, (sender, e) => new NArchiveTools.ArchiveConsole().Show());
             Controls.AddRange(new Control[] { searchControl, settingsPage, menu });
         }
 

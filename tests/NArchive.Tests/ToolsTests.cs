@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using NArchiveCoding;
 using NArchiveForms;
@@ -90,6 +91,82 @@ namespace NArchive.Tests
             FurtherInfo info = RunIntegrator("Gallien");
             Assert.Equal(0d, info.Rarity);
             Assert.Empty(info.Trade);
+        }
+
+        /// <summary>
+        /// Answers the modal windows (message boxes, dialogs) that open while it lives
+        /// </summary>
+        private static Timer Answer(Action<Form> answer)
+        {
+            var timer = new Timer { Interval = 100, Enabled = true };
+            timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(answer);
+            return timer;
+        }
+
+        private static void ClickMenu(Form form, string name)
+        {
+            Find<MenuStrip>(form, "menuStrip1").Items.Cast<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.Cast<ToolStripItem>().Concat(new[] { i })).Single(i => i.Name == name).PerformClick();
+        }
+
+        [Fact]
+        public void ConsoleRunsAScriptThatAddsATypeThroughDs()
+        {
+            using (var console = new ArchiveConsole())
+            {
+                console.Show();
+                Application.DoEvents();
+                console.InitializeEditing = true;
+                Find<FastColoredTextBoxNS.FastColoredTextBox>(console, "fastColoredTextBox2").Text = "ds.AddType(\"Rom\", \"Aug9\", \"Kaiser\", \"\", \"\");";
+                using (Answer(f => f.DialogResult = DialogResult.Yes))
+                {
+                    ClickMenu(console, "ausführenToolStripMenuItem");
+                }
+                Assert.Equal("Neuer Code", Find<TextBox>(console, "textBox1").Text);
+                for (int i = 0; i < 300 && !Main.IsCCFile("Rom", "Aug9"); i++) System.Threading.Thread.Sleep(100);
+                Assert.True(Main.IsCCFile("Rom", "Aug9"));
+            }
+        }
+        private static FastColoredTextBoxNS.FastColoredTextBox Panel(Form console, int nr)
+        {
+            return Find<FastColoredTextBoxNS.FastColoredTextBox>(console, "fastColoredTextBox" + nr);
+        }
+
+        [Fact]
+        public void ConsoleShowsTheCompilersMessagesPerPanel()
+        {
+            using (var console = new ArchiveConsole())
+            {
+                console.Show();
+                Panel(console, 2).Text = "x = 1;";
+                Panel(console, 1).Text = "static int F() { return z; }";
+                ClickMenu(console, "ausführenToolStripMenuItem");
+                string messages = Find<TextBox>(console, "textBox1").Text;
+                Assert.Contains("Line number 1, Error Number: CS0103, 'The name `x' does not exist", messages);
+                Assert.Contains("(2) Line number 1, Error Number: CS0103, 'The name `z' does not exist", messages);
+            }
+        }
+
+        [Fact]
+        public void ScriptWithStartPanelButNoPreinitialisationReloadsIntoItsPanels()
+        {
+            using (var console = new ArchiveConsole())
+            {
+                console.Show();
+                console.InitializeDefault = false;
+                Panel(console, 2).Text = "int x = 1;";
+                Panel(console, 1).Text = "static int y;";
+                using (Answer(f => { f.Controls.OfType<TextBox>().Single().Text = "probe"; f.DialogResult = DialogResult.OK; }))
+                {
+                    ClickMenu(console, "speichernToolStripMenuItem1");
+                }
+                Assert.True(File.Exists(root + "#code/probe.cs"));
+                ClickMenu(console, "neuToolStripMenuItem");
+                Assert.Equal("", Panel(console, 2).Text);
+                Find<Panel>(console, "panel4").Controls.Cast<Button>().Single(b => b.Text == "probe").PerformClick();
+                Assert.Equal(new[] { "int x = 1;", "static int y;" }, new[] { Panel(console, 2).Text, Panel(console, 1).Text });
+                Assert.True(console.StartpanelActivated);
+                Assert.False(console.InitializeDefault || console.InitializeEditing);
+            }
         }
     }
 }

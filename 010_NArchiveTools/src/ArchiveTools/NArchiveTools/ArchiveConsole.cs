@@ -246,8 +246,12 @@ namespace NArchiveTools
             fastColoredTextBox1.Text = "";
             if (extension.EndsWith("cs"))
             {
-                fastColoredTextBox2.Text = text;
-                StartpanelActivated = false;
+                string[] sp = text.Split(new string[] { "//<<-div->>" }, StringSplitOptions.None);
+                if (sp.Length > 1)
+                    fastColoredTextBox1.Text = sp[1];
+                fastColoredTextBox2.Text = sp[0];
+                StartpanelActivated = sp.Length > 1;
+                InitializeDefault = InitializeEditing = false;
             }
             else if (extension.EndsWith("cs2"))
             {
@@ -542,7 +546,7 @@ namespace NArchiveTools
             }
             var csp = new Microsoft.CSharp.CSharpCodeProvider();
             var comp = csp.CreateCompiler();
-            var outDir = "TempArchiveCoding.exe";
+            var outDir = Main.temporary + "TempArchiveCoding.exe";
             var param = new System.CodeDom.Compiler.CompilerParameters();
             param.GenerateExecutable = true;
             param.OutputAssembly = outDir;
@@ -563,7 +567,7 @@ namespace NArchiveTools
                 }
             }
             var res = comp.CompileAssemblyFromSource(param, code2.ToString());
-            if (res.Errors.Count > 0)
+            if (res.Errors.HasErrors)
             {
                 textBox1.Text = "";
                 foreach (System.CodeDom.Compiler.CompilerError er in res.Errors)
