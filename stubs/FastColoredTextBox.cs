@@ -49,7 +49,13 @@ namespace FastColoredTextBoxNS
         void Box_KeyPress(object sender, KeyPressEventArgs e)
         {
             int i = AutoCompleteBrackets ? Array.IndexOf(AutoCompleteBracketsList, e.KeyChar) : -1;
-            if (i >= 0 && i % 2 == 0)
+            if (i >= 0 && Box.SelectionStart < Box.TextLength && Box.Text[Box.SelectionStart] == e.KeyChar
+                && AutoCompleteBracketsList.Where((c, k) => k % 2 == 1).Contains(e.KeyChar))
+            {
+                Box.Select(Box.SelectionStart + 1, 0);
+                e.Handled = true;
+            }
+            else if (i >= 0 && i % 2 == 0)
             {
                 Box.SelectedText = e.KeyChar.ToString() + AutoCompleteBracketsList[i + 1];
                 Box.Select(Box.SelectionStart - 1, 0);

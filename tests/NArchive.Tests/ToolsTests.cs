@@ -122,8 +122,8 @@ namespace NArchive.Tests
                     ClickMenu(console, "ausführenToolStripMenuItem");
                 }
                 Assert.Equal("Neuer Code", Find<TextBox>(console, "textBox1").Text);
-                for (int i = 0; i < 300 && !Main.IsCCFile("Rom", "Aug9"); i++) System.Threading.Thread.Sleep(100);
-                Assert.True(Main.IsCCFile("Rom", "Aug9"));
+                for (int i = 0; i < 300 && !Main.GetCCTypesByFile("Rom", "all").Contains("Aug9"); i++) System.Threading.Thread.Sleep(100);
+                Assert.Contains("Aug9", Main.GetCCTypesByFile("Rom", "all"));
             }
         }
         private static FastColoredTextBoxNS.FastColoredTextBox Panel(Form console, int nr)
