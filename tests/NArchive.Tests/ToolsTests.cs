@@ -108,24 +108,55 @@ namespace NArchive.Tests
             Find<MenuStrip>(form, "menuStrip1").Items.Cast<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.Cast<ToolStripItem>().Concat(new[] { i })).Single(i => i.Name == name).PerformClick();
         }
 
+        /// <summary>
+        /// Runs the start panel's code with ds ready, answering the warning, and returns the types of section Rom in the archive at folder
+        /// </summary>
+        private static string[] RunScript(ArchiveConsole console, string code, string folder)
+        {
+            console.InitializeEditing = true;
+            Panel(console, 2).Text = code;
+            using (Answer(f => f.DialogResult = DialogResult.Yes))
+            {
+                ClickMenu(console, "ausführenToolStripMenuItem");
+            }
+            Assert.Equal("Neuer Code", Find<TextBox>(console, "textBox1").Text);
+            var env = new NArchiveCoding.Environment(folder);
+            for (int i = 0; i < 300 && env.GetCCTypesByFile("Rom", "all").Length < 2; i++) System.Threading.Thread.Sleep(100);
+            return env.GetCCTypesByFile("Rom", "all");
+        }
+
         [Fact]
         public void ConsoleRunsAScriptThatAddsATypeThroughDs()
         {
             using (var console = new ArchiveConsole())
             {
                 console.Show();
-                Application.DoEvents();
-                console.InitializeEditing = true;
-                Find<FastColoredTextBoxNS.FastColoredTextBox>(console, "fastColoredTextBox2").Text = "ds.AddType(\"Rom\", \"Aug9\", \"Kaiser\", \"\", \"\");";
-                using (Answer(f => f.DialogResult = DialogResult.Yes))
-                {
-                    ClickMenu(console, "ausführenToolStripMenuItem");
-                }
-                Assert.Equal("Neuer Code", Find<TextBox>(console, "textBox1").Text);
-                for (int i = 0; i < 300 && !Main.GetCCTypesByFile("Rom", "all").Contains("Aug9"); i++) System.Threading.Thread.Sleep(100);
-                Assert.Contains("Aug9", Main.GetCCTypesByFile("Rom", "all"));
+                Assert.Contains("Aug9", RunScript(console, "ds.AddType(\"Rom\", \"Aug9\", \"Kaiser\", \"\", \"\");", root));
             }
         }
+
+        [Fact]
+        public void ConsoleWorksInTheChosenFolderWithTheListedAssemblies()
+        {
+            string other = root + "andere/";
+            Directory.CreateDirectory(other);
+            new DataSetting(other).AddSection("Rom");
+            new DataSetting(other).AddCategorie("Rom", "Kaiser");
+            new DataSetting(other).AddType("Rom", "Aug1", "Kaiser", "", "");
+            using (var console = new ArchiveConsole())
+            {
+                console.Show();
+                Find<DataGridView>(console, "dataGridView1").Rows.Add(typeof(Main).Assembly.Location);
+                console.Close();
+            }
+            using (var console = new ArchiveConsole())
+            {
+                console.Show();
+                Find<ComboBox>(console, "comboBox1").Text = other;
+                Assert.Contains("Icons", RunScript(console, "ds.AddType(\"Rom\", nameof(NArchive.Icons), \"Kaiser\", \"\", \"\");", other));
+            }
+        }
+
         private static FastColoredTextBoxNS.FastColoredTextBox Panel(Form console, int nr)
         {
             return Find<FastColoredTextBoxNS.FastColoredTextBox>(console, "fastColoredTextBox" + nr);
