@@ -108,6 +108,11 @@ namespace NArchive.Tests
             Find<MenuStrip>(form, "menuStrip1").Items.Cast<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.Cast<ToolStripItem>().Concat(new[] { i })).Single(i => i.Name == name).PerformClick();
         }
 
+        private static FastColoredTextBoxNS.FastColoredTextBox Panel(Form console, int nr)
+        {
+            return Find<FastColoredTextBoxNS.FastColoredTextBox>(console, "fastColoredTextBox" + nr);
+        }
+
         /// <summary>
         /// Runs the start panel's code with ds ready, answering the warning, and returns the types of section Rom in the archive at folder
         /// </summary>
@@ -140,9 +145,10 @@ namespace NArchive.Tests
         {
             string other = root + "andere/";
             Directory.CreateDirectory(other);
-            new DataSetting(other).AddSection("Rom");
-            new DataSetting(other).AddCategorie("Rom", "Kaiser");
-            new DataSetting(other).AddType("Rom", "Aug1", "Kaiser", "", "");
+            var ods = new DataSetting(other);
+            ods.AddSection("Rom");
+            ods.AddCategorie("Rom", "Kaiser");
+            ods.AddType("Rom", "Aug1", "Kaiser", "", "");
             using (var console = new ArchiveConsole())
             {
                 console.Show();
@@ -155,11 +161,6 @@ namespace NArchive.Tests
                 Find<ComboBox>(console, "comboBox1").Text = other;
                 Assert.Contains("Icons", RunScript(console, "ds.AddType(\"Rom\", nameof(NArchive.Icons), \"Kaiser\", \"\", \"\");", other));
             }
-        }
-
-        private static FastColoredTextBoxNS.FastColoredTextBox Panel(Form console, int nr)
-        {
-            return Find<FastColoredTextBoxNS.FastColoredTextBox>(console, "fastColoredTextBox" + nr);
         }
 
         [Fact]
