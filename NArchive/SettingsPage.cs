@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using NArchive;
 using NArchiveCoding;
+using NArchiveHTML;
 using NArchiveSet;
 
 namespace NewArchive
@@ -16,6 +17,7 @@ namespace NewArchive
         private readonly CheckBox subVariants = new CheckBox { Name = "subVariants", Text = "Untervarianten einbeziehen", AutoSize = true };
         private readonly CheckBox onlyCurrent = new CheckBox { Name = "onlyCurrent", Text = "Nur laufende Angebote", AutoSize = true };
         private readonly NumericUpDown resultsPerPage = new NumericUpDown { Name = "resultsPerPage", Minimum = 1, Maximum = 1000, Value = 20 };
+        private readonly FM html = new FM { Name = "html" };
         private readonly ComboBox trade, literature, finds, museums, forums, others;
 
         public SettingsPage()
@@ -28,13 +30,14 @@ namespace NewArchive
             museums = AddSortBox(Strings.Categorie.MuseumsCollections, typeof(NArchiveCoding.Environment.Museums_SortMode));
             forums = AddSortBox(Strings.Categorie.Forums, typeof(NArchiveCoding.Environment.Forums_SortMode));
             others = AddSortBox(Strings.Categorie.Others, typeof(NArchiveCoding.Environment.Others_SortMode));
+            Controls.AddRange(new Control[] { new Label { Text = "Darstellung der Treffer (CSS der Seite, CSS eines Eintrags)", AutoSize = true }, html });
         }
 
         public bool OnlyCurrent => onlyCurrent.Checked;
 
         public AllSearchSettings GetAllSearchSettings()
         {
-            return new AllSearchSettings { Exact = exact.Checked, AddSubVariants = subVariants.Checked, ResultsPerPage = (int)resultsPerPage.Value, DirectSearchSettings = new SearchSettings(), HTMLMainSet = "", HTMLSet = "" };
+            return new AllSearchSettings { Exact = exact.Checked, AddSubVariants = subVariants.Checked, ResultsPerPage = (int)resultsPerPage.Value, DirectSearchSettings = new SearchSettings(), HTMLMainSet = html.HTMLText, HTMLSet = html.SecondHTMLText };
         }
 
         public SortModes GetSortModes()

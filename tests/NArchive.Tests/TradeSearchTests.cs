@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using NArchive;
 using NArchiveCoding;
@@ -16,8 +15,7 @@ namespace NArchive.Tests
     public class TradeSearchTests : IDisposable
     {
         private readonly string root = Path.Combine(Path.GetTempPath(), "narchive-" + Guid.NewGuid().ToString("N")) + "/";
-        private readonly string before = Main.temporary;
-        private readonly Form1 form;
+        private readonly MainWindow window;
         private readonly TradeSearchControl search;
 
         public TradeSearchTests()
@@ -34,25 +32,19 @@ namespace NArchive.Tests
             ds.Trade_Register("Rom", new[] { "Aug1" }, new[] { "" }, "Rauch", "A 9", "1", 2021, 1, 15, 200, 0, 250, "EUR", false, "", "Denar", "");
             ds.OldTrade_Register("Rom", new[] { "Aug1" }, new[] { "" }, "Künker", "A 50", "3", 1995, 4, 2, 100, 0, 120, "DM", false, "", "Denar", "");
             ds.Trade_Register("Rom", new[] { "Aug2" }, new[] { "" }, "Künker", "A 1", "2", 2017, 2, 2, 100, 0, 90, "EUR", false, "", "Aureus", "");
-            Main.temporary = root;
-            form = new Form1();
-            form.Show();
-            search = (TradeSearchControl)form.Controls.Find("TradeSearchControl", true)[0];
-            ((TabControl)search.Parent.Parent).SelectedTab = (TabPage)search.Parent;
-            Application.DoEvents();
+            window = new MainWindow(root);
+            search = (TradeSearchControl)window.Search(typeof(TradeSearchControl));
         }
 
         public void Dispose()
         {
-            form.Close();
-            form.Dispose();
-            Main.temporary = before;
+            window.Dispose();
             Directory.Delete(root, true);
         }
 
         private T Find<T>(string name) where T : Control
         {
-            return (T)form.Controls.Find(name, true)[0];
+            return window.Find<T>(search, name);
         }
 
         /// <summary>
@@ -112,7 +104,7 @@ namespace NArchive.Tests
             Search("Aug1");
             Assert.Equal(3, search.archivBrowser1.Pages);
             Assert.Single(search.archivBrowser1.HTMLPages[2].Split(new[] { "<hr>" }, StringSplitOptions.None), part => part.Contains("<div"));
-            Action<string> click = name => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<Label>(name), new object[] { EventArgs.Empty });
+            Action<string> click = name => window.Click(search, name);
             click("next");
             Assert.Equal("5 Treffer (Seite 2 von 3)", Label);
             click("next");
@@ -126,7 +118,7 @@ namespace NArchive.Tests
         public void UnknownTypeFindsNothing()
         {
             Assert.Null(Search("Aug9"));
-            Assert.Equal("", Label);
+            Assert.Equal("Keine Treffer", Label);
             Assert.Null(search.archivBrowser1.HTMLPages);
         }
     }

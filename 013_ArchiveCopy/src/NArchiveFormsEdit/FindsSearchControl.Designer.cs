@@ -157,7 +157,7 @@ namespace NewArchive
             // button1
             // 
             this.button1.Dock = System.Windows.Forms.DockStyle.Right;
-            this.button1.Image = ((System.Drawing.Image)(resources.GetObject("button1.Image")));
+            this.button1.Image = NArchive.Icons.Search;
             this.button1.Location = new System.Drawing.Point(869, 0);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(77, 77);
@@ -198,7 +198,7 @@ namespace NewArchive
             // 
             // coindescription_txt
             // 
-            this.coindescription_txt.BackgroundText = "Fundbeschreibung";
+            this.coindescription_txt.BackgroundText = "Beschreibung des Objekts";
             this.coindescription_txt.Location = new System.Drawing.Point(157, 35);
             this.coindescription_txt.MaximumSize = new System.Drawing.Size(1000, 20);
             this.coindescription_txt.MinimumSize = new System.Drawing.Size(0, 20);
@@ -210,7 +210,7 @@ namespace NewArchive
             // 
             // finddescription_txt
             // 
-            this.finddescription_txt.BackgroundText = "Beschreibung des Objekts";
+            this.finddescription_txt.BackgroundText = "Fundbeschreibung";
             this.finddescription_txt.Location = new System.Drawing.Point(592, 9);
             this.finddescription_txt.MaximumSize = new System.Drawing.Size(1000, 20);
             this.finddescription_txt.MinimumSize = new System.Drawing.Size(0, 20);

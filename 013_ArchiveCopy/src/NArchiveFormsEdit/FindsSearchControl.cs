@@ -1,4 +1,5 @@
 using NArchive;
+using NArchiveCoding;
 using NArchiveForms;
 using NArchiveSet;
 using System;
@@ -16,6 +17,7 @@ namespace NewArchive
         public void Start()
         {
             this.mainlabel.Text = "";
+            this.treffer = 0;
 
             Thread thread = new Thread(new ThreadStart(SearchProcedure));
             thread.IsBackground = true;
@@ -27,6 +29,7 @@ namespace NewArchive
                 Application.DoEvents();
             }
             this.archivBrowser1.BringToFront();
+            if (this.treffer == 0) { this.mainlabel.Text = "Keine Treffer"; this.archivBrowser1.Empty(); }
         }
 
         private void SearchProcedure()

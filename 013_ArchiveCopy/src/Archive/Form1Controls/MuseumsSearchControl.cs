@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using NArchive;
+using NArchiveCoding;
 using NArchiveSet;
 using NArchiveHTML.HTML;
 
@@ -42,6 +43,7 @@ namespace NewArchive
             
 
             this.mainlabel.Text = "";
+            this.treffer = 0;
 
            
             Thread thread = new Thread(new ThreadStart(Search));
@@ -53,6 +55,7 @@ namespace NewArchive
                 Application.DoEvents();
             }
             this.archivBrowser1.BringToFront() ;
+            if (this.treffer == 0) { this.mainlabel.Text = "Keine Treffer"; this.archivBrowser1.Empty(); }
 
         }
 

@@ -47,7 +47,7 @@ namespace NewArchive
             // 
             this.search_btn.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.search_btn.Dock = System.Windows.Forms.DockStyle.Right;
-            this.search_btn.Image = ((System.Drawing.Image)(resources.GetObject("search_btn.Image")));
+            this.search_btn.Image = NArchive.Icons.Search;
             this.search_btn.Location = new System.Drawing.Point(887, 0);
             this.search_btn.Name = "search_btn";
             this.search_btn.Size = new System.Drawing.Size(59, 59);

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using NArchive;
+using NArchiveCoding;
 using NArchiveSet;
 using System.Threading;
 using NArchiveHTML.HTML;
-using NArchiveTools;
 using NArchiveForms;
 
 namespace NewArchive
@@ -46,6 +46,7 @@ namespace NewArchive
             {
                 return;
             }
+            treffer = 0;
             Thread te = new Thread(new ThreadStart(() =>
             {
                 AllSearchSettings aset = new AllSearchSettings();
@@ -360,6 +361,7 @@ namespace NewArchive
                 Application.DoEvents();
             }
             archivBrowser1.BringToFront();
+            if (treffer == 0) { mainlabel.Text = "Keine Treffer"; archivBrowser1.Empty(); }
         }
         private void previous_Click(object sender, EventArgs e)
         {

@@ -1,4 +1,5 @@
 using NArchive;
+using NArchiveCoding;
 using NArchiveForms;
 using NArchiveHTML.HTML;
 using NArchiveSet;
@@ -50,6 +51,7 @@ namespace NewArchive
         public void Start()
         {
             mainlabel.Text = "";
+            treffer = 0;
             Thread thread1 = new(new ThreadStart(void () =>
             {
                 string section = "";
@@ -115,6 +117,7 @@ namespace NewArchive
             }
 
             archivBrowser1.BringToFront();
+            if (treffer == 0) { mainlabel.Text = "Keine Treffer"; archivBrowser1.Empty(); }
 
         }
         private void button1_Click(object sender, EventArgs e)
@@ -246,7 +249,7 @@ namespace NewArchive
             // button1
             // 
             button1.Dock = DockStyle.Right;
-            button1.Image = (Image)resources.GetObject("button1.Image");
+            button1.Image = NArchive.Icons.Search;
             button1.Location = new Point(869, 0);
             button1.Name = "button1";
             button1.Size = new Size(77, 77);

@@ -93,7 +93,7 @@ namespace NewArchive
             // button1
             // 
             this.button1.Dock = System.Windows.Forms.DockStyle.Right;
-            this.button1.Image = ((System.Drawing.Image)(resources.GetObject("button1.Image")));
+            this.button1.Image = NArchive.Icons.Search;
             this.button1.Location = new System.Drawing.Point(869, 0);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(77, 77);

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using NArchiveHTML;
 using NArchive;
+using NArchiveCoding;
 using System.Threading;
 
 namespace NewArchive
@@ -28,6 +29,7 @@ namespace NewArchive
         public void Start()
         {
             mainlabel.Text = "";
+            treffer = 0;
             Thread th = new Thread(new ThreadStart(co));
             th.IsBackground = true;
             th.Start();
@@ -37,6 +39,7 @@ namespace NewArchive
                 Application.DoEvents();
             }
             archivBrowser1.BringToFront();
+            if (treffer == 0) { mainlabel.Text = "Keine Treffer"; archivBrowser1.Empty(); }
         }
         private void co()
         {

@@ -1,4 +1,5 @@
 using NArchive;
+using NArchiveCoding;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -35,6 +36,7 @@ namespace NewArchive
         public void Start()
         {
             mainlabel.Text = "";
+            treffer = 0;
 
             Thread t = new Thread(bx);
             t.IsBackground = true;
@@ -44,6 +46,7 @@ namespace NewArchive
             while (t.IsAlive) { Application.DoEvents(); }
 
             archivBrowser1.BringToFront();
+            if (treffer == 0) { mainlabel.Text = "Keine Treffer"; archivBrowser1.Empty(); }
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -139,7 +142,7 @@ namespace NewArchive
                 section,
                     cat,
                     new string[] { forum_txt.StringValue },
-                    new string[] { forum_txt.StringValue },
+                    new string[] { member_txt.StringValue },
                     dateControl1.Year,
                     dateControl1.Month,
                     dateControl1.Day,
@@ -156,7 +159,7 @@ namespace NewArchive
                     section,
                     cat,
                     (forum_txt.StringValue).Split(' '),
-                    (forum_txt.StringValue).Split(' '),
+                    (member_txt.StringValue).Split(' '),
                     dateControl1.Year,
                     dateControl1.Month,
                     dateControl1.Day,
@@ -299,7 +302,7 @@ namespace NewArchive
             // button1
             // 
             this.button1.Dock = System.Windows.Forms.DockStyle.Right;
-            this.button1.Image = ((System.Drawing.Image)(resources.GetObject("button1.Image")));
+            this.button1.Image = NArchive.Icons.Search;
             this.button1.Location = new System.Drawing.Point(869, 0);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(77, 77);

@@ -33,6 +33,7 @@ namespace NewArchive
         public void Start()
         {
             this.mainlabel.Text = "";
+            this.treffer = 0;
             var th = new Thread(Search);
             th.IsBackground = true;
             th.Start();
@@ -43,6 +44,7 @@ namespace NewArchive
             }
 
             this.archivBrowser1.BringToFront();
+            if (this.treffer == 0) { this.mainlabel.Text = "Keine Treffer"; this.archivBrowser1.Empty(); }
         }
 
         private void Search()
