@@ -1590,7 +1590,7 @@ namespace NewArchive
             this.Controls.Add(this.pictureBox);
             this.Controls.Add(this.tabControl1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Icon = NArchive.Icons.Archive;
             this.MaximumSize = new System.Drawing.Size(965, 426);
             this.MinimumSize = new System.Drawing.Size(965, 400);
             this.Name = "ManuelleEingabe";

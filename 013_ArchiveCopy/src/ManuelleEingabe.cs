@@ -5,7 +5,8 @@ using System.Windows.Forms;
 using NArchive;
 using System.IO;
 using System.Threading;
-using NArchive.IOEnvironment;
+using static NArchive.IOEnvironment;
+using NArchiveCoding;
 using NArchiveForms;
 
 namespace NewArchive

@@ -390,7 +390,7 @@ namespace NewArchive
             this.Controls.Add(this.panel2);
             this.Controls.Add(this.panel1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Icon = NArchive.Icons.Archive;
             this.Name = "EinträgeBearbeiten";
             this.Text = "Einträge bearbeiten";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;

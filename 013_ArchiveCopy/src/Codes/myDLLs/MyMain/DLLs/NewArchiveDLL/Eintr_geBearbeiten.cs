@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using NArchive;
 using System.Text;
-using NArchiveSet.Strings;
+using NArchiveCoding;
 using NArchiveForms;
 
 namespace NewArchive
@@ -644,7 +644,7 @@ namespace NewArchive
             }
             else if (UsedEditCategorie == Kind.Literature)
             {
-                NArchive.LiteratureSearchResults r = NArchive.Literature.SingleSearch(section, categoriesInSectionsBox1.Categorie);
+                NArchiveCoding.LiteratureSearchResults r = NArchive.Literature.SingleSearch(section, categoriesInSectionsBox1.Categorie);
 
                 dataGridView1.Rows.Clear();
 
@@ -682,7 +682,7 @@ namespace NewArchive
             }
             else if (UsedEditCategorie == Kind.Finds)
             {
-                NArchive.FindsSearchResults r = NArchive.Finds.SingleSearch(section, categoriesInSectionsBox1.Categorie);
+                NArchiveCoding.FindsSearchResults r = NArchive.Finds.SingleSearch(section, categoriesInSectionsBox1.Categorie);
 
                 dataGridView1.Rows.Clear();
 
