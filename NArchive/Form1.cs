@@ -14,6 +14,7 @@ namespace NewArchive
     {
         private readonly SearchControl searchControl = new SearchControl { Dock = DockStyle.Fill };
         private readonly SettingsPage settingsPage = new SettingsPage { Dock = DockStyle.Fill, Visible = false };
+        private readonly OverviewControl overviewControl = new OverviewControl { Dock = DockStyle.Fill, Visible = false };
 
         public Form1()
         {
@@ -22,11 +23,14 @@ namespace NewArchive
             Icon = Icons.Archive;
             ClientSize = new Size(1000, 420);
             var menu = new MenuStrip();
+            menu.Items.Add(Strings.General.Overview, null, (sender, e) => ShowPage(overviewControl, Strings.WindowsTitle.ArchiveOverview));
             menu.Items.Add(Strings.General.Search, null, (sender, e) => ShowPage(searchControl, Strings.WindowsTitle.ArchiveSearch));
             menu.Items.Add(Strings.General.SettingsBtnText.Trim(), null, (sender, e) => ShowPage(settingsPage, Strings.WindowsTitle.ArchiveSettings));
             var extras = new ToolStripMenuItem(Strings.General.ExtrasBtnText.Trim());
             menu.Items.Add(extras);
-            Controls.AddRange(new Control[] { searchControl, settingsPage, menu });
+            extras.DropDownItems.Add(Strings.General.ManualInput, null, (sender, e) => new ManuelleEingabe(TopMost, Opacity).Show());
+            extras.DropDownItems.Add(Strings.General.EditEntries, null, (sender, e) => OpenEditEntries());
+            Controls.AddRange(new Control[] { searchControl, settingsPage, overviewControl, menu });
         }
 
         public bool OnlyCurrent => settingsPage.OnlyCurrent;
@@ -52,7 +56,26 @@ namespace NewArchive
         {
             searchControl.Visible = page == searchControl;
             settingsPage.Visible = page == settingsPage;
+            overviewControl.Visible = page == overviewControl;
             Text = title;
+        }
+
+        /// <summary>
+        /// Opens the editing of entries once the user is known (asks for the sign-in if not)
+        /// </summary>
+        private void OpenEditEntries()
+        {
+            if (!Security.IsValidUser(Credentials).IsValid)
+            {
+                PasswordForm pf = new PasswordForm(TopMost);
+                pf.ShowDialog();
+                Credentials = pf.Credentials;
+            }
+
+            if (Security.IsValidUser(Credentials).IsValid)
+            {
+                new EditEntries(TopMost).Show();
+            }
         }
     }
 }

@@ -50,7 +50,7 @@ namespace NewArchive
                 {
 
                     List<string> @return = new List<string>();
-                    if (ofd.FileNames != null && ofd.FileNames.Length > 0)
+                    if (ofd.FileNames != null && ofd.FileNames.Length > 0 && ofd.FileName == picturepath_txt.Text)
                     {
                         foreach (string item in ofd.FileNames)
                         {
@@ -92,6 +92,7 @@ namespace NewArchive
         }
         public void Save()
         {
+            DirectoryX.CreateDirectory("eset");
             SecureStreamResult s = Main.GetSecureFileStream("eset/r1", 10, 3, FileMode.Create);
             if (!s.Successful) return;
             using (BinaryWriter w = new BinaryWriter(s.FileStream))
@@ -544,10 +545,10 @@ namespace NewArchive
                 pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
                 pictureBox.ImageLocation = path;
             }
-            else if(FileX.Exists(Section + "/Pictures/" + picturepath_txt.Text))
+            else if(FileX.Exists(Main.temporary + Section + "/Pictures/" + picturepath_txt.Text))
             {
                 pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
-                pictureBox.ImageLocation = path;
+                pictureBox.ImageLocation = Main.temporary + Section + "/Pictures/" + path;
             }
             else
             {

@@ -103,6 +103,7 @@ namespace NewArchive
             set
             {
                 dataGridView1.Columns.Clear();
+                ccfile = null;
 
                 DataGridViewCheckBoxColumn la0 = new DataGridViewCheckBoxColumn();
                 DataGridViewTextBoxColumn la1 = new DataGridViewTextBoxColumn();
@@ -493,8 +494,8 @@ namespace NewArchive
                     DataGridViewTextBoxColumn la5 = new DataGridViewTextBoxColumn();
 
                     la4.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
-                    la4.HeaderText = "Beschreibung";
-                    la4.Name = "Beschreibung";
+                    la4.HeaderText = "Art";
+                    la4.Name = "Art";
                     la4.Width = 200;
 
                     la5.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
@@ -553,10 +554,12 @@ namespace NewArchive
                 ta = "trade";
             }
 
-            ccfile = section + "/" + ta + "/" + section_txt.Section + categoriesInSectionsBox1.Categorie;
+            ccfile = NArchive.Main.temporary + section + "/" + ta + "/" + section_txt.Section + categoriesInSectionsBox1.Categorie;
 
             if (!IOEnvironment.FileX.Exists(ccfile))
             {
+                dataGridView1.Rows.Clear();
+                ccfile = null;
                 return;
             }
 
@@ -847,6 +850,7 @@ namespace NewArchive
                 }
             }
 
+            dataGridView1.CellValueChanged -= DataGridView1_CellValueChanged;
             dataGridView1.CellValueChanged += DataGridView1_CellValueChanged;
         }
 
