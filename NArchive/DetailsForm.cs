@@ -81,7 +81,7 @@ namespace NArchive
             }
             bool changed = false;
             grid.CellValueChanged += (sender, e) => changed = true;
-            grid.RowsRemoved += (sender, e) => changed = true;
+            grid.UserDeletedRow += (sender, e) => changed = true;
             var page = new TabPage(title);
             page.Controls.Add(grid);
             tabs.TabPages.Add(page);

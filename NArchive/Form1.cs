@@ -14,7 +14,7 @@ namespace NewArchive
     {
         private readonly SearchControl searchControl = new SearchControl { Dock = DockStyle.Fill };
         private readonly SettingsPage settingsPage = new SettingsPage { Dock = DockStyle.Fill, Visible = false };
-        private readonly OverviewControl overviewControl = new OverviewControl { Dock = DockStyle.Fill, Visible = false };
+        private readonly OverviewControl overviewControl = new OverviewControl { Dock = DockStyle.Fill, Visible = false, ForeColor = Color.Black };
 
         public Form1()
         {
