@@ -5,7 +5,8 @@ using System.Windows.Forms;
 using NArchive;
 using System.IO;
 using System.Threading;
-using NArchive.IOEnvironment;
+using static NArchive.IOEnvironment;
+using NArchiveCoding;
 using NArchiveForms;
 
 namespace NewArchive
@@ -49,7 +50,7 @@ namespace NewArchive
                 {
 
                     List<string> @return = new List<string>();
-                    if (ofd.FileNames != null && ofd.FileNames.Length > 0)
+                    if (ofd.FileNames != null && ofd.FileNames.Length > 0 && ofd.FileName == picturepath_txt.Text)
                     {
                         foreach (string item in ofd.FileNames)
                         {
@@ -91,6 +92,7 @@ namespace NewArchive
         }
         public void Save()
         {
+            DirectoryX.CreateDirectory("eset");
             SecureStreamResult s = Main.GetSecureFileStream("eset/r1", 10, 3, FileMode.Create);
             if (!s.Successful) return;
             using (BinaryWriter w = new BinaryWriter(s.FileStream))
@@ -543,10 +545,10 @@ namespace NewArchive
                 pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
                 pictureBox.ImageLocation = path;
             }
-            else if(FileX.Exists(Section + "/Pictures/" + picturepath_txt.Text))
+            else if(FileX.Exists(Main.temporary + Section + "/Pictures/" + picturepath_txt.Text))
             {
                 pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
-                pictureBox.ImageLocation = path;
+                pictureBox.ImageLocation = Main.temporary + Section + "/Pictures/" + path;
             }
             else
             {

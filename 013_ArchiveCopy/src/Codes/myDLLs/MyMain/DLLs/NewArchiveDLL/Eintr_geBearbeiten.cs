@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using NArchive;
 using System.Text;
-using NArchiveSet.Strings;
+using NArchiveCoding;
 using NArchiveForms;
 
 namespace NewArchive
@@ -103,6 +103,7 @@ namespace NewArchive
             set
             {
                 dataGridView1.Columns.Clear();
+                ccfile = null;
 
                 DataGridViewCheckBoxColumn la0 = new DataGridViewCheckBoxColumn();
                 DataGridViewTextBoxColumn la1 = new DataGridViewTextBoxColumn();
@@ -493,8 +494,8 @@ namespace NewArchive
                     DataGridViewTextBoxColumn la5 = new DataGridViewTextBoxColumn();
 
                     la4.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
-                    la4.HeaderText = "Beschreibung";
-                    la4.Name = "Beschreibung";
+                    la4.HeaderText = "Art";
+                    la4.Name = "Art";
                     la4.Width = 200;
 
                     la5.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
@@ -553,10 +554,12 @@ namespace NewArchive
                 ta = "trade";
             }
 
-            ccfile = section + "/" + ta + "/" + section_txt.Section + categoriesInSectionsBox1.Categorie;
+            ccfile = NArchive.Main.temporary + section + "/" + ta + "/" + section_txt.Section + categoriesInSectionsBox1.Categorie;
 
             if (!IOEnvironment.FileX.Exists(ccfile))
             {
+                dataGridView1.Rows.Clear();
+                ccfile = null;
                 return;
             }
 
@@ -644,7 +647,7 @@ namespace NewArchive
             }
             else if (UsedEditCategorie == Kind.Literature)
             {
-                NArchive.LiteratureSearchResults r = NArchive.Literature.SingleSearch(section, categoriesInSectionsBox1.Categorie);
+                NArchiveCoding.LiteratureSearchResults r = NArchive.Literature.SingleSearch(section, categoriesInSectionsBox1.Categorie);
 
                 dataGridView1.Rows.Clear();
 
@@ -682,7 +685,7 @@ namespace NewArchive
             }
             else if (UsedEditCategorie == Kind.Finds)
             {
-                NArchive.FindsSearchResults r = NArchive.Finds.SingleSearch(section, categoriesInSectionsBox1.Categorie);
+                NArchiveCoding.FindsSearchResults r = NArchive.Finds.SingleSearch(section, categoriesInSectionsBox1.Categorie);
 
                 dataGridView1.Rows.Clear();
 
@@ -847,6 +850,7 @@ namespace NewArchive
                 }
             }
 
+            dataGridView1.CellValueChanged -= DataGridView1_CellValueChanged;
             dataGridView1.CellValueChanged += DataGridView1_CellValueChanged;
         }
 
