@@ -150,7 +150,7 @@ namespace NArchive.Tests
             typeof(WebBrowser).GetMethod("OnNavigating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(browser.Browser, new object[] { new WebBrowserNavigatingEventArgs(new Uri("about:blank#mc:inv:B2"), "") });
             Assert.Equal("B2", Application.OpenForms.OfType<ObjectForm>().Single().Text);
 
-            var overview = (OverviewBrowser)gallery.Controls.Find("overview", true).Single();
+            var overview = (MyCollection.OverviewBrowser)gallery.Controls.Find("overview", true).Single();
             overview.CollectionObjects = null;
             overview.RefreshOverview();
             Assert.DoesNotContain("<img", browser.HTMLPages.Single());
