@@ -30,6 +30,7 @@ namespace NewArchive
             menu.Items.Add(extras);
             extras.DropDownItems.Add(Strings.General.ManualInput, null, (sender, e) => new ManuelleEingabe(TopMost, Opacity).Show());
             extras.DropDownItems.Add(Strings.General.EditEntries, null, (sender, e) => OpenEditEntries());
+            extras.DropDownItems.Add(Strings.General.SemiautomatedInput, null, (sender, e) => new NArchiveTools.Archivator().Show());
             Controls.AddRange(new Control[] { searchControl, settingsPage, overviewControl, menu });
         }
 

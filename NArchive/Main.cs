@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using NArchiveCoding;
 
 namespace NArchive
@@ -53,6 +55,36 @@ namespace NArchive
         public static string[] GetSections()
         {
             return Archive().GetSections();
+        }
+
+        /// <summary>
+        /// Writes the types of a category again in the order of their names
+        /// </summary>
+        public static void SortAllTypesInCategorie(string section, string categorie)
+        {
+            string[] types = GetCCTypesByFile(section, categorie).OrderBy(type => type, StringComparer.CurrentCultureIgnoreCase).ToArray();
+            using (var writer = new DataSetting.NullAllowedBinaryWriter(File.Open(temporary + section + "/struct/" + categorie, FileMode.Create)))
+            {
+                foreach (string type in types)
+                {
+                    writer.Write(true);
+                    writer.Write(type);
+                }
+            }
+            Data().ActualizeAFileData(section);
+        }
+
+        /// <summary>
+        /// Lets the program's WebBrowser show pages as the Internet Explorer version given (Windows registry); nothing where there is no such registry
+        /// </summary>
+        public static void RegistrySetBrowserVersion(int version, string exe)
+        {
+            if (System.Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return;
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Internet Explorer\Main\FeatureControl\FEATURE_BROWSER_EMULATION"))
+            {
+                key.SetValue(exe, version, RegistryValueKind.DWord);
+            }
         }
 
         public static SecureStreamResult GetSecureFileStream(string path, int attempts, int timeout, FileMode fm)

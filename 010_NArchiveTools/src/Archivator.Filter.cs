@@ -10,6 +10,25 @@ namespace NArchiveTools
         /// </summary>
         public partial class Filter
         {
+            private ListFilterForm.FilterSettings adaptedFilter;
+            public Filter(ListFilterForm.FilterSettings filter) 
+            {
+                adaptedFilter = filter;
+                if (!filter.DistinguishUpperLower)
+                {
+                    adaptedFilter.ToLower();
+                }
+            }
+            public bool DateBetween(ListFilterForm.SimpleDate date, ListFilterForm.SimpleDate startDate, ListFilterForm.SimpleDate endDate) 
+            {
+                if ((date.Year < startDate.Year) || (date.Year > endDate.Year))
+                    return false;
+                else if (date.Month < startDate.Month && date.Year == startDate.Year || date.Month > endDate.Month && date.Year == endDate.Year)
+                    return false;
+                else if (date.Day < startDate.Day && date.Month == startDate.Month && date.Year == startDate.Year || date.Day > endDate.Day && date.Month == endDate.Month && date.Year == endDate.Year)
+                    return false;
+                else return true;
+            }
             /// <summary>
             /// Checks whether the meterials fulfiull the filter's requirements
             /// </summary>

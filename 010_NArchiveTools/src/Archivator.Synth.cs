@@ -15,6 +15,25 @@ namespace NArchiveTools
             {
             }
 
+            /// <summary>
+            /// The columns of Archivator's list, in the order of a row
+            /// </summary>
+            public enum ListCollumns
+            {
+                Reference, Picture, Bidder, Auction, LotNumber, Day, Estimate, Startingprice, Hammerprice, Currency, Unsold,
+                ShortDescription, Definition, PicturePath, Link, Source
+            }
+
+            /// <summary>
+            /// The address that answers for the record service's host: the one written in the archive's "#archivator/server" file
+            /// (the stand-in service on this machine, for example), else the host itself
+            /// </summary>
+            public static string Server(string host)
+            {
+                string setting = NArchive.Main.temporary + "#archivator/server";
+                return NArchive.IOEnvironment.FileX.Exists(setting) ? NArchive.IOEnvironment.FileX.ReadAllText(setting).Trim().TrimEnd('/') : "http://" + host;
+            }
+
             private bool listingSuspended = false;
 
             public event ListEntryProcessed ListEntryProcessedEvent;
@@ -63,9 +82,14 @@ namespace NArchiveTools
                     return new Entry();
                 }
 
+                /// <summary>
+                /// The build-in link recognition: the links of a list page (those that fit ValidSinglePathPattern, where one is set)
+                /// </summary>
                 public List<string> GetSingleUrls(string content)
                 {
-                    return new List<string>();
+                    MSy self = this;
+                    return Regex.Matches(content, "href=[\"']([^\"']+)[\"']", RegexOptions.IgnoreCase).Cast<Match>().Select(m => m.Groups[1].Value)
+                        .Where(url => self.ValidSinglePathPattern == null || self.IsValidSingleUrl(url)).Distinct().ToList();
                 }
 
                 /// <summary>
@@ -84,7 +108,7 @@ namespace NArchiveTools
             {
                 try
                 {
-                    wc.DownloadString("http://lot-records.example");
+                    wc.DownloadString(Server("lot-records.example"));
                     return true;
                 }
                 catch (Exception e)
@@ -128,7 +152,7 @@ namespace NArchiveTools
                         Parameter = null,
                         Routine = null
                     };
-                    string apiurl = "http://lot-records.example/data/rtr/s.php?url=" + url.Replace("&", "%26");
+                    string apiurl = Server("lot-records.example") + "/data/rtr/s.php?url=" + Uri.EscapeDataString(url);
                     string answer = client.DownloadString(apiurl);
                     string[] datarow = answer.Split(new string[] { "(|~|)" }, StringSplitOptions.None);
                     bool supported = datarow[0].Trim() == "1";
@@ -315,7 +339,7 @@ namespace NArchiveTools
                             MSy sym = this.GetSynthByName(apiUrl);
                             foreach (string u in sym.GetSingleUrls(read))
                             {
-                                Entry cache = sym.SynthesizeSingleEntry(u);
+                                Entry cache = this.GetEntry(u);
 
                                 if (!cache.BasicSuccessful)
                                 {
@@ -379,7 +403,7 @@ namespace NArchiveTools
                     {
                         if (GetFromBelretia)
                         {
-                            string apiUrl = "http://lot-records.example/data/rtr/search.php?src=" + routine + "&search=" + param + "&ida=" + i.ToString() + "&ide=" + i.ToString();
+                            string apiUrl = Server("lot-records.example") + "/data/rtr/search.php?src=" + Uri.EscapeDataString(routine) + "&search=" + Uri.EscapeDataString(param) + "&ida=" + i.ToString() + "&ide=" + i.ToString();
 
                             string read = "";
                             bool succ = true;
@@ -464,7 +488,7 @@ namespace NArchiveTools
             /// <summary>
             /// Suspends or restarts the current listing process
             /// </summary>
-            /// <returns>True when the thread is SUSPENDED, false if not</returns>
+            /// <returns>True when the thread runs again, false when it is suspended (or nothing runs)</returns>
             public bool PauseOrRestartListing()
             {
                 if (ListingIsAlive)
@@ -606,7 +630,7 @@ namespace NArchiveTools
                 public string FilterInfo { get; set; }
                 public DateTime CreationTime { get; set; }
 
-                public string ToString()
+                public override string ToString()
                 {
                     string fromCaString;
                     if (FromCatalogarcchive)

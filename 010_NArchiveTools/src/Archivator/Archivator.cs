@@ -15,22 +15,12 @@ namespace NArchiveTools
 {
     public partial class Archivator : Form
     {
-        private static WebClient client = new WebClient();
-
         private void ReloadArchivationView()
         {
             LoadArchivationView();
         }
 
-        internal static string ValueToText(object value)
-        {
-            if (value == null)
-                return "";
-            else
-                return value.ToString();
-        }
-
-        internal static string CellValueToText(object value)
+        internal static string CellText(object value)
         {
             if (value == null)
                 return "";
@@ -60,7 +50,7 @@ namespace NArchiveTools
                 {
                     StringInputForm sif = new StringInputForm();
                     sif.ShowDialog();
-                    if (sif.DialogResult != DialogResult.OK || sif.Name == null)
+                    if (sif.DialogResult != DialogResult.OK || sif.StringText == null)
                         return;
                     string customname = sif.StringText;
                     if (NameExists(customname))
@@ -77,7 +67,7 @@ namespace NArchiveTools
                     if (nll.Count == 0)
                         return false;
                     else
-                        return (nll.FindAll(x => x.Name.ToLower() == name).Count > 0);
+                        return (nll.FindAll(x => x.Name.ToLower() == name.ToLower()).Count > 0);
                 }
                 public static void SetAll(List<NamedLink> nl)
                 {
@@ -125,10 +115,10 @@ namespace NArchiveTools
                         Text = "Neuer Name für '" + name + "'"
                     };
                     sif.ShowDialog();
-                    if (sif.DialogResult != DialogResult.Cancel && sif.Name != null)
+                    if (sif.DialogResult != DialogResult.Cancel && sif.StringText != null)
                     {
                         List<NamedLink> nl = GetAll();
-                        NamedLink oldValue = nl.Find(x => x.Name.ToLower() == name);
+                        NamedLink oldValue = nl.Find(x => x.Name.ToLower() == name.ToLower());
                         string newname = sif.StringText;
                         string newname2 = newname.ToLower();
                         NamedLink uf = nl.Find(x => x.Name.ToLower() == newname2);
@@ -265,7 +255,7 @@ namespace NArchiveTools
                         Text = "Neuer Name für '" + name + "'"
                     };
                     sif.ShowDialog();
-                    if (sif.DialogResult != DialogResult.Cancel && sif.Name != null)
+                    if (sif.DialogResult != DialogResult.Cancel && sif.StringText != null)
                     {
                         string newname = sif.StringText;
                         if (ObjectExists(newname))
@@ -391,7 +381,7 @@ namespace NArchiveTools
                                 if (i == 1)
                                 {
                                     int picadded = 0;
-                                    string[] pics = row.Cells[13].Value.ToString().Split(new char[] { '|' });
+                                    string[] pics = CellText(row.Cells[13].Value).Split(new char[] { '|' });
                                     if (pics[0].Trim() != "")
                                     {
                                         foreach (string s in pics)
@@ -430,6 +420,7 @@ namespace NArchiveTools
                     {
                         IsBackground = true
                     };
+                    t.Start();
                     L2Form l2 = new L2Form("Speichere Liste... Bitte warten!",
                         t,
                         topmost);
@@ -460,7 +451,7 @@ namespace NArchiveTools
                         Text = "Neuer Name für '" + name + "'"
                     };
                     sif.ShowDialog();
-                    if (sif.DialogResult != DialogResult.Cancel && sif.Name != null)
+                    if (sif.DialogResult != DialogResult.Cancel && sif.StringText != null)
                     {
                         string newname = sif.StringText;
                         if (ListExists(newname))
@@ -525,7 +516,7 @@ namespace NArchiveTools
                         Text = "Neuer Name für '" + name + "'"
                     };
                     sif.ShowDialog();
-                    if (sif.DialogResult != DialogResult.Cancel && sif.Name != null)
+                    if (sif.DialogResult != DialogResult.Cancel && sif.StringText != null)
                     {
                         string newname = sif.StringText;
                         if (ListExists(newname, cat))
@@ -562,7 +553,7 @@ namespace NArchiveTools
                             break;
                         }
                         string[] file = IOEnvironment.FileX.ReadAllText(path2).Split(new string[] { "<|$§|>" }, StringSplitOptions.None);
-                        string source = file[14];
+                        string source = file[15];
                         if (sources.Contains(source))
                         {
                             usedsources++;
@@ -615,29 +606,6 @@ namespace NArchiveTools
                     return false;
                 }
 
-            }
-        }
-
-        public partial class Filter
-        {
-            private ListFilterForm.FilterSettings adaptedFilter;
-            public Filter(ListFilterForm.FilterSettings filter) 
-            {
-                adaptedFilter = filter;
-                if (!filter.DistinguishUpperLower)
-                {
-                    adaptedFilter.ToLower();
-                }
-            }
-            public bool DateBetween(ListFilterForm.SimpleDate date, ListFilterForm.SimpleDate startDate, ListFilterForm.SimpleDate endDate) 
-            {
-                if ((date.Year < startDate.Year) || (date.Year > endDate.Year))
-                    return false;
-                else if (date.Month < startDate.Month && date.Year == startDate.Year || date.Month > endDate.Month && date.Year == endDate.Year)
-                    return false;
-                else if (date.Day < startDate.Day && date.Month == startDate.Month && date.Year == startDate.Year || date.Day > endDate.Day && date.Month == endDate.Month && date.Year == endDate.Year)
-                    return false;
-                else return true;
             }
         }
     }

@@ -47,24 +47,11 @@ namespace NArchiveTools
                     double.TryParse(Row.Cells[7].Value.ToString(), out nl);
                     double.TryParse(Row.Cells[8].Value.ToString(), out fua);
 
-                    bool issaved = false;
-
-                    if (Row.DefaultCellStyle.BackColor.R != 0)
-                    {
-                        issaved = true;
-                    }
-                    if (Row.DefaultCellStyle.BackColor.G != 0)
-                    {
-                        issaved = true;
-                    }
-                    if (Row.DefaultCellStyle.BackColor.B != 0)
-                    {
-                        issaved = true;
-                    }
+                    bool issaved = IsColorMarked(Row);
 
 
-                    if (filter.IsOK((dk(Row.Cells[13].Value) != ""), issaved, dk(Row.Cells[15].Value), dk(Row.Cells[2].Value), dk(Row.Cells[3].Value), dk(Row.Cells[4].Value)
-                        , ndo, nmon, nyea, tt, nl, fua, dk(Row.Cells[9].Value), dk(Row.Cells[11].Value), dk(Row.Cells[12].Value), dk(Row.Cells[0].Value).Split('/'), (bool)Row.Cells[10].Value))
+                    if (filter.IsOK((CellText(Row.Cells[13].Value) != ""), issaved, CellText(Row.Cells[15].Value), CellText(Row.Cells[2].Value), CellText(Row.Cells[3].Value), CellText(Row.Cells[4].Value)
+                        , ndo, nmon, nyea, tt, nl, fua, CellText(Row.Cells[9].Value), CellText(Row.Cells[11].Value), CellText(Row.Cells[12].Value), CellText(Row.Cells[0].Value).Split('/'), (bool)Row.Cells[10].Value))
                     {
                         dataGridView1.ClearSelection();
                         dataGridView1.Rows[i].Selected = true;

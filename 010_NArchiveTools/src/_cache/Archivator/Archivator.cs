@@ -3,18 +3,15 @@ using System.Windows.Forms;
 using System.Net;
 using System.Threading;
 using System.IO;
-using Archivator;
-using Archivator.Data;
+using static NArchiveTools.Archivator.Data;
 using System.Drawing;
 using NArchive;
+using NArchiveCoding;
 using static NArchive.Main;
 using IO = NArchive.IOEnvironment;
 using NArchiveForms;
-using Tesseract;
 using System.Collections.Generic;
 using System.Linq;
-using Tools = NArchiveForms.Tools;
-using Archivator.Research;
 
 namespace NArchiveTools
 {
@@ -155,7 +152,7 @@ namespace NArchiveTools
             client.Encoding = System.Text.Encoding.UTF8;
             try
             {
-                comboBox1.DataSource = client.DownloadString("http://collector-data.example/data/rtr/supported.info").Split(new char[] { ',' });
+                comboBox1.DataSource = client.DownloadString(Synth.Server("collector-data.example") + "/data/rtr/supported.info").Split(new char[] { ',' });
             }
             catch
             {
@@ -366,7 +363,7 @@ namespace NArchiveTools
         /// <summary>
         /// Ändert die GUI anhand des gegebenen Synth-Entry-Object
         /// </summary>
-        public void SetEntrys(global::Archivator.Synth.Entry e)
+        public void SetEntrys(Synth.Entry e)
         {
             ca_seller_txt.StringValue = e.Seller;
             ca_lot_txt.StringValue = e.Lot;
@@ -390,33 +387,50 @@ namespace NArchiveTools
             currentEntry.Info = new Synth.SynthInfo() { SourceURL = textBox1.Text };
         }
 
-        public void RegisterSingle()
+        /// <summary>
+        /// Brings the pictures (files or web addresses) of an entry of the types CC into the section's Pictures folder; returns their names there ("" for none)
+        /// </summary>
+        private static List<string> StorePictures(string section, string[] CC, string[] paths)
         {
-            SetControlToCurrent();
-
-            string section = archivSectionsBox2.Section;
-            string[] CC = ca_nr_txt.StringValue.Split('/');
-
             Net net = new Net();
             List<string> picturepaths = new List<string>();
 
-            if (currentEntry.PicturePath != null)
+            if (paths != null)
             {
-                foreach (string p in currentEntry.PicturePath)
+                foreach (string p in paths)
                 {
                     string path = p.Trim();
-                    string picsrc;
+                    string picsrc = null;
+
+                    if (path == "")
+                        continue;
 
                     if (!NArchive.IOEnvironment.FileX.Exists(path))
                     {
-                        picsrc = net.DownloadPicture(section, CC, path);
+                        bool trying = true;
+                        while (trying)
+                        {
+                            try
+                            {
+                                picsrc = net.DownloadPicture(section, CC, path);
+                                trying = false;
+                            }
+                            catch
+                            {
+                                if (MessageBox.Show("Die Datei \"" + path + "\" konnte nicht heruntergelladen werden!" + System.Environment.NewLine + System.Environment.NewLine + "Möchten Sie es erneut versuchen?", "Fehler beim Download", MessageBoxButtons.YesNo) != DialogResult.Yes)
+                                {
+                                    trying = false;
+                                }
+                            }
+                        }
                     }
                     else
                     {
-                        picsrc = Net.GetDefaultPicture(section, CC, path);
+                        picsrc = Net.GetDefaultPicture(section, string.Join(" ", CC), path);
                     }
 
-                    picturepaths.Add(picsrc);
+                    if (picsrc != null)
+                        picturepaths.Add(picsrc);
                 }
             }
 
@@ -424,6 +438,18 @@ namespace NArchiveTools
             {
                 picturepaths.Add("");
             }
+
+            return picturepaths;
+        }
+
+        public void RegisterSingle()
+        {
+            SetControlToCurrent();
+
+            string section = archivSectionsBox2.Section;
+            string[] CC = ca_nr_txt.StringValue.Split('/');
+
+            List<string> picturepaths = StorePictures(section, CC, currentEntry.PicturePath);
 
             bool CatAsigned = false;
             string category = "";
@@ -509,36 +535,6 @@ namespace NArchiveTools
             }
         }
 
-        private void button8_Click(object sender, EventArgs e)
-        {
-
-        }
-
-        private void webBrowser1_Navigating(object sender, WebBrowserNavigatingEventArgs e)
-        {
-        }
-
-        private void textBox3_TextChanged(object sender, EventArgs e)
-        {
-
-        }
-
-        private void button5_Click(object sender, EventArgs e)
-        {
-
-        }
-
-        private void textBox1_KeyDown(object sender, KeyEventArgs e)
-        {
-
-        }
-
-        private void dataGridView3_CellContentClick(object sender, DataGridViewCellEventArgs e)
-        {
-
-        }
-
-
         private void button9_Click(object sender, EventArgs e)
         {
             webBrowser1.GoBack();
@@ -601,7 +597,7 @@ namespace NArchiveTools
             lc.BackgroundColor = Color.White;
             lc.Change();
 
-            webBrowser1.Navigate("http://collector-data.example/software/archivator/startpage.html");
+            webBrowser1.Navigate(Synth.Server("collector-data.example") + "/software/archivator/startpage.html");
 
             UpdateCatLists();
             UpdateSingleLists();
@@ -739,8 +735,8 @@ namespace NArchiveTools
 
                     if (r.Successful)
                     {
-                        SetEntrys(r.Entry);
                         textBox1.Text = r.Entry.Info.SourceURL;
+                        SetEntrys(r.Entry);
                         webBrowser1.Navigate(r.Entry.Info.SourceURL);
                     }
                 };

@@ -252,11 +252,6 @@ namespace NArchiveTools
             DisposeCurrentInfo();
         }
 
-        private void archivSectionsBox1_Load(object sender, EventArgs e)
-        {
-
-        }
-
         void searchList()
         {
             if (sy.ListingIsAlive)
@@ -331,6 +326,9 @@ namespace NArchiveTools
 
         private void button10_Click(object sender, EventArgs e)
         {
+            if (!sy.ListingIsAlive)
+                return;
+
             if (sy.PauseOrRestartListing())
             {
                 button10.Text = "||";
@@ -408,7 +406,7 @@ namespace NArchiveTools
 
                 try
                 {
-                    time = DateTime.FromFileTimeUtc(long.Parse(lol.Name)).ToString("dd.MM.yyyy HH:mm:ss");
+                    time = DateTime.FromFileTimeUtc(long.Parse(lol.Name)).ToLocalTime().ToString("dd.MM.yyyy HH:mm:ss");
                 }
                 catch
                 {
@@ -451,7 +449,7 @@ namespace NArchiveTools
             IOEnvironment.FileX.WriteAllLines(Ordner + "arc", new string[]{section,categorie},Encoding.Default);
             IOEnvironment.FileX.WriteAllLines(Ordner + "set", new string[] { create_new.ToString(),
                 defaultRef, duplicateSourcesAllowed.ToString(), duplicateSourceWarning.ToString(), 
-                mark.ToString(), deleteWithoutRef.ToString(), withoutRefOnDef.ToString() }, Encoding.Default);
+                mark.ToString(), delete.ToString(), deleteWithoutRef.ToString(), withoutRefOnDef.ToString() }, Encoding.Default);
 
             IOEnvironment.FileX.WriteAllText(Ordner + "comment", comment, Encoding.Default);
             IOEnvironment.FileX.WriteAllText(Ordner + "info", info, Encoding.Default);
@@ -493,179 +491,120 @@ namespace NArchiveTools
 
             List<string> usedSources = new List<string>();
             List<string> neglectedSources = new List<string>();
+            List<DataGridViewRow> rowsToDelete = new List<DataGridViewRow>();
+            List<DataGridViewRow> rowsToMark = new List<DataGridViewRow>();
+            List<DataGridViewRow> rows = dataGridView1.Rows.Cast<DataGridViewRow>().ToList();
+            defaultRef = defaultRef.Trim();
+            new_categorie = new_categorie.Trim();
 
             Thread t = new Thread(() =>
             {
-                List<ArchivatorBases.SQLParameter> pars = new List<ArchivatorBases.SQLParameter>();
+                List<string> used = new List<string>();
 
-                NArchive.Connection conn = NArchive.Section.GetSection(section).OpenConnection();
-
-                foreach (DataGridViewRow dr in dataGridView1.Rows)
+                if (create_new)
                 {
-                    Synth.Entry ent = new Synth.Entry()
-                    {
-                        Bidder = (string)dr.Cells[(int)Synth.ListCollumns.Bidder].Value,
-                        Auction = (string)dr.Cells[(int)Synth.ListCollumns.Auction].Value,
-                        LotNumber = (string)dr.Cells[(int)Synth.ListCollumns.LotNumber].Value,
-                        Estimate = (string)dr.Cells[(int)Synth.ListCollumns.Estimate].Value,
-                        StartingPrice = (string)dr.Cells[(int)Synth.ListCollumns.Startingprice].Value,
-                        HammerPrice = (string)dr.Cells[(int)Synth.ListCollumns.Hammerprice].Value,
-                        Currency = (string)dr.Cells[(int)Synth.ListCollumns.Currency].Value,
-                        ShortDescription = (string)dr.Cells[(int)Synth.ListCollumns.ShortDescription].Value,
-                        Definition = (string)dr.Cells[(int)Synth.ListCollumns.Definition].Value,
-                        Source = (string)dr.Cells[(int)Synth.ListCollumns.Source].Value,
-                        TargetReference = ((string)dr.Cells[(int)Synth.ListCollumns.Reference].Value).Split('/'),
-                        AuctionDate = (string)dr.Cells[(int)Synth.ListCollumns.Day].Value
-                    };
+                    if (!NArchive.Main.CatfileExists(section, new_categorie))
+                        NArchive.Categorie.Add(section, new_categorie);
+                    if (defaultRef != "")
+                        NArchive.Types.Add(section, defaultRef, new_categorie, "-", "");
+                }
 
-                    if (neglectedSources.Contains(ent.Source) || usedSources.Contains(ent.Source))
+                foreach (DataGridViewRow dr in rows)
+                {
+                    string source = CellText(dr.Cells[(int)Synth.ListCollumns.Source].Value);
+
+                    if (source != "" && (neglectedSources.Contains(source) || usedSources.Contains(source) || Data.QuickInfo.SourceUsed(source, section)))
                     {
                         if (duplicateSourcesAllowed)
                         {
                             if (duplicateSourceWarning)
                             {
-                                if (MessageBox.Show("Die Quelle '" + ent.Source + "' wurde " + (neglectedSources.Contains(ent.Source) ? "vorher übersprungen" : "bereits archiviert") + "." + Environment.NewLine +
+                                if (MessageBox.Show("Die Quelle '" + source + "' wurde " + (neglectedSources.Contains(source) ? "vorher übersprungen" : "bereits archiviert") + "." + Environment.NewLine +
                                     "Möchten Sie die Archivierung dennoch durchführen?", "Archivierungs-Warnung!",
                                     MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.No)
                                 {
-                                    if (!usedSources.Contains(ent.Source))
-                                        usedSources.Add(ent.Source);
+                                    neglectedSources.Add(source);
                                     continue;
                                 }
                             }
                         }
                         else
                         {
+                            neglectedSources.Add(source);
                             continue;
                         }
                     }
 
-                    if (dr.DefaultCellStyle.BackColor != Color.FromKnownColor(KnownColor.White))
+                    if (IsColorMarked(dr))
                     {
-                        if (!usedSources.Contains(ent.Source))
-                            usedSources.Add(ent.Source);
-
+                        neglectedSources.Add(source);
                         continue;
                     }
-                    if (deleteWithoutRef)
+
+                    string ref_ = CellText(dr.Cells[(int)Synth.ListCollumns.Reference].Value).Trim();
+                    if ((withoutRefOnDef) && (ref_ == ""))
                     {
-                        if (ent.TargetReference.Length == 1)
+                        dataGridView1.Invoke(new Action(() => dr.Cells[(int)Synth.ListCollumns.Reference].Value = defaultRef));
+                        ref_ = defaultRef;
+                    }
+                    if (ref_ == "")
+                    {
+                        if (deleteWithoutRef)
+                            rowsToDelete.Add(dr);
+                        neglectedSources.Add(source);
+                        continue;
+                    }
+
+                    string[] CC = ref_.Split('/').Select(cc => cc.Trim()).ToArray();
+                    List<string> pictures = StorePictures(section, CC, CellText(dr.Cells[(int)Synth.ListCollumns.PicturePath].Value).Split('|'));
+                    string description = CellText(dr.Cells[(int)Synth.ListCollumns.ShortDescription].Value);
+
+                    if (create_new)
+                    {
+                        foreach (string cc in CC)
                         {
-                            if (ent.TargetReference[0].Trim() == "")
+                            if (!used.Contains(cc) && cc != "")
                             {
-                                if (withoutRefOnDef || defaultRef == "")
-                                {
-                                    if (!neglectedSources.Contains(ent.Source))
-                                        neglectedSources.Add(ent.Source);
-
-                                    sy.FinalizeEntry(ent, dr.Cells[(int)Synth.ListCollumns.Picture].Value, delete, true,mark);
-                                    continue;
-                                }
-                            }
-                            else if(ent.TargetReference[0].Trim() == "-")
-                            {
-                                if (!neglectedSources.Contains(ent.Source))
-                                    neglectedSources.Add(ent.Source);
-
-                                continue;
+                                if (!NArchive.Main.IsCCFile(section, cc))
+                                    NArchive.Types.Add(section, cc, new_categorie, "(" + description + ")", pictures[0] == "" ? "" : Main.temporary + section + "/Pictures/" + pictures[0]);
+                                used.Add(cc);
                             }
                         }
-                        else if (ent.TargetReference.Length == 2)
-                        {
-                            if (ent.TargetReference[1].Trim() == "")
-                            {
-                                dr.Cells[(int)Synth.ListCollumns.Reference].Value = ent.TargetReference[0] + "/" + defaultRef;
-                                ent.TargetReference[1] = defaultRef;
-                            }
-                        }
-                        else
-                        {
-                            continue;
-                        }
                     }
 
-                    Data.BaseData.SearchResults res = Data.BaseData.OwnSearch(section.Split('/')[0], ent);
+                    int[] date = (CellText(dr.Cells[(int)Synth.ListCollumns.Day].Value) + "-0-0-0").Split('-').Select(x => { int v; int.TryParse(x, out v); return v; }).ToArray();
+                    double estimate, startprice, hammerprice;
+                    double.TryParse(CellText(dr.Cells[(int)Synth.ListCollumns.Estimate].Value), out estimate);
+                    double.TryParse(CellText(dr.Cells[(int)Synth.ListCollumns.Startingprice].Value), out startprice);
+                    double.TryParse(CellText(dr.Cells[(int)Synth.ListCollumns.Hammerprice].Value), out hammerprice);
 
-                    if (res.Fails > 0)
+                    var registered = Trade.Register(section, CC, pictures.ToArray(),
+                        CellText(dr.Cells[(int)Synth.ListCollumns.Bidder].Value),
+                        CellText(dr.Cells[(int)Synth.ListCollumns.Auction].Value),
+                        CellText(dr.Cells[(int)Synth.ListCollumns.LotNumber].Value),
+                        date[2], date[1], date[0], estimate, startprice, hammerprice,
+                        CellText(dr.Cells[(int)Synth.ListCollumns.Currency].Value),
+                        true.Equals(dr.Cells[(int)Synth.ListCollumns.Unsold].Value),
+                        CellText(dr.Cells[(int)Synth.ListCollumns.Link].Value),
+                        description,
+                        CellText(dr.Cells[(int)Synth.ListCollumns.Definition].Value));
+
+                    if (registered.Successful)
                     {
-                        DataGridView dgv = new DataGridView();
-
-                        Form f = Data.CategorizedLists.FailBox(
-                            Color.FromKnownColor(KnownColor.Salmon),
-                        res.RemainCollector,
-                        res.FailCollector,
-                        dgv, TopMost);
-
-                        f.ShowDialog();
-                    }
-
-                    string reference = ent.TargetReference[0];
-
-                    if (ent.TargetReference.Length == 2)
-                        if (ent.TargetReference[1].Trim() != "")
-                            reference = ent.TargetReference[1] + "/" + reference;
-
-                    double uhegal = 0;
-
-                    double.TryParse(ent.StartingPrice, out uhegal);
-
-                    ArchivatorBases.SQLParameter para = new ArchivatorBases.SQLParameter()
-                    {
-                        Auktion = ent.Auction,
-                        DaySeller = ((ent.AuctionDate.Trim() == "" ? ent.ReadableDate : "") + "/" + ent.Bidder).Trim(new char[] { '/' }),
-                        IndexNumber = ent.LotNumber,
-                        Reference = reference,
-                        Currency = ent.Currency,
-                        Description = ent.ShortDescription,
-                        Info = ent.Definition,
-                        Estimate = ent.Estimate,
-                        Hammerprice = ent.HammerPrice.Trim() == "" ? "0" : ent.HammerPrice,
-                        Startingprice = ent.StartingPrice.Trim() == "" ? uhegal.ToString() : ent.StartingPrice
-                    };
-
-                    pars.Add(para);
-                    
-                    string[] pictures = (string[])dr.Cells[(int)Synth.ListCollumns.Picture].Value;
-
-
-                    List<AbstractIStaticPicture> bmp_pictures = new List<AbstractIStaticPicture>();
-
-                    foreach (var pic in pictures)
-                    {
-                        AbstractIStaticPicture bmp = ArchivatorBases.VarHelper.GetPreferedPicture(pic, ent);
-
-                        if (bmp != null)
-                            bmp_pictures.Add(bmp);
-                    }
-                    
-                    if ((int)NArchive.Section.GetSection(section).Type == 5)
-                    {
-                        foreach (var pic in pictures)
-                        {
-                            ent.Picture = (Bitmap)Bitmap.FromFile(pic);
-                            ent.Bidder = ((string)ent.Bidder).Replace('/', '-');
-
-                            sy.FinalizeEntry(ent, dr.Cells[(int)Synth.ListCollumns.Picture].Value, delete, create_new,mark);
-
-                            usedSources.Add(ent.Source);
-                        }
-                    }
-
-                    NArchive.SetInsertResults sir;
-                    string err = conn.ExecuteBasicPicture(para, bmp_pictures.ToArray(), false, out sir, null);
-
-                    if (err.Trim() != "")
-                    {
-                        MessageBox.Show(err);
+                        if (delete)
+                            rowsToDelete.Add(dr);
+                        if (mark)
+                            rowsToMark.Add(dr);
+                        usedSources.Add(source);
                     }
                     else
                     {
-                        if (sy != null)
-                            sy.FinalizeEntry(ent, pictures, delete, create_new, mark);
+                        neglectedSources.Add(source);
                     }
-
-                    usedSources.Add(ent.Source);
                 }
+
+                if (create_new)
+                    NArchive.Main.SortAllTypesInCategorie(section, new_categorie);
             });
 
             t.IsBackground = true;
@@ -675,6 +614,16 @@ namespace NArchiveTools
 
             wa.ShowDialog();
             #endregion
+
+            foreach (DataGridViewRow row in rowsToMark)
+                row.DefaultCellStyle.BackColor = Color.LightGreen;
+            foreach (DataGridViewRow row in rowsToDelete)
+                dataGridView1.Rows.Remove(row);
+
+            IOEnvironment.FileX.AppendAllLines(Main.temporary + "#archivator/" + section + ".arc-sources", usedSources, Encoding.Default);
+            ListArchivationView(section, create_new, new_categorie, defaultRef, duplicateSourcesAllowed, duplicateSourceWarning, mark, delete,
+                deleteWithoutRef, withoutRefOnDef, label4.Text, "", usedSources.ToArray(), neglectedSources.ToArray());
+            LoadArchivationView();
 
             MessageBox.Show(usedSources.Count + " archiviert" + Environment.NewLine + neglectedSources.Count + " nicht archiviert");
         }
@@ -692,6 +641,9 @@ namespace NArchiveTools
 
         private void dataGridView1_CellClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0)
+                return;
+
             if (e.ColumnIndex == (int)Synth.ListCollumns.Picture)
             {
                 ContextMenu cm = new ContextMenu();
@@ -927,20 +879,7 @@ namespace NArchiveTools
                     double.TryParse(dgvr.Cells[(int)Synth.ListCollumns.Startingprice].Value.ToString(), out startm);
                     double.TryParse(dgvr.Cells[(int)Synth.ListCollumns.Hammerprice].Value.ToString(), out hamm);
 
-                    bool isMarked = false;
-
-                    if (dgvr.DefaultCellStyle.BackColor.R != 0)
-                    {
-                        isMarked = true;
-                    }
-                    if (dgvr.DefaultCellStyle.BackColor.G != 0)
-                    {
-                        isMarked = true;
-                    }
-                    if (dgvr.DefaultCellStyle.BackColor.B != 0)
-                    {
-                        isMarked = true;
-                    }
+                    bool isMarked = IsColorMarked(dgvr);
 
                     bool hasPictures = CellText(dgvr.Cells[(int)Synth.ListCollumns.PicturePath].Value) != "";
 
@@ -965,9 +904,18 @@ namespace NArchiveTools
                         dataGridView1.Rows.RemoveAt(i);
                     }
                 }
-            }
 
-            CurrentFilter = lff.FilterSet;
+                CurrentFilter = lff.FilterSet;
+            }
+        }
+
+        /// <summary>
+        /// Whether the row carries a colour mark: any colour but none (black) and white, which "Farbmarkierung entfernen" sets
+        /// </summary>
+        internal static bool IsColorMarked(DataGridViewRow row)
+        {
+            Color color = row.DefaultCellStyle.BackColor;
+            return (color.R != 0 || color.G != 0 || color.B != 0) && color.ToArgb() != Color.White.ToArgb();
         }
 
         private void pictureBox1_Click(object sender, EventArgs e)
@@ -1026,11 +974,6 @@ namespace NArchiveTools
         private void dataGridView1_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
             label2.Text = dataGridView1.Rows.Count.ToString();
-        }
-
-        private void einträgeSuchenToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-            
         }
 
         private void einträgeSuchenToolStripMenuItem_DoubleClick(object sender, EventArgs e)
