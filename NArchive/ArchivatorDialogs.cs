@@ -192,7 +192,11 @@ namespace NArchiveTools
             {
                 List<string[]> list = prefixes.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                     .Select(r => new[] { "", Archivator.CellText(r.Cells[0].Value), Archivator.CellText(r.Cells[1].Value) }).ToList();
-                return list.Count == 0 ? null : list;
+                if (list.Count == 0)
+                    return null;
+                // marks without a prefix get none
+                list.AddRange(Data.Select(d => d[1]).Distinct().Where(mark => !list.Any(p => p[1] == mark)).Select(mark => new[] { "", mark, "" }));
+                return list;
             }
         }
     }

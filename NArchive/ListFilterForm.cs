@@ -130,6 +130,7 @@ namespace NArchiveTools
                 var next = new Button { Text = "Weitersuchen", AutoSize = true };
                 next.Click += (sender, e) => SearchNextEvent?.Invoke(this, EventArgs.Empty);
                 buttons.Controls.Add(next);
+                AcceptButton = next;
             }
             else
             {

@@ -184,6 +184,9 @@ namespace NArchiveTools
             this.dataGridView2 = new DataGridView { Name = "dataGridView2", Dock = DockStyle.Fill, AllowUserToAddRows = false };
             this.dataGridView2.Columns.AddRange(new DataGridViewColumn[] { this.Column11, this.Column4, this.Column5, this.Column2, this.Bezeichnung, this.Column3,
                 this.Column1, this.c6, this.Column6, this.Column7, this.Column8, this.Column9, this.Column10, this.Column12 });
+            // LoadArchivationView adds the sources and the sources left out as well (Mono refuses a row longer than the columns)
+            this.dataGridView2.Columns.Add("sources", "Quellen");
+            this.dataGridView2.Columns.Add("nsources", "Nicht archiviert");
             foreach (DataGridViewColumn column in this.dataGridView2.Columns)
                 column.ReadOnly = column != this.Column10;
             this.textBox3 = new TextBox { Dock = DockStyle.Fill, Multiline = true, ScrollBars = ScrollBars.Vertical };

@@ -312,7 +312,8 @@ namespace NArchiveTools
 
         private void DataGridView2_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == 12)
+            // Mono raises this also while LoadArchivationView adds a row, before the folder (13) is set
+            if (e.ColumnIndex == 12 && dataGridView2.Rows[e.RowIndex].Cells[13].Value != null)
             {
                 string path = dataGridView2.Rows[e.RowIndex].Cells[13].Value.ToString();
                 string cmt = "";
