@@ -30,8 +30,10 @@ namespace NArchiveTools
                 var label = (string)labelsAndControls[i];
                 var control = (Control)labelsAndControls[i + 1];
                 control.Dock = DockStyle.Fill;
+                if (control is UserControl)
+                    control.Height = 24;
                 if (label != null)
-                    table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left }, 0, i / 2);
+                    table.Controls.Add(new Label { Text = label, AutoSize = true, Padding = new Padding(0, 5, 0, 0) }, 0, i / 2);
                 table.Controls.Add(control, label == null ? 0 : 1, i / 2);
                 table.SetColumnSpan(control, label == null ? 2 : 1);
                 height += control.Height + 6;
@@ -360,6 +362,7 @@ namespace NArchiveTools
             Controls.Add(list);
             Controls.Add(input);
             list.Items.AddRange(types);
+            ActiveControl = input;
             ClientSize = new Size(300, 400);
         }
     }

@@ -119,6 +119,7 @@ namespace NArchiveTools
                     Control control = type == typeof(string[]) ? new TextBox() : type == typeof(double) ? new DigitTextBox()
                         : type == typeof(SimpleDate) ? new DateControl() : (Control)new ArchivSectionsBox();
                     control.Dock = DockStyle.Fill;
+                    control.Height = 24;
                     controls[Field(row[i])] = control;
                     table.Controls.Add(control, i - 1, r);
                     table.SetColumnSpan(control, type == typeof(string[]) ? 2 : 1);

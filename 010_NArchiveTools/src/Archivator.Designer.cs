@@ -47,15 +47,15 @@ namespace NArchiveTools
             // panel6: the section that single entries and lists are archived into
             // 
             this.panel6 = new Panel { Dock = DockStyle.Top, Height = 30 };
-            this.label1 = new Label { Text = "Sektion:", AutoSize = true, Location = new Point(6, 8) };
+            this.label1 = new Label { Text = "Sektion:", AutoSize = true, Location = new Point(6, 8), ForeColor = Color.White };
             this.archivSectionsBox2 = new ArchivSectionsBox { Location = new Point(60, 4), Size = new Size(220, 22) };
             this.panel6.Controls.AddRange(new Control[] { this.label1, this.archivSectionsBox2 });
             // 
             // tabPage1: lists
             // 
-            this.radioButton1 = new RadioButton { Text = "URL:", Location = new Point(6, 6), AutoSize = true };
+            this.radioButton1 = new RadioButton { Text = "URL:", Location = new Point(6, 4), Size = new Size(72, 22) };
             this.textBox2 = new TextBox { Location = new Point(80, 5), Size = new Size(330, 20) };
-            this.radioButton2 = new RadioButton { Text = "Routine:", Location = new Point(6, 32), AutoSize = true, Checked = true };
+            this.radioButton2 = new RadioButton { Text = "Routine:", Location = new Point(6, 30), Size = new Size(72, 22), Checked = true };
             this.comboBox1 = new ComboBox { Location = new Point(80, 31), Size = new Size(160, 21) };
             this.txt_suchbegriff = new TextBox { Location = new Point(250, 31), Size = new Size(160, 20) };
             this.numericUpDown1 = new NumericUpDown { Location = new Point(420, 5), Size = new Size(90, 20), Maximum = 1000000000, Value = 1 };
@@ -133,20 +133,20 @@ namespace NArchiveTools
             this.panel4.Controls.AddRange(new Control[] { this.button9, this.button2, this.button3, this.textBox1, this.button13, this.button6 });
             this.webBrowser1 = new WebBrowser { Dock = DockStyle.Fill };
             this.webBrowser1.Navigated += this.webBrowser1_Navigated;
-            this.ca_nr_txt = new GeneralTextBox { BackgroundText = "Referenz (Typ/Typ...)" };
-            this.ca_seller_txt = new GeneralTextBox { BackgroundText = "Auktionshaus" };
-            this.ca_auction_txt = new GeneralTextBox { BackgroundText = "Auktion" };
-            this.ca_lot_txt = new GeneralTextBox { BackgroundText = "Los" };
-            this.dateControl1 = new DateControl();
-            this.estimate_txt = new DigitTextBox { BackgroundText = "Schätzpreis" };
-            this.startprice_txt = new DigitTextBox { BackgroundText = "Startpreis" };
-            this.result_txt = new DigitTextBox { BackgroundText = "Ergebnis" };
+            this.ca_nr_txt = new GeneralTextBox { BackgroundText = "Referenz (Typ/Typ...)", Height = 24 };
+            this.ca_seller_txt = new GeneralTextBox { BackgroundText = "Auktionshaus", Height = 24 };
+            this.ca_auction_txt = new GeneralTextBox { BackgroundText = "Auktion", Height = 24 };
+            this.ca_lot_txt = new GeneralTextBox { BackgroundText = "Los", Height = 24 };
+            this.dateControl1 = new DateControl { Height = 24 };
+            this.estimate_txt = new DigitTextBox { BackgroundText = "Schätzpreis", Height = 24 };
+            this.startprice_txt = new DigitTextBox { BackgroundText = "Startpreis", Height = 24 };
+            this.result_txt = new DigitTextBox { BackgroundText = "Ergebnis", Height = 24 };
             this.currency_txt = new ComboBox();
             this.currency_txt.Items.AddRange(new object[] { "EUR", "USD", "CHF", "GBP" });
             this.notsold = new CheckBox { Text = "Nicht verkauft" };
             this.ca_description_txt = new GeneralTextBox { BackgroundText = "Beschreibung", Multiline = true, Height = 80 };
             this.ca_comment_txt = new GeneralTextBox { BackgroundText = "Anmerkung", Multiline = true, Height = 50 };
-            this.link_txt = new GeneralTextBox { BackgroundText = "Link" };
+            this.link_txt = new GeneralTextBox { BackgroundText = "Link", Height = 24 };
             this.pictureBox1 = new PictureBox { Height = 150, SizeMode = PictureBoxSizeMode.Zoom };
             this.pictureBox1.Click += this.pictureBox1_Click;
             this.button7 = new Button { Text = "Registrieren" };
@@ -189,7 +189,7 @@ namespace NArchiveTools
             this.dataGridView2.Columns.Add("nsources", "Nicht archiviert");
             foreach (DataGridViewColumn column in this.dataGridView2.Columns)
                 column.ReadOnly = column != this.Column10;
-            this.textBox3 = new TextBox { Dock = DockStyle.Fill, Multiline = true, ScrollBars = ScrollBars.Vertical };
+            this.textBox3 = new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill };
             this.groupBox1 = new GroupBox { Text = "Allgemeine Notiz", Dock = DockStyle.Fill };
             this.groupBox1.Controls.Add(this.textBox3);
             this.panel5 = new Panel { Dock = DockStyle.Bottom, Height = 120 };
