@@ -47,7 +47,7 @@ namespace NArchive.Tests
                         answers[open.GetType()](open);
                     else
                         continue;
-                    open.DialogResult = open is ListFilterForm || open is ListArchivator || text == null ? DialogResult.OK : DialogResult.Yes;
+                    open.DialogResult = text == null ? DialogResult.OK : DialogResult.Yes;
                 }
             };
             answering.Start();
