@@ -55,7 +55,7 @@ namespace NArchiveTools
     /// </summary>
     public class StringInputForm : Form
     {
-        private readonly TextBox input = new TextBox();
+        private readonly TextBox input = new TextBox { Name = "input" };
 
         public StringInputForm()
         {

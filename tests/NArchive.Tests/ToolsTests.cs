@@ -187,7 +187,7 @@ namespace NArchive.Tests
                 console.InitializeDefault = false;
                 Panel(console, 2).Text = "int x = 1;";
                 Panel(console, 1).Text = "static int y;";
-                using (Answer(f => { f.Controls.OfType<TextBox>().Single().Text = "probe"; f.DialogResult = DialogResult.OK; }))
+                using (Answer(f => { f.Controls.Find("input", true).Single().Text = "probe"; f.DialogResult = DialogResult.OK; }))
                 {
                     ClickMenu(console, "speichernToolStripMenuItem1");
                 }
