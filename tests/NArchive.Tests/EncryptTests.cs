@@ -11,6 +11,7 @@ namespace NArchive.Tests
     public class EncryptTests : IDisposable
     {
         const string Text = "Öre, Münze ¼ 1999 ÿ";
+        const string German = "Münze € 1999 „Taler“ – Öre";
         readonly string root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "enc" + Guid.NewGuid())).FullName;
 
         public void Dispose() { Directory.Delete(root, true); }
@@ -35,9 +36,9 @@ namespace NArchive.Tests
         public void AesStringRoundTripsAndBytesUseTheSameKey()
         {
             var aes = new AES();
-            string enc = aes.EncryptString("Hallo Welt 123");
-            Assert.Equal("Hallo Welt 123", aes.DecryptString(enc));
-            Assert.Equal(enc, Convert.ToBase64String(aes.EncryptBytes(Encoding.ASCII.GetBytes("Hallo Welt 123"))));
+            string enc = aes.EncryptString(German);
+            Assert.Equal(German, aes.DecryptString(enc));
+            Assert.Equal(enc, Convert.ToBase64String(aes.EncryptBytes(Encoding.UTF8.GetBytes(German))));
         }
 
         [Fact]
@@ -110,21 +111,23 @@ namespace NArchive.Tests
         }
 
         [Fact]
-        public void ToyCiphersRoundTripEveryByte()
+        public void ToyCiphersRoundTripEveryCharacter()
         {
-            string all = new string(Enumerable.Range(1, 255).Select(i => (char)i).ToArray());
-            string numbers = MyAlgorithms.StringEncpOne(Text, 5, ";");
-            Assert.Equal(Text.Length, MyAlgorithms.GetIntArray(numbers, ";").Length);
-            Assert.Equal(Text, MyAlgorithms.Decrypt(numbers, 5, ";"));
+            string all = new string(Enumerable.Range(1, 255).Select(i => (char)i).ToArray()) + German;
+            Assert.Equal("219;-95;-8;-52;-7;50;180;-137;17;-16;-64;161;-151;22;13;5;5;-20;228;", MyAlgorithms.StringEncpOne(Text, 5, ";"));
+            foreach (string t in new[] { Text, German })
+            {
+                string numbers = MyAlgorithms.StringEncpOne(t, 5, ";");
+                Assert.Equal(t.Length, MyAlgorithms.GetIntArray(numbers, ";").Length);
+                Assert.Equal(t, MyAlgorithms.Decrypt(numbers, 5, ";"));
+                Assert.Equal(t, MyAlgorithms.ENC1.Decrypt(MyAlgorithms.ENC1.StringEnc(t, 3, ".", "geheim", 3), 3, ".", "geheim", 3));
+                Assert.Equal(t, SpecialRepeatedFunctions.F1.DEC(SpecialRepeatedFunctions.F1.ENC(t, "Geheim7"), "Geheim7"));
+            }
             Assert.Equal(all, MyAlgorithms.Decrypt(MyAlgorithms.StringEncpOne(all, "~.", "geheim"), "~.", "geheim"));
-            Assert.Equal(Text, MyAlgorithms.ENC1.Decrypt(MyAlgorithms.ENC1.StringEnc(Text, 3, ".", "geheim", 3), 3, ".", "geheim", 3));
 
             string enc2 = MyAlgorithms.ENC2.Encrypt(all, "~geheim");
             Assert.DoesNotContain('\uFFFD', enc2);
             Assert.Equal(all, MyAlgorithms.ENC2.Decrypt(enc2, "~geheim"));
-
-            string f1 = SpecialRepeatedFunctions.F1.ENC(Text, "Geheim7");
-            Assert.Equal(Text, SpecialRepeatedFunctions.F1.DEC(f1, "Geheim7"));
         }
 
         [Fact]

@@ -24,7 +24,7 @@ namespace Encrypt
         public string EncryptString(string text)
         {
             ICryptoTransform icrypt = acsp.CreateEncryptor();
-            byte[] bytes = icrypt.TransformFinalBlock(ASCIIEncoding.ASCII.GetBytes(text), 0, text.Length);
+            byte[] bytes = icrypt.TransformFinalBlock(Encoding.UTF8.GetBytes(text), 0, Encoding.UTF8.GetByteCount(text));
             return Convert.ToBase64String(bytes);
         }
 
@@ -33,7 +33,7 @@ namespace Encrypt
             ICryptoTransform icrypt = acsp.CreateDecryptor();
             byte[] bytes = Convert.FromBase64String(text);
             bytes = icrypt.TransformFinalBlock(bytes, 0, bytes.Length);
-            return ASCIIEncoding.ASCII.GetString(bytes);
+            return Encoding.UTF8.GetString(bytes);
         }
 
         public byte[] EncryptBytes(byte[] bytes)

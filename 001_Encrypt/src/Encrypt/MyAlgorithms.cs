@@ -20,7 +20,7 @@ namespace Encrypt
        public static int[] GetByteArray(string str)
         {
             List<int> ints = new List<int>();
-            foreach(byte b in str)
+            foreach(char b in str)
             {
                 ints.Add(b);
             }
@@ -35,7 +35,7 @@ namespace Encrypt
         public static int[] GetByteArray(string str, int it_linear)
         {
             List<int> ints = new List<int>();
-            foreach (byte b in str)
+            foreach (char b in str)
             {
                 ints.Add(b + it_linear);
             }
@@ -55,7 +55,7 @@ namespace Encrypt
             List<int> ints = new List<int>();
 
             int linear = 0;
-            foreach (byte b in str)
+            foreach (char b in str)
             {
                 if (vz_add)
                 {
@@ -79,7 +79,7 @@ namespace Encrypt
             StringBuilder sb = new StringBuilder();
             foreach(int i in bytes)
             {
-                sb.Append(Encoding.GetEncoding(28591).GetString(new[] { Convert.ToByte(i) }));
+                sb.Append(Convert.ToChar(i));
             }
             return sb.ToString();
         }
@@ -127,7 +127,7 @@ namespace Encrypt
             StringBuilder stringBuilder = new StringBuilder();
 
             int linear = 0;
-            foreach (byte k in str)
+            foreach (char k in str)
             {
                 stringBuilder.Append((k + d - linear).ToString() + trennzeichen);
                 linear = k;
@@ -165,12 +165,12 @@ namespace Encrypt
             {
                 if (i == 0)
                 {
-                    stringBuilder.Append(Encoding.GetEncoding(28591).GetString(new[] { Convert.ToByte(byteints.ToArray()[i]) }));
+                    stringBuilder.Append(Convert.ToChar(byteints.ToArray()[i]));
                     linear = byteints.ToArray()[i];
                 }
                 else
                 {
-                    stringBuilder.Append(Encoding.GetEncoding(28591).GetString(new[] { Convert.ToByte(byteints.ToArray()[i] + linear) }));
+                    stringBuilder.Append(Convert.ToChar(byteints.ToArray()[i] + linear));
                     linear = byteints.ToArray()[i] + linear;
                 }
             }
