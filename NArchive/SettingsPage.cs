@@ -9,11 +9,14 @@ using NArchiveSet;
 namespace NewArchive
 {
     /// <summary>
-    /// The settings of the search: exact search, sub-variants, only current offers, results per page and the sort modes
+    /// The settings of the search: exact search, capitals, lots, only with pictures, sub-variants, only current offers, results per page and the sort modes
     /// </summary>
     public class SettingsPage : FlowLayoutPanel
     {
         private readonly CheckBox exact = new CheckBox { Name = "exact", Text = "Exakte Suche", AutoSize = true };
+        private readonly CheckBox checkCapitals = new CheckBox { Name = "checkCapitals", Text = "Groß-/Kleinschreibung beachten", AutoSize = true };
+        private readonly CheckBox addLots = new CheckBox { Name = "addLots", Text = "Lose (Einträge mehrerer Typen) einbeziehen", AutoSize = true };
+        private readonly CheckBox onlyWithPictures = new CheckBox { Name = "onlyWithPictures", Text = "Nur Einträge mit Bild", AutoSize = true };
         private readonly CheckBox subVariants = new CheckBox { Name = "subVariants", Text = "Untervarianten einbeziehen", AutoSize = true };
         private readonly CheckBox onlyCurrent = new CheckBox { Name = "onlyCurrent", Text = "Nur laufende Angebote", AutoSize = true };
         private readonly NumericUpDown resultsPerPage = new NumericUpDown { Name = "resultsPerPage", Minimum = 1, Maximum = 1000, Value = 20 };
@@ -23,7 +26,7 @@ namespace NewArchive
         public SettingsPage()
         {
             FlowDirection = FlowDirection.TopDown;
-            Controls.AddRange(new Control[] { exact, subVariants, onlyCurrent, new Label { Text = "Treffer pro Seite", AutoSize = true }, resultsPerPage });
+            Controls.AddRange(new Control[] { exact, checkCapitals, addLots, onlyWithPictures, subVariants, onlyCurrent, new Label { Text = "Treffer pro Seite", AutoSize = true }, resultsPerPage });
             trade = AddSortBox(Strings.Categorie.Trade, typeof(NArchiveCoding.Environment.GeneralTrade_SortMode));
             literature = AddSortBox(Strings.Categorie.Literature, typeof(NArchiveCoding.Environment.Literature_SortMode));
             finds = AddSortBox(Strings.Categorie.Finds, typeof(NArchiveCoding.Environment.Finds_SortMode));
@@ -37,7 +40,7 @@ namespace NewArchive
 
         public AllSearchSettings GetAllSearchSettings()
         {
-            return new AllSearchSettings { Exact = exact.Checked, AddSubVariants = subVariants.Checked, ResultsPerPage = (int)resultsPerPage.Value, DirectSearchSettings = new SearchSettings(), HTMLMainSet = html.HTMLText, HTMLSet = html.SecondHTMLText };
+            return new AllSearchSettings { Exact = exact.Checked, AddSubVariants = subVariants.Checked, ResultsPerPage = (int)resultsPerPage.Value, DirectSearchSettings = new SearchSettings { CheckCapitals = checkCapitals.Checked, AddLots = addLots.Checked, OnlyWithPictures = onlyWithPictures.Checked }, HTMLMainSet = html.HTMLText, HTMLSet = html.SecondHTMLText };
         }
 
         public SortModes GetSortModes()

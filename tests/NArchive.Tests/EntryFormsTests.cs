@@ -138,6 +138,30 @@ namespace NArchive.Tests
         }
 
         [Fact]
+        public void AnEntryForSeveralTypesIsFoundForEachOnlyWithLots()
+        {
+            var me = OpenInput("Aug1/Aug2");
+            Find<TextBox>(me, "auction_txt").Text = "A 400";
+            Find<DateControl>(me, "dateControl1").Year = 2018;
+            Take(me, "muenzhandel");
+            using (var window = new MainWindow(root))
+            {
+                foreach (var (control, type) in new[] { (typeof(TradeSearchControl), "comboBox2"), (typeof(GeneralSearchControl), "categoriesInSectionsBox1") })
+                {
+                    Control search = window.Search(control);
+                    window.Find<CategoriesInSectionsBox>(search, type).Categorie = "Aug1";
+                    foreach (bool lots in new[] { false, true })
+                    {
+                        window.Find<CheckBox>(search, "addLots").Checked = lots;
+                        search.GetType().GetMethod("Start").Invoke(search, null);
+                        Assert.Equal(lots ? "1 Treffer (Seite 1 von 1)" : "Keine Treffer", window.Find<Label>(search, "mainlabel").Text);
+                    }
+                    Assert.Contains("A 400", window.Find<ArchivBrowser>(search, "archivBrowser1").HTMLPages.Single());
+                }
+            }
+        }
+
+        [Fact]
         public void AnEmptyTypeIsRefusedWithTheCodesMessage()
         {
             var me = OpenInput("");

@@ -98,6 +98,18 @@ namespace NArchive.Tests
         }
 
         [Fact]
+        public void CapitalsAndOnlyWithPicturesAreSearchedAsSet()
+        {
+            Find<CheckBox>("checkCapitals").Checked = true;
+            Search("Aug1", "künker");
+            Assert.Equal("Keine Treffer", Label);
+            Assert.Equal(new[] { "A 50", "A 300", "A 310" }, Search("Aug1", "Künker"));
+            Find<CheckBox>("checkCapitals").Checked = false;
+            Find<CheckBox>("onlyWithPictures").Checked = true;
+            Assert.Equal(new[] { "A 300" }, Search("Aug1", "künker"));
+        }
+
+        [Fact]
         public void PagesHoldResultsPerPageAndArePagedThrough()
         {
             Find<NumericUpDown>("resultsPerPage").Value = 2;
