@@ -146,11 +146,15 @@ namespace NArchive.Tests
             foreach (Type control in new[] { typeof(GeneralSearchControl), typeof(TradeSearchControl), typeof(LiteratureSearchControl), typeof(FindsSearchControl), typeof(MuseumsSearchControl), typeof(ForumsSearchControl), typeof(OthersSearchControl) })
             {
                 Control search = window.Search(control);
-                Assert.EndsWith("(Seite 1 von 1)", Search(search, "Alle"));
-                Assert.Equal("Keine Treffer", Search(search, "RIC1.2a"));
-                window.Click(search, "next");
-                Assert.Equal("Keine Treffer", window.Find<Label>(search, "mainlabel").Text);
-                Assert.Equal("", Pages(search));
+                // a type without entries, and one the section does not know
+                foreach (string type in new[] { "RIC1.2a", "RIC9" })
+                {
+                    Assert.EndsWith("(Seite 1 von 1)", Search(search, "Alle"));
+                    Assert.Equal("Keine Treffer", Search(search, type));
+                    window.Click(search, "next");
+                    Assert.Equal("Keine Treffer", window.Find<Label>(search, "mainlabel").Text);
+                    Assert.Equal("", Pages(search));
+                }
             }
         }
     }

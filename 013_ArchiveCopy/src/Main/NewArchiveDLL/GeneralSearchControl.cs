@@ -42,11 +42,13 @@ namespace NewArchive
             mainlabel.Text = "";
             string categorie = categoriesInSectionsBox1.Categorie;
             string section = archivSectionsBox1.Section;
+            treffer = 0;
             if (!Main.IsCCFile(section, categorie) && !Settings.GetCategoriesOfSection(section, false).Contains(categorie))
             {
+                mainlabel.Text = "Keine Treffer";
+                archivBrowser1.Empty();
                 return;
             }
-            treffer = 0;
             Thread te = new Thread(new ThreadStart(() =>
             {
                 AllSearchSettings aset = new AllSearchSettings();
