@@ -123,7 +123,7 @@ namespace NArchiveHTML.HTML
             var pages = new List<string>();
             for (int i = 0; i < all.Count; i += perPage)
             {
-                pages.Add("<!DOCTYPE html><html><head><meta charset='utf-8'></head><body style='" + mainSet + "'>"
+                pages.Add("<!DOCTYPE html><html><head><meta charset='utf-8'></head><body style='" + HttpUtility.HtmlEncode(mainSet) + "'>"
                     + string.Concat(all.Skip(i).Take(perPage)) + "</body></html>");
             }
             return pages.ToArray();
@@ -132,7 +132,7 @@ namespace NArchiveHTML.HTML
         /// <param name="fields">pairs of name and value; empty values are left out</param>
         private string Entry(string section, string[] pictures, params string[] fields)
         {
-            var sb = new StringBuilder("<div style='" + set + "'>");
+            var sb = new StringBuilder("<div style='" + HttpUtility.HtmlEncode(set) + "'>");
             for (int i = 0; i < fields.Length; i += 2)
             {
                 if (!string.IsNullOrWhiteSpace(fields[i + 1]))

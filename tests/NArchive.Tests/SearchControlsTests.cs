@@ -113,12 +113,12 @@ namespace NArchive.Tests
         {
             FM html = window.Find<FM>(window.Form, "html");
             html.HTMLText = "background:beige";
-            html.SecondHTMLText = "color:navy";
+            html.SecondHTMLText = "font-family:'Times New Roman'; color:navy";
             Control search = window.Search(control);
             Assert.Equal("1 Treffer (Seite 1 von 1)", Search(search, "Alle", boxes));
             string pages = Pages(search);
             Assert.Contains(shown, pages);
-            Assert.Contains("<body style='background:beige'><div style='color:navy'>", pages);
+            Assert.Contains("<body style='background:beige'><div style='font-family:&#39;Times New Roman&#39;; color:navy'>", pages);
         }
 
         [Fact]
