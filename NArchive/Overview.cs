@@ -50,7 +50,7 @@ namespace NArchive
             {
                 string picture = pictures.FirstOrDefault(p => p.CC.ToLower() == type.ToLower()).PicturePath;
                 sb.Append("<div style='display:inline-block;margin:8px'>");
-                if (!string.IsNullOrEmpty(picture))
+                if (!string.IsNullOrWhiteSpace(picture))
                 {
                     sb.Append("<img src='" + new Uri(Main.temporary + section + "/Pictures/" + picture).AbsoluteUri + "' height='100'><br>");
                 }

@@ -323,7 +323,7 @@ namespace NArchive.Tests
         [Fact]
         public void OverviewShowsTheTypesAndDetailsUpdateTheMaps()
         {
-            ds.GetDefaultPicture("Rom", "Aug1", root + "Rom/Pictures/a.jpg");
+            ds.AddType("Rom", "Aug3", "Kaiser", "", root + "Rom/Pictures/a.jpg");
             var form = new Form1();
             form.Show();
             form.Controls.OfType<MenuStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == NArchiveSet.Strings.General.Overview).PerformClick();
@@ -333,7 +333,8 @@ namespace NArchive.Tests
             string page = overview.overviewBrowser1.Controls.OfType<ArchivBrowser>().Single().HTMLPages.Single();
             Assert.Contains("Aug1", page);
             Assert.Contains("Aug2", page);
-            Assert.Contains(new Uri(root + "Rom/Pictures/").AbsoluteUri, page);
+            Assert.Contains(new Uri(root + "Rom/Pictures/a.jpg").AbsoluteUri + "'", page);
+            Assert.DoesNotContain("Pictures/'", page);
 
             Find<Button>(overview, "button3").PerformClick();
             var details = Application.OpenForms.OfType<DetailsForm>().Single();
