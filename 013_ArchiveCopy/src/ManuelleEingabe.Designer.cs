@@ -213,7 +213,7 @@ namespace NewArchive
             this.picturepath_txt.ForeColor = System.Drawing.Color.Black;
             this.picturepath_txt.Location = new System.Drawing.Point(-1, -1);
             this.picturepath_txt.Name = "picturepath_txt";
-            this.picturepath_txt.Size = new System.Drawing.Size(71, 20);
+            this.picturepath_txt.Size = new System.Drawing.Size(51, 20);
             this.picturepath_txt.TabIndex = 29;
             this.picturepath_txt.TextChanged += new System.EventHandler(this.picturepath_txt_TextChanged);
             // 
@@ -1489,7 +1489,7 @@ namespace NewArchive
             this.button1.FlatAppearance.BorderColor = System.Drawing.Color.Gray;
             this.button1.FlatAppearance.BorderSize = 0;
             this.button1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.button1.Location = new System.Drawing.Point(70, -2);
+            this.button1.Location = new System.Drawing.Point(50, -2);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(25, 23);
             this.button1.TabIndex = 45;
@@ -1503,9 +1503,9 @@ namespace NewArchive
             this.panel1.Controls.Add(this.button3);
             this.panel1.Controls.Add(this.picturepath_txt);
             this.panel1.Controls.Add(this.button1);
-            this.panel1.Location = new System.Drawing.Point(828, 257);
+            this.panel1.Location = new System.Drawing.Point(848, 257);
             this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(114, 20);
+            this.panel1.Size = new System.Drawing.Size(94, 20);
             this.panel1.TabIndex = 46;
             // 
             // button3
@@ -1513,7 +1513,7 @@ namespace NewArchive
             this.button3.FlatAppearance.BorderColor = System.Drawing.Color.Gray;
             this.button3.FlatAppearance.BorderSize = 0;
             this.button3.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.button3.Location = new System.Drawing.Point(97, -2);
+            this.button3.Location = new System.Drawing.Point(77, -2);
             this.button3.Name = "button3";
             this.button3.Size = new System.Drawing.Size(14, 23);
             this.button3.TabIndex = 46;
@@ -1542,7 +1542,7 @@ namespace NewArchive
             // label7
             // 
             this.label7.AutoSize = true;
-            this.label7.Location = new System.Drawing.Point(825, 241);
+            this.label7.Location = new System.Drawing.Point(845, 241);
             this.label7.Name = "label7";
             this.label7.Size = new System.Drawing.Size(48, 13);
             this.label7.TabIndex = 49;
@@ -1566,7 +1566,7 @@ namespace NewArchive
             this.categoriesInSectionsBox1.Location = new System.Drawing.Point(778, 256);
             this.categoriesInSectionsBox1.Name = "categoriesInSectionsBox1";
             this.categoriesInSectionsBox1.Section = null;
-            this.categoriesInSectionsBox1.Size = new System.Drawing.Size(44, 21);
+            this.categoriesInSectionsBox1.Size = new System.Drawing.Size(64, 21);
             this.categoriesInSectionsBox1.TabIndex = 51;
             // 
             // ManuelleEingabe

@@ -98,6 +98,8 @@ namespace NArchive.Tests
         public void ManualInputAddsAnEntryOfEachKind()
         {
             var me = OpenInput("Aug1");
+            var type = Find<CategoriesInSectionsBox>(me, "categoriesInSectionsBox1").TextBox;
+            Assert.True(TextRenderer.MeasureText("Aug1", type.Font).Width < type.ClientSize.Width, "the type can be read");
             Find<ComboBox>(me, "seller_txt").Text = "Künker";
             Find<TextBox>(me, "auction_txt").Text = "A 300";
             Find<DigitTextBox>(me, "estimate_txt").DoubleValue = 500;
