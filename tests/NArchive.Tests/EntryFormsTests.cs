@@ -98,6 +98,8 @@ namespace NArchive.Tests
         public void ManualInputAddsAnEntryOfEachKind()
         {
             var me = OpenInput("Aug1");
+            var type = Find<CategoriesInSectionsBox>(me, "categoriesInSectionsBox1").TextBox;
+            Assert.True(TextRenderer.MeasureText("Aug1", type.Font).Width < type.ClientSize.Width, "the type can be read");
             Find<ComboBox>(me, "seller_txt").Text = "Künker";
             Find<TextBox>(me, "auction_txt").Text = "A 300";
             Find<DigitTextBox>(me, "estimate_txt").DoubleValue = 500;
@@ -135,6 +137,30 @@ namespace NArchive.Tests
             Assert.Equal("http://katalog.example", museum.Publications.Single().Link);
             Assert.Equal("Numis", archive.Forums_SingleSearch("Rom", "Aug1").ForumsEntry.Single().Forum);
             Assert.Equal("Fälschung", archive.Others_SingleSearch("Rom", "Aug1").OthersEntry.Single().Kind);
+        }
+
+        [Fact]
+        public void AnEntryForSeveralTypesIsFoundForEachOnlyWithLots()
+        {
+            var me = OpenInput("Aug1/Aug2");
+            Find<TextBox>(me, "auction_txt").Text = "A 400";
+            Find<DateControl>(me, "dateControl1").Year = 2018;
+            Take(me, "muenzhandel");
+            using (var window = new MainWindow(root))
+            {
+                foreach (var (control, type) in new[] { (typeof(TradeSearchControl), "comboBox2"), (typeof(GeneralSearchControl), "categoriesInSectionsBox1") })
+                {
+                    Control search = window.Search(control);
+                    window.Find<CategoriesInSectionsBox>(search, type).Categorie = "Aug1";
+                    foreach (bool lots in new[] { false, true })
+                    {
+                        window.Find<CheckBox>(search, "addLots").Checked = lots;
+                        search.GetType().GetMethod("Start").Invoke(search, null);
+                        Assert.Equal(lots ? "1 Treffer (Seite 1 von 1)" : "Keine Treffer", window.Find<Label>(search, "mainlabel").Text);
+                    }
+                    Assert.Contains("A 400", window.Find<ArchivBrowser>(search, "archivBrowser1").HTMLPages.Single());
+                }
+            }
         }
 
         [Fact]
@@ -299,7 +325,7 @@ namespace NArchive.Tests
         [Fact]
         public void OverviewShowsTheTypesAndDetailsUpdateTheMaps()
         {
-            ds.GetDefaultPicture("Rom", "Aug1", root + "Rom/Pictures/a.jpg");
+            ds.AddType("Rom", "Aug3", "Kaiser", "", root + "Rom/Pictures/a.jpg");
             var form = new Form1();
             form.Show();
             form.Controls.OfType<MenuStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == NArchiveSet.Strings.General.Overview).PerformClick();
@@ -309,7 +335,8 @@ namespace NArchive.Tests
             string page = overview.overviewBrowser1.Controls.OfType<ArchivBrowser>().Single().HTMLPages.Single();
             Assert.Contains("Aug1", page);
             Assert.Contains("Aug2", page);
-            Assert.Contains(new Uri(root + "Rom/Pictures/").AbsoluteUri, page);
+            Assert.Contains(new Uri(root + "Rom/Pictures/a.jpg").AbsoluteUri + "'", page);
+            Assert.DoesNotContain("Pictures/'", page);
 
             Find<Button>(overview, "button3").PerformClick();
             var details = Application.OpenForms.OfType<DetailsForm>().Single();
