@@ -150,7 +150,7 @@ namespace IntelligentPP
                     {
                         for (int nY = 1; nY <= 5; nY++)
                         {
-                            indexes[(AdvancedPictureAreas)(nX * 10 + nY)] = AreaIndex(bmp, bmp.Width * (nX - 1) / 5, bmp.Height * (nY - 1) / 5, bmp.Width * nX / 5, bmp.Height * nY / 5);
+                            indexes[(AdvancedPictureAreas)(nY * 10 + nX)] = AreaIndex(bmp, bmp.Width * (nX - 1) / 5, bmp.Height * (nY - 1) / 5, bmp.Width * nX / 5, bmp.Height * nY / 5);
                         }
                     }
                 }

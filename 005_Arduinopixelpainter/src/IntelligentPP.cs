@@ -716,7 +716,7 @@ namespace IntelligentPP
                 {
                     nY = 5;
                 }
-                int num = nX * 10 + nY;
+                int num = nY * 10 + nX;
                 return (AdvancedPictureAreas)num;
             }
         }

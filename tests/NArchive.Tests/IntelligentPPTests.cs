@@ -251,6 +251,15 @@ namespace NArchive.Tests
         }
 
         [Fact]
+        public void AreasAreRowFirst()
+        {
+            var info = new Information(Draw(10, 10, new Rectangle(0, 8, 2, 2), false));
+            Assert.Equal(AdvancedPictureAreas.Lower_Left, info.GetAdvancedArea(0, 9));
+            Assert.Equal(AdvancedPictureAreas.Upper_Right, info.GetAdvancedArea(9, 0));
+            Assert.True(info.Indexes.Advanced.GetByArea(AdvancedPictureAreas.Lower_Left) < info.Indexes.Advanced.GetByArea(AdvancedPictureAreas.Upper_Right));
+        }
+
+        [Fact]
         public void ContourPointsLieJustOutsideTheShape()
         {
             Bitmap img = Draw(20, 20, new Rectangle(5, 5, 10, 10), false, Color.White);
@@ -327,6 +336,8 @@ namespace NArchive.Tests
             Assert.InRange(r.Right, 299, 303);
             Bitmap iso = ai.Isolate(Color.Red);
             Same(Color.Red, iso.GetPixel(5, 5));
+            Same(Color.Red, iso.GetPixel(200, 399));
+            Assert.Equal(0, ai.Isolate(Color.Transparent).GetPixel(399, 150).A);
             Same(Coin, iso.GetPixel(200, 200));
             InTempFolder(dir =>
             {

@@ -445,7 +445,7 @@ namespace IntelligentPP {
 						}
 					}
 					foreach (PointSpan itps in SplitColumnSpans(CorrectedPointSpans, ref isoState, ref columnState)) {
-						for (int i = itps.FirstPoint.Y; i < itps.LastPoint.Y; i++) {
+						for (int i = itps.FirstPoint.Y; i <= itps.LastPoint.Y; i++) {
 							isoState.bmp.SetPixel(columnState.CurrentX, i, c);
 						}
 					}
@@ -493,7 +493,7 @@ namespace IntelligentPP {
 						}
 					}
 					foreach (PointSpan itps in SplitRowSpans(CorrectedPointSpans, ref isoState, ref rowState)) {
-						for (int i = itps.FirstPoint.X; i < itps.LastPoint.X; i++) {
+						for (int i = itps.FirstPoint.X; i <= itps.LastPoint.X; i++) {
 							isoState.bmp.SetPixel(i, rowState.CurrentY, c);
 						}
 					}
