@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using NArchiveSet;
+using NArchiveTools;
 
 namespace MyCollection
 {
@@ -15,18 +16,61 @@ namespace MyCollection
     /// </summary>
     public class CollectionForm : Form
     {
+        private readonly ObjectCollection totals;
+        private readonly OverviewBrowser overview;
+        private readonly Label status = new Label { Name = "totals", Dock = DockStyle.Bottom };
+
         public CollectionForm()
         {
             Text = Strings.General.MyCollection;
             ClientSize = new Size(800, 480);
             var objects = Main.Sort(Main.GetAllObjects(), SortModes.Inventory);
-            var totals = new ObjectCollection(objects);
-            var overview = new OverviewBrowser { Name = "overview", Dock = DockStyle.Fill, CollectionObjects = objects };
+            totals = new ObjectCollection(objects);
+            overview = new OverviewBrowser { Name = "overview", Dock = DockStyle.Fill, CollectionObjects = objects };
             var menu = new MenuStrip();
+            menu.Items.Add("Neues Objekt", null, (sender, e) => NewObject());
             menu.Items.Add("Entwicklung", null, (sender, e) => ShowDevelopement(objects));
-            var status = new Label { Name = "totals", Dock = DockStyle.Bottom, Text = string.Format("{0} Objekte, bezahlt {1:0.00} EUR, Schätzpreis {2:0.00} - {3:0.00} EUR", objects.Count, totals.TotalPayed, totals.LowerTotalEstimate, totals.HigherTotalEstimate) };
+            ShowTotals();
             Controls.AddRange(new Control[] { overview, status, menu });
             Shown += (sender, e) => overview.RefreshOverview();
+        }
+
+        private void ShowTotals()
+        {
+            status.Text = string.Format("{0} Objekte, bezahlt {1:0.00} EUR, Schätzpreis {2:0.00} - {3:0.00} EUR", totals.Objects.Count, totals.TotalPayed, totals.LowerTotalEstimate, totals.HigherTotalEstimate);
+        }
+
+        /// <summary>
+        /// Asks the inventory number of a new item, makes it and opens its window; an empty or existing number is refused
+        /// </summary>
+        private void NewObject()
+        {
+            var input = new StringInputForm { Text = "Inventarnummer des neuen Objekts" };
+            if (input.ShowDialog() != DialogResult.OK || input.StringText == null)
+                return;
+            if (CollectionObject.Exists(input.StringText))
+            {
+                MessageBox.Show("Die Inventarnummer '" + input.StringText + "' existiert bereits!");
+                return;
+            }
+            Change(c => c.AddObject(input.StringText));
+            new ObjectForm(input.StringText).Show();
+        }
+
+        /// <summary>
+        /// Makes the change to the collection of each open gallery and shows it there; with none open, to the collection as saved
+        /// </summary>
+        internal static void Change(Action<ObjectCollection> change)
+        {
+            var galleries = Application.OpenForms.OfType<CollectionForm>().ToList();
+            if (galleries.Count == 0)
+                change(new ObjectCollection(Main.GetAllObjects()));
+            foreach (var gallery in galleries)
+            {
+                change(gallery.totals);
+                gallery.ShowTotals();
+                gallery.overview.RefreshOverview();
+            }
         }
 
         private static void ShowDevelopement(List<CollectionObject> objects)
@@ -77,11 +121,40 @@ namespace MyCollection
                     }
                 }
             }
-            var picturePath = File.Exists(item.FolderPath + "/img.jpg") ? item.FolderPath + "/img.jpg" : item.ThumbPath;
-            var picture = new PictureBox { Dock = DockStyle.Top, Height = 200, SizeMode = PictureBoxSizeMode.Zoom, Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(picturePath))) };
+            var picture = new PictureBox { Dock = DockStyle.Top, Height = 200, SizeMode = PictureBoxSizeMode.Zoom, Image = Picture() };
+            var choose = new Button { Name = "picture", Text = "Bild wählen...", Dock = DockStyle.Top };
+            choose.Click += (sender, e) => ChoosePicture(picture);
+            var delete = new Button { Name = "delete", Text = "Löschen", Dock = DockStyle.Bottom };
+            delete.Click += (sender, e) => Delete();
             var save = new Button { Name = "save", Text = "Speichern", Dock = DockStyle.Bottom };
             save.Click += (sender, e) => Save();
-            Controls.AddRange(new Control[] { table, picture, save });
+            Controls.AddRange(new Control[] { table, choose, picture, delete, save });
+        }
+
+        private Image Picture()
+        {
+            var picturePath = File.Exists(item.FolderPath + "/img.jpg") ? item.FolderPath + "/img.jpg" : item.ThumbPath;
+            return Image.FromStream(new MemoryStream(File.ReadAllBytes(picturePath)));
+        }
+
+        private void ChoosePicture(PictureBox picture)
+        {
+            using (var dialog = new OpenFileDialog { Filter = "Bilder|*.jpg;*.jpeg;*.png;*.bmp;*.gif" })
+            {
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    return;
+                item.SetDefaultPicture(dialog.FileName);
+            }
+            picture.Image = Picture();
+            CollectionForm.Change(c => c.ChangeObject(item.InventoryNr));
+        }
+
+        private void Delete()
+        {
+            if (MessageBox.Show("Möchten Sie das Objekt '" + item.InventoryNr + "' wirklich löschen?", "Löschen?", MessageBoxButtons.YesNo) != DialogResult.Yes)
+                return;
+            CollectionForm.Change(c => c.DeleteObject(item.InventoryNr));
+            Close();
         }
 
         private static bool Editable(PropertyInfo property)
@@ -106,7 +179,16 @@ namespace MyCollection
         {
             foreach (var field in fields)
             {
-                var value = TypeDescriptor.GetConverter(field.Item2.PropertyType).ConvertFromString(field.Item1.Text);
+                object value;
+                try
+                {
+                    value = TypeDescriptor.GetConverter(field.Item2.PropertyType).ConvertFromString(field.Item1.Text);
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("Der Wert '" + field.Item1.Text + "' ist für " + field.Item1.Name + " ungültig!");
+                    return;
+                }
                 if (field.Item3 == null)
                 {
                     field.Item2.SetValue(item, value);
@@ -119,6 +201,7 @@ namespace MyCollection
                 }
             }
             item.Save();
+            CollectionForm.Change(c => c.ChangeObject(item.InventoryNr));
         }
     }
 }

@@ -64,6 +64,41 @@ namespace NArchive.Tests
 
         private static string Invs(IEnumerable<CollectionObject> items) => string.Join(" ", items.Select(x => x.InventoryNr));
 
+        /// <summary>
+        /// Answers the modal windows that open while it lives: a message box's text goes to messages and it is answered Yes,
+        /// the inventory number dialog gets the next input, the file dialog the picture of A1
+        /// </summary>
+        private Timer Answer(List<string> messages, params string[] inputs)
+        {
+            var next = new Queue<string>(inputs);
+            var timer = new Timer { Interval = 100, Enabled = true };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.DialogResult == DialogResult.None).ToList())
+                {
+                    var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    var dialog = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
+                    if (dialog != null)
+                    {
+                        // Mono's file dialog: the file name typed in, then its open button
+                        ((Control)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = root + "A1.jpg";
+                        ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+                    }
+                    else if (text != null)
+                    {
+                        messages.Add((string)text.GetValue(f));
+                        f.DialogResult = DialogResult.Yes;
+                    }
+                    else
+                    {
+                        f.Controls.Find("input", true).Single().Text = next.Dequeue();
+                        f.DialogResult = DialogResult.OK;
+                    }
+                }
+            };
+            return timer;
+        }
+
         [Fact]
         public void ItemIsSavedAndLoadedWithItsPlacesAndAreas()
         {
@@ -159,10 +194,16 @@ namespace NArchive.Tests
         [Fact]
         public void ObjectFormSavesTheChangedData()
         {
+            var messages = new List<string>();
             using (var form = new ObjectForm("B2"))
+            using (Answer(messages))
             {
                 form.Show();
                 form.Controls.Find("BasicData.Name", true).Single().Text = "Aureus des Augustus";
+                form.Controls.Find("Acquisition.PayedEUR", true).Single().Text = "95O";
+                ((Button)form.Controls.Find("save", true).Single()).PerformClick();
+                Assert.Contains("Acquisition.PayedEUR", messages.Single());
+                Assert.Equal("Aureus", CollectionObject.FromInv("B2").BasicData.Name);
                 form.Controls.Find("Acquisition.PayedEUR", true).Single().Text = "950";
                 form.Controls.Find("Description", true).Single().Text = "Rom, Augustus";
                 ((Button)form.Controls.Find("save", true).Single()).PerformClick();
@@ -174,6 +215,55 @@ namespace NArchive.Tests
             Assert.Equal(new DateTime(2021, 3, 2), item.Acquisition.Date);
             Assert.Equal("Rom, Augustus", item.Description);
             Assert.Equal("Griechen", item.ArchiveReferences.Single().Section);
+        }
+
+        [Fact]
+        public void ItemKeepsItsPicturesAndFiles()
+        {
+            var item = CollectionObject.FromInv("A1");
+            item.AddPicture(root + "B2.jpg");
+            Directory.CreateDirectory(root + "papers/2020");
+            File.WriteAllText(root + "papers/2020/invoice.txt", "Rechnung");
+            item.AddFilesFromDirectory(root + "papers");
+            Assert.True(File.Exists(root + "_C/objects/A1/Pictures/B2.jpg"));
+            Assert.Equal("Rechnung", File.ReadAllText(root + "_C/objects/A1/Files/invoice.txt"));
+        }
+
+        [Fact]
+        public void GalleryMakesNewItemsThatGetAPictureAndCanBeDeleted()
+        {
+            var messages = new List<string>();
+            var gallery = new CollectionForm();
+            gallery.Show();
+            Application.DoEvents();
+            var add = gallery.Controls.OfType<MenuStrip>().Single().Items.Cast<ToolStripItem>().Single(x => x.Text == "Neues Objekt");
+            using (Answer(messages, "D4", "E5", " ", "A1"))
+            {
+                for (int i = 0; i < 4; i++)
+                    add.PerformClick();
+                var d4 = Application.OpenForms.OfType<ObjectForm>().Single(x => x.Text == "D4");
+                ((Button)d4.Controls.Find("picture", true).Single()).PerformClick();
+                d4.Controls.Find("Acquisition.PayedEUR", true).Single().Text = "50";
+                ((Button)d4.Controls.Find("save", true).Single()).PerformClick();
+                ((Button)Application.OpenForms.OfType<ObjectForm>().Single(x => x.Text == "E5").Controls.Find("delete", true).Single()).PerformClick();
+            }
+            Assert.Equal(new[] { "Die Inventarnummer 'A1' existiert bereits!", "Möchten Sie das Objekt 'E5' wirklich löschen?" }, messages);
+            Assert.Equal("D4", Application.OpenForms.OfType<ObjectForm>().Single().Text);
+            Assert.False(CollectionObject.Exists("E5"));
+            string totals = string.Format("4 Objekte, bezahlt {0:0.00} EUR, Schätzpreis {1:0.00} - {2:0.00} EUR", 1450, 990, 1470);
+            Assert.Equal(totals, gallery.Controls.Find("totals", true).Single().Text);
+            Assert.DoesNotContain("E5", ((ArchivBrowser)gallery.Controls.Find("archivBrowser1", true).Single()).HTMLPages.Single());
+            gallery.Close();
+
+            var again = new CollectionForm();
+            again.Show();
+            Application.DoEvents();
+            Assert.Equal(totals, again.Controls.Find("totals", true).Single().Text);
+            Assert.Contains("src='" + root + "_C/objects/D4/thumb.jpg'", ((ArchivBrowser)again.Controls.Find("archivBrowser1", true).Single()).HTMLPages.Single());
+            using (var thumb = Image.FromFile(root + "_C/objects/D4/thumb.jpg"))
+            {
+                Assert.Equal(100, thumb.Height);
+            }
         }
     }
 }

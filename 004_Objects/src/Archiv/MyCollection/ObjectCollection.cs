@@ -34,15 +34,21 @@ namespace MyCollection
 
         public void ChangeObject(string inv)
         {
-
+            Objects[Objects.FindIndex(x => x.InventoryNr == inv)] = CollectionObject.FromInv(inv);
+            Evaluate();
         }
         public void AddObject(string inv)
         {
-
+            var o = new CollectionObject(inv);
+            o.Save();
+            Objects.Add(o);
+            Evaluate();
         }
         public void DeleteObject(string inv)
         {
-
+            if (CollectionObject.Exists(inv)) System.IO.Directory.Delete(NArchive.Main.temporary + "_C/objects/" + inv, true);
+            Objects.RemoveAll(x => x.InventoryNr == inv);
+            Evaluate();
         }
     }
 }

@@ -287,11 +287,24 @@ namespace MyCollection
 
         public void AddPicture(string path)
         {
-
+            Directory.CreateDirectory(FolderPath + "/Pictures");
+            try
+            {
+                File.Copy(path, FolderPath + "/Pictures/" + Path.GetFileName(path));
+            }
+            catch { }
         }
         public void AddFilesFromDirectory(string path)
         {
-
+            Directory.CreateDirectory(FolderPath + "/Files");
+            foreach (var file in Directory.GetFiles(path, "*", SearchOption.AllDirectories))
+            {
+                try
+                {
+                    File.Copy(file, FolderPath + "/Files/" + Path.GetFileName(file));
+                }
+                catch { }
+            }
         }
     }
 
