@@ -131,12 +131,27 @@ namespace NArchive.Tests
         }
 
         [Fact]
-        public void ConsoleRunsAScriptThatAddsATypeThroughDs()
+        public void ConsoleRunsAScriptInTheArchiveFolderAndKeepsTheProgramsNArchiveCoding()
         {
-            using (var console = new ArchiveConsole())
+            string cwd = System.Environment.CurrentDirectory, coding = typeof(DataSetting).Assembly.Location;
+            byte[] bytes = File.ReadAllBytes(coding);
+            try
             {
-                console.Show();
-                Assert.Contains("Aug9", RunScript(console, "ds.AddType(\"Rom\", \"Aug9\", \"Kaiser\", \"\", \"\");", root));
+                Main.temporary = System.Environment.CurrentDirectory = Path.GetDirectoryName(coding) + "/";
+                new ArchiveConsole().Dispose();
+                Assert.Equal(bytes, File.ReadAllBytes(coding));
+                Main.temporary = root;
+                System.Environment.CurrentDirectory = Directory.CreateDirectory(root + "elsewhere").FullName;
+                using (var console = new ArchiveConsole())
+                {
+                    console.Show();
+                    Assert.Contains("Aug9", RunScript(console, "File.WriteAllText(\"here\", \"\"); ds.AddType(\"Rom\", \"Aug9\", \"Kaiser\", \"\", \"\");", root));
+                }
+                Assert.True(File.Exists(root + "here"));
+            }
+            finally
+            {
+                System.Environment.CurrentDirectory = cwd;
             }
         }
 

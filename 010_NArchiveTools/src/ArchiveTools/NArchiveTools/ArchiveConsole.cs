@@ -96,9 +96,10 @@ namespace NArchiveTools
 
 
             var nspace = "NArchiveCoding";
+            string coding = ev.GetType().Assembly.Location, copy = Main.temporary + "NArchiveCoding.dll";
             try
             {
-                File.Copy("NArchiveCoding.dll", Main.temporary + "NArchiveCoding.dll", true);
+                if (Path.GetFullPath(coding) != Path.GetFullPath(copy)) File.Copy(coding, copy, true);
             }
             catch { }
             var qv = Assembly.GetExecutingAssembly().GetTypes()
@@ -592,7 +593,7 @@ namespace NArchiveTools
             }
             else
             {
-                System.Diagnostics.Process.Start(outDir);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(outDir) { WorkingDirectory = Main.temporary });
             }
         }
 
