@@ -171,6 +171,9 @@ namespace NArchiveCoding.Tests
                 Assert.Equal("galba", e.Forums_Sort(forums, Environment.Forums_SortMode.Date)[0].Member);
                 Assert.Equal("aurelian", e.Forums_Sort(forums, Environment.Forums_SortMode.DateDescending)[0].Member);
                 Assert.Equal("galba", e.Forums_Sort(forums, Environment.Forums_SortMode.AmountOfAnswers)[0].Member);
+                List<LiteratureEntry> literature = e.Literature_SingleSearch("Rom", "RIC1.2").LiteratureEntrys;
+                literature.Add(new LiteratureEntry() { Essay = "Aes" });
+                Assert.Equal(new[] { "Aes", "Augustus" }, e.Literature_Sort(literature, Environment.Literature_SortMode.EssayTitle).Select(l => l.Essay));
                 List<OthersEntry> others = e.Others_Search("Rom", "Alle", Plain).OthersEntry;
                 others.Add(new OthersEntry() { Kind = "Abguss" });
                 Assert.Equal("Abguss", e.Others_Sort(others, Environment.Others_SortMode.Kind)[0].Kind);
@@ -269,7 +272,7 @@ namespace NArchiveCoding.Tests
                 Assert.True(File.Exists(a.Root + "Rom/nb/expl/tbls/preise"));
                 var tables = new Environment.GeneralInfo.Tables(a.Root, "Rom");
                 Assert.Equal("RIC1.2", tables.Get("preise").DataTable.Rows[0]["Typ"]);
-                Assert.Equal("preise", tables.GetAll().Single().Name);
+                Assert.Equal("RIC1.2", tables.GetAll().Single().DataTable.Rows[0]["Typ"]);
                 a.Ds.AddSection("Gallien");
                 Assert.Empty(new Environment.GeneralInfo.Tables(a.Root, "Gallien").GetAll());
             }

@@ -173,8 +173,8 @@ namespace NArchive.Tests
             using (var console = new ArchiveConsole())
             {
                 console.Show();
-                Find<ComboBox>(console, "comboBox1").Text = other;
-                Assert.Contains("Icons", RunScript(console, "ds.AddType(\"Rom\", nameof(NArchive.Icons), \"Kaiser\", \"\", \"\");", other));
+                Find<ComboBox>(console, "comboBox1").Text = other.TrimEnd('/');
+                Assert.Contains("Aug1Icons", RunScript(console, "ds.AddType(\"Rom\", env.GetCCTypesByFile(\"Rom\", \"all\")[0] + nameof(NArchive.Icons), \"Kaiser\", \"\", \"\");", other));
             }
         }
 

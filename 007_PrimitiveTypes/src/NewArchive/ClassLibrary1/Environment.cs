@@ -20,6 +20,7 @@ namespace NArchiveCoding {
         }
 
         public Environment(string env) {
+            if (env != null && Directory.Exists(env)) env = env.TrimEnd('/', '\\') + "/";
             this.environment = env;
             if (env != null) temporary = env;
         }
@@ -749,7 +750,7 @@ namespace NArchiveCoding {
                             return new Table() { DataTable = dt, Name = name };
                         }
                         System.Data.DataSet ds = new System.Data.DataSet();
-                        XmlReaderSettings xrs = new XmlReaderSettings() { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
+                        XmlReaderSettings xrs = new XmlReaderSettings() { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null, CloseInput = true };
                         using (XmlReader xr = XmlReader.Create(ssr.FileStream, xrs)) {
                             ds.ReadXml(xr);
                         }
@@ -1173,6 +1174,10 @@ namespace NArchiveCoding {
                 tsr = tsr.OrderBy(o => o.Year).ToList();
             } else if (sm == Literature_SortMode.YearDescending) {
                 tsr = tsr.OrderByDescending(o => o.Year).ToList();
+            } else if (sm == Literature_SortMode.EssayTitle) {
+                tsr = tsr.OrderBy(o => o.Essay).ToList();
+            } else if (sm == Literature_SortMode.EssayTitleDescending) {
+                tsr = tsr.OrderByDescending(o => o.Essay).ToList();
             } else if (sm == Literature_SortMode.BookTitle) {
                 tsr = tsr.OrderBy(o => o.PublishedIn).ToList();
             } else if (sm == Literature_SortMode.BookTitleDescending) {
