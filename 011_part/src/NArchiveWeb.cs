@@ -84,7 +84,7 @@ namespace NArchiveWeb
             public bool NotSold { get; set; }
             public string ConcatAll(string str)
             {
-                return CC + str + PicturePath + str + Seller + str + Auction + str + Lot + str +
+                return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Seller + str + Auction + str + Lot + str +
                      Year.ToString() + str + Month.ToString() + str + Day.ToString() + str + Estimate.ToString() + str + Startprice.ToString() + str +
                      Result.ToString() + Currency + str + Description + str + Note + str + Link;
             }
@@ -163,7 +163,7 @@ namespace NArchiveWeb
             public string FullTextLink { get; set; }
             public string ConcatAll(string str)
             {
-                return CC + str + PicturePath + str + Autor + str + Essay + str + PublishedIn + str + PublicationPlace + str + Editor + str +
+                return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Autor + str + Essay + str + PublishedIn + str + PublicationPlace + str + Editor + str +
                     PublishingCompany + str + PageNr + str + PublicationDate + str + Year.ToString() + Description + str + Note + str + FullTextLink;
             }
             public bool IsMatch(string[] autor, string[] essay, string[] publishedin, string[] publicationplace, string[] editor,
@@ -232,7 +232,7 @@ namespace NArchiveWeb
             public string Note { get; set; }
             public string ConcatAll(string str)
             {
-                return CC + str + PicturePath + str + Designation + str + Place + str + Date + str + Year.ToString() + str + Editing + str +
+                return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Designation + str + Place + str + Date + str + Year.ToString() + str + Editing + str +
                     EditingLiterature.Autor + str + EditingLiterature.Editor + str + EditingLiterature.Essay + str + EditingLiterature.FullTextLink +
                     str + EditingLiterature.PageNr + str + EditingLiterature.PublicationDate + str + EditingLiterature.PublicationPlace + str + EditingLiterature.PublishedIn +
                     str + EditingLiterature.PublishingCompany + str + EditingLiterature.Year + str + FindDescription + str + CoinDescription + str + Note;
@@ -290,7 +290,7 @@ namespace NArchiveWeb
             public string Link { get; set; }
             public string ConcatAll(string str)
             {
-                StringBuilder sb = new StringBuilder(CC + str + PicturePath + str + Museum + str + Location + str);
+                StringBuilder sb = new StringBuilder(string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Museum + str + Location + str);
                 foreach (GeneralPublication publ in Publications)
                 {
                     sb.Append(publ.Title + str + publ.Link + str);
@@ -343,7 +343,7 @@ namespace NArchiveWeb
             public string Note { get; set; }
             public string ConcatAll(string str)
             {
-                StringBuilder sb = new StringBuilder(CC + str + PicturePath + str + Forum + str + Member + str + Year.ToString() + Month.ToString() +
+                StringBuilder sb = new StringBuilder(string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Forum + str + Member + str + Year.ToString() + Month.ToString() +
                     Day.ToString() + str + ContributionTitle + str + Contribution);
                 foreach (ForumAnswer fa in Answers)
                 {
@@ -400,7 +400,7 @@ namespace NArchiveWeb
             public string Note { get; set; }
             public string ConcatAll(string str)
             {
-                return CC + str + PicturePath + str + Kind + str + Description + str + Note;
+                return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Kind + str + Description + str + Note;
             }
             public bool IsMatch(string[] kind, string[] description, string[] note, SearchSettings sset)
             {
@@ -1160,7 +1160,7 @@ namespace NArchiveWeb
                 public Tables(string env, string section)
                 {
                     environment = env;
-                    string path = environment + Section + "\\nb\\expl\\tbls";
+                    string path = environment + section + "/nb/expl/tbls";
                     if (!Directory.Exists(path))
                         Directory.CreateDirectory(path);
                     if (GetSections().Contains(section))
@@ -1189,7 +1189,7 @@ namespace NArchiveWeb
                 }
                 public Table Get(string name)
                 {
-                    string path = environment + Section + "\\nb\\expl\\tbls\\" + name;
+                    string path = environment + Section + "/nb/expl/tbls/" + name;
                     System.Data.DataTable dt = new System.Data.DataTable();
                     if (File.Exists(path))
                     {
@@ -1199,7 +1199,7 @@ namespace NArchiveWeb
                             return new Table() { DataTable = dt, Name = name };
                         }
                         System.Data.DataSet ds = new System.Data.DataSet();
-                        ds.ReadXml(ssr.FileStream);
+                        using (ssr.FileStream) ds.ReadXml(ssr.FileStream);
                         dt = ds.Tables[0];
                     }
                     return new Table() { DataTable = dt, Name = name };
@@ -1207,7 +1207,7 @@ namespace NArchiveWeb
                 public List<Table> GetAll()
                 {
                     var list = new List<Table>();
-                    string path = environment + Section + "\\nb\\expl\\tbls";
+                    string path = environment + Section + "/nb/expl/tbls";
                     DirectoryInfo di = new DirectoryInfo(path);
                     foreach (FileInfo fi in di.GetFiles())
                     {
@@ -1370,8 +1370,8 @@ namespace NArchiveWeb
                     d = d + i;
                     x++;
                 }
-                ret = ret + (d) * Math.Pow(79235168, -y);
-                y++;
+                ret = ret + (s.Length * Math.Pow(38, x) + d) * Math.Pow(38, -y - x - 1);
+                y += x + 1;
             }
             return ret;
         }
@@ -1411,6 +1411,7 @@ namespace NArchiveWeb
         string environment;
         public Environment(string env)
         {
+            if (env != null && Directory.Exists(env)) env = env.TrimEnd('/', '\\') + "/";
             environment = env;
             if (env != null) temporary = env;
         }
@@ -1458,6 +1459,7 @@ namespace NArchiveWeb
         }
         public void SetCurrentSection(string section)
         {
+            Directory.CreateDirectory(environment + "settings");
             string[] sections = GetSections();
             if (!sections.Contains(section))
             {
@@ -1777,7 +1779,7 @@ namespace NArchiveWeb
                 });
                 Prices_Double.Add(result);
             }
-            var probSold = SoldPrices_Double;
+            var probSold = new List<double>(SoldPrices_Double);
             if (ProbablySold_MinPrice.Count > 0)
             {
                 probSold.AddRange(ProbablySold_MinPrice);
@@ -2349,7 +2351,7 @@ namespace NArchiveWeb
             int d = 0;
             while (q < str1.Length)
             {
-                if (str1[q] != str2[q])
+                if (q >= str2.Length || str1[q] != str2[q])
                 {
                     try
                     {
@@ -2786,7 +2788,7 @@ namespace NArchiveWeb
             string hash10p2 = img_GetPictureHash20p3(extern_path);
             var returnlist = new List<string>();
 
-            var directoryInfo = new DirectoryInfo(section + "/Pictures");
+            var directoryInfo = new DirectoryInfo(environment + section + "/Pictures");
 
             int total = 0;
             if (exact)
@@ -2820,7 +2822,7 @@ namespace NArchiveWeb
                     total = imgspt.Length;
                     foreach (var s in imgspt)
                     {
-                        if (!File.Exists(section + "/Pictures/" + s))
+                        if (!File.Exists(environment + section + "/Pictures/" + s))
                         {
                             continue;
                         }
@@ -3090,9 +3092,9 @@ namespace NArchiveWeb
             List<TradeEntry> tel = new List<TradeEntry>();
             if (IsCCFile(section, cccat))
             {
-                var otsr = OldTrade_SingleSearch(section, cccat);
+                var otsr = OldTrade_Search(section, cccat, sset);
                 var x = otsr.TradeEntrys;
-                var tsr = Trade_SingleSearch(section, cccat);
+                var tsr = Trade_Search(section, cccat, sset);
                 x.AddRange(tsr.TradeEntrys);
                 foreach (TradeEntry tlo in x)
                 {
@@ -3111,11 +3113,8 @@ namespace NArchiveWeb
             else if (CatfileExists(section, cccat))
             {
                 List<TradeEntry> x = new List<TradeEntry>();
-                foreach (string c in GetCCTypesByFile(section, cccat))
-                {
-                    x.AddRange(OldTrade_SingleSearch(section, c).TradeEntrys);
-                    x.AddRange(Trade_SingleSearch(section, c).TradeEntrys);
-                }
+                x.AddRange(OldTrade_Search(section, cccat, sset).TradeEntrys);
+                x.AddRange(Trade_Search(section, cccat, sset).TradeEntrys);
                 foreach (TradeEntry tlo in x)
                 {
                     if (tlo.IsMatch(seller, auction, lot, day, month, year, estimate, startprice, result, description, notes, currency, sset))
@@ -3146,9 +3145,9 @@ namespace NArchiveWeb
             List<TradeEntry> tel = new List<TradeEntry>();
             if (IsCCFile(section, cccat))
             {
-                var otsr = OldTrade_SingleSearch(section, cccat);
+                var otsr = OldTrade_Search(section, cccat, sset);
                 var x = otsr.TradeEntrys;
-                var tsr = Trade_SingleSearch(section, cccat);
+                var tsr = Trade_Search(section, cccat, sset);
                 x.AddRange(tsr.TradeEntrys);
                 foreach (TradeEntry tlo in x)
                 {
@@ -3167,11 +3166,8 @@ namespace NArchiveWeb
             else if (CatfileExists(section, cccat))
             {
                 List<TradeEntry> x = new List<TradeEntry>();
-                foreach (string c in GetCCTypesByFile(section, cccat))
-                {
-                    x.AddRange(OldTrade_SingleSearch(section, c).TradeEntrys);
-                    x.AddRange(Trade_SingleSearch(section, c).TradeEntrys);
-                }
+                x.AddRange(OldTrade_Search(section, cccat, sset).TradeEntrys);
+                x.AddRange(Trade_Search(section, cccat, sset).TradeEntrys);
                 foreach (TradeEntry tlo in x)
                 {
                     if (StringContainsArray(tlo.ConcatAll(" "), searchtherm, sset))
@@ -3197,11 +3193,11 @@ namespace NArchiveWeb
         {
             if (sm == GeneralTrade_SortMode.Date)
             {
-                tsr = tsr.OrderBy(o => o.Year * 365 + o.Month * 30.5 + o.Day).ToList();
+                tsr = tsr.OrderBy(o => o.Year * 10000 + o.Month * 100 + o.Day).ToList();
             }
             else if (sm == GeneralTrade_SortMode.DateDescending)
             {
-                tsr = tsr.OrderByDescending(o => o.Year * 365 + o.Month * 30.5 + o.Day).ToList();
+                tsr = tsr.OrderByDescending(o => o.Year * 10000 + o.Month * 100 + o.Day).ToList();
             }
             else if (sm == GeneralTrade_SortMode.Comment)
             {
@@ -3650,6 +3646,14 @@ namespace NArchiveWeb
             else if (sm == Literature_SortMode.YearDescending)
             {
                 tsr = tsr.OrderByDescending(o => o.Year).ToList();
+            }
+            else if (sm == Literature_SortMode.EssayTitle)
+            {
+                tsr = tsr.OrderBy(o => o.Essay).ToList();
+            }
+            else if (sm == Literature_SortMode.EssayTitleDescending)
+            {
+                tsr = tsr.OrderByDescending(o => o.Essay).ToList();
             }
             else if (sm == Literature_SortMode.BookTitle)
             {
@@ -4705,11 +4709,11 @@ namespace NArchiveWeb
             }
             else if (sm == Forums_SortMode.Date)
             {
-                tsr = tsr.OrderBy(o => o.Year * 365 + o.Month * 30.5 + o.Day).ToList();
+                tsr = tsr.OrderBy(o => o.Year * 10000 + o.Month * 100 + o.Day).ToList();
             }
             else if (sm == Forums_SortMode.DateDescending)
             {
-                tsr = tsr.OrderByDescending(o => o.Year * 365 + o.Month * 30.5 + o.Day).ToList();
+                tsr = tsr.OrderByDescending(o => o.Year * 10000 + o.Month * 100 + o.Day).ToList();
             }
             else if (sm == Forums_SortMode.Member)
             {

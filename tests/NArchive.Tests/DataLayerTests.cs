@@ -220,6 +220,9 @@ namespace NArchiveCoding.Tests
                 Assert.Equal(new[] { "Rom RIC1.2.png" }, similar.IndexedInternPaths);
                 Assert.Equal("RIC1.2", similar.AllSearchResult.OthersEntry.Single().CC[0]);
                 Assert.True(File.Exists(a.Root + "Rom/Pictures/hashes/20p3/Rom RIC1.2.png.hash"));
+                var web = new NArchiveWeb.Environment(a.Root);
+                Assert.Equal("Rom RIC1.2.png", web.img_search_PictureSearchE("Rom", "Aurei", half, true).AllSearchResult.OthersEntry.Single().PicturePath[0]);
+                Assert.Equal(similar.IndexedInternPaths, web.img_search_PictureSearchE("Rom", "Alle", dotted, false).IndexedInternPaths);
             }
         }
 
@@ -273,6 +276,9 @@ namespace NArchiveCoding.Tests
                 var tables = new Environment.GeneralInfo.Tables(a.Root, "Rom");
                 Assert.Equal("RIC1.2", tables.Get("preise").DataTable.Rows[0]["Typ"]);
                 Assert.Equal("RIC1.2", tables.GetAll().Single().DataTable.Rows[0]["Typ"]);
+                var web = new NArchiveWeb.Environment.GeneralInfo.Tables(a.Root, "Rom");
+                Assert.Equal("RIC1.2", web.Get("preise").DataTable.Rows[0]["Typ"]);
+                Assert.Equal("RIC1.2", web.GetAll().Single().DataTable.Rows[0]["Typ"]);
                 a.Ds.AddSection("Gallien");
                 Assert.Empty(new Environment.GeneralInfo.Tables(a.Root, "Gallien").GetAll());
             }
@@ -321,12 +327,27 @@ namespace NArchiveCoding.Tests
         }
 
         [Fact]
-        public void NArchiveWebReadsAndSearchesTheSameArchive()
+        public void NArchiveWebAnswersLikeNArchiveCodingOnTheSameArchive()
         {
             using (var a = new TestArchive())
             {
                 var web = new NArchiveWeb.Environment(a.Root);
                 Assert.Equal(new[] { "Rom" }, web.GetSections());
+                Assert.Equal("Rom", web.GetCurrentSection());
+                var plain = new NArchiveWeb.Environment.SearchSettings();
+                var lots = new NArchiveWeb.Environment.SearchSettings() { AddLots = true };
+                Assert.Equal("Künker", web.Trade_Search("Rom", All, new[] { "ric1.2", "2001" }, plain).TradeEntrys.Single().Seller);
+                Assert.Equal("NAC", web.GeneralTrade_Search("Rom", new[] { "RIC2.5" }, new[] { "RIC1.2" }, lots).TradeEntrys.Single().Seller);
+                Assert.Equal("NAC", web.GeneralTrade_Search("Rom", new[] { "Denare" }, new[] { "NAC" }, No, No, 0, 0, 0, 0, 0, 0, "CHF", No, No, lots).TradeEntrys.Single().Seller);
+                var trade = web.Trade_Search("Rom", "RIC1.2", lots).TradeEntrys;
+                Assert.Equal(new[] { 650.0, 650 }, new[] { web.AnalyseTrade(trade).MaximumOfSold, web.AnalyseTrade(trade).AverageOfSold });
+                Assert.Equal(new[] { "Gorny", "Künker", "NAC", "CNG" }, web.GeneralTrade_Sort(trade, NArchiveWeb.Environment.GeneralTrade_SortMode.Date).Select(t => t.Seller));
+                Assert.Equal("galba", web.Forums_Sort(web.Forums_SingleSearch("Rom", "RIC1.2").ForumsEntry, NArchiveWeb.Environment.Forums_SortMode.Date)[0].Member);
+                var literature = web.Literature_SingleSearch("Rom", "RIC1.2").LiteratureEntrys;
+                literature.Add(new NArchiveWeb.Environment.LiteratureEntry() { Essay = "Aes" });
+                Assert.Equal("Aes", web.Literature_Sort(literature, NArchiveWeb.Environment.Literature_SortMode.EssayTitle)[0].Essay);
+                string[] sorted = { "RIC1.2", "RIC1.2a", "RIC1.9", "RIC1.10", "RIC2.5" };
+                Assert.Equal(sorted, sorted.Reverse().OrderBy(NArchiveWeb.Environment.GetTypeNumber));
                 Assert.Equal(new[] { "CNG", "Gorny", "Künker" }, web.Trade_Search("Rom", "Aurei", new NArchiveWeb.Environment.SearchSettings()).TradeEntrys.Select(t => t.Seller).OrderBy(s => s));
                 Assert.Equal("Trier", web.Finds_Search("Rom", All, No, new[] { "tri" }, No, 0, No, No, No, No, new NArchiveWeb.Environment.SearchSettings()).FindsEntry.Single().Place);
                 string pic = TestArchive.Picture(a.Root + "half.png", Color.Black, new Rectangle(0, 0, 20, 40));
