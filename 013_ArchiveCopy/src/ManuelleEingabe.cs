@@ -462,10 +462,14 @@ namespace NewArchive
                 Thread t = new Thread(() =>
                 {
                     Thread.Sleep(700);
-                    Invoke(new Action(() =>
+                    try
                     {
-                        progressBar1.Value = 0;
-                    }));
+                        Invoke(new Action(() =>
+                        {
+                            progressBar1.Value = 0;
+                        }));
+                    }
+                    catch (InvalidOperationException) { } // the window was closed meanwhile
                 });
                 t.Start();
             }

@@ -216,6 +216,14 @@ namespace NArchive.Tests
             Assert.Equal(new[] { "https://nummus.example/auction/101/lot/3" }, File.ReadAllLines(root + "#archivator/Rom.arc-sources"));
             DataGridViewRow log = Field<DataGridView>("dataGridView2").Rows.Cast<DataGridViewRow>().Single();
             Assert.Equal(new[] { "Rom", "Kaiser" }, new[] { log.Cells[1].Value, log.Cells[2].Value });
+            // closed before the entry panel turns white again (2 s): nothing is left unhandled (that would end the program)
+            var unhandled = new List<object>();
+            UnhandledExceptionEventHandler note = (sender, e) => unhandled.Add(e.ExceptionObject);
+            AppDomain.CurrentDomain.UnhandledException += note;
+            form.Close();
+            Thread.Sleep(2500);
+            AppDomain.CurrentDomain.UnhandledException -= note;
+            Assert.Empty(unhandled);
         }
 
         [Fact]

@@ -123,6 +123,14 @@ namespace NArchive.Tests
             Take(me, "foren");
             Find<RichTextBox>(me, "kind_txt").Text = "Fälschung";
             Take(me, "sonstiges");
+            // closed right after "Übernehmen", before its bar is reset: nothing is left unhandled (that would end the program)
+            var unhandled = new System.Collections.Generic.List<object>();
+            UnhandledExceptionEventHandler note = (sender, e) => unhandled.Add(e.ExceptionObject);
+            AppDomain.CurrentDomain.UnhandledException += note;
+            me.Close();
+            Pump(1000);
+            AppDomain.CurrentDomain.UnhandledException -= note;
+            Assert.Empty(unhandled);
 
             var archive = Archive;
             var trade = archive.Trade_SingleSearch("Rom", "Aug1").TradeEntrys.Single();

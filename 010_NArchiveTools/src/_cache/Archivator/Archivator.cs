@@ -525,10 +525,14 @@ namespace NArchiveTools
                 Thread t = new Thread(new ThreadStart(() =>
                 {
                     Thread.Sleep(2000);
-                    panel3.Invoke(new Action(() =>
+                    try
                     {
-                        panel3.BackColor = Color.White;
-                    }));
+                        panel3.Invoke(new Action(() =>
+                        {
+                            panel3.BackColor = Color.White;
+                        }));
+                    }
+                    catch (InvalidOperationException) { } // the window was closed meanwhile
                 }));
 
                 t.Start();
