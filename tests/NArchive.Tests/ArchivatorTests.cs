@@ -180,8 +180,12 @@ namespace NArchive.Tests
             Search("moneta", 55, 56);
             Grid.Rows[0].DefaultCellStyle.BackColor = Color.Blue;
             string[][] cells = Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Where(c => c.ColumnIndex > 1 && c.ColumnIndex != 13).Select(c => Convert.ToString(c.Value)).ToArray()).ToArray();
-            Answer<SaveListForm>(f => Fill(f, "name", "Moneta"));
+            var names = new Queue<string>(new[] { "Moneta", "Moneta", "", "Nummus" });
+            Answer<SaveListForm>(f => Fill(f, "name", names.Dequeue()));
             Click("button4_Click");
+            Search("nummus", 101, 101);
+            Click("button4_Click");
+            Assert.Equal(new[] { "Der Name 'Moneta' existiert bereits!", "Der Name '' existiert bereits!" }, messages);
             Click("button15_Click");
             Assert.Equal(0, Grid.Rows.Count);
 

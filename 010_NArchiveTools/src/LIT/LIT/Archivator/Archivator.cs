@@ -180,6 +180,13 @@ namespace NArchiveTools
 
             string listname = slf.ListName;
 
+            if (listname == "" || (slf.SaveInCategorie ? Data.CategorizedLists.ListExists(listname, slf.ListCategorie) : Data.Lists.ListExists(listname)))
+            {
+                System.Windows.Forms.MessageBox.Show("Der Name '" + listname + "' existiert bereits!");
+                button4_Click(sender, e);
+                return;
+            }
+
             if (sy.ListingIsAlive)
             {
                 System.Windows.Forms.MessageBox.Show("Der vorausgehende Vorgang muss erst abgeschlossen werden!");
