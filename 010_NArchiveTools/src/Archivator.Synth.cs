@@ -328,6 +328,8 @@ namespace NArchiveTools
                                 }
                                 catch
                                 {
+                                    if (Thread.CurrentThread.ThreadState.HasFlag(ThreadState.AbortRequested))
+                                        return; // "Abbrechen" (AbortListing) ends the listing: nothing to ask
                                     if (System.Windows.Forms.MessageBox.Show(apiUrl + "  ist derzeit nicht erreichbar.\n\nMöchten Sie es erneut versuchen?", "Nicht erreichbar!", System.Windows.Forms.MessageBoxButtons.YesNo) !=
                                         System.Windows.Forms.DialogResult.Yes)
                                     {
@@ -416,6 +418,8 @@ namespace NArchiveTools
                                 }
                                 catch
                                 {
+                                    if (Thread.CurrentThread.ThreadState.HasFlag(ThreadState.AbortRequested))
+                                        return; // "Abbrechen" (AbortListing) ends the listing: nothing to ask
                                     if (System.Windows.Forms.MessageBox.Show(apiUrl + "  ist derzeit nicht erreichbar.\n\nMöchten Sie es erneut versuchen?", "Nicht erreichbar!", System.Windows.Forms.MessageBoxButtons.YesNo) !=
                                         System.Windows.Forms.DialogResult.Yes)
                                     {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -228,6 +230,24 @@ namespace NArchive.Tests
             Thread.Sleep(2500);
             AppDomain.CurrentDomain.UnhandledException -= note;
             Assert.Empty(unhandled);
+        }
+
+        [Fact]
+        public void AbortedListingEndsWithoutAskingToRetry()
+        {
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            var abort = new System.Windows.Forms.Timer { Interval = 500 };
+            abort.Tick += (sender, e) =>
+            {
+                abort.Stop();
+                Click("button11_Click");
+            };
+            abort.Start();
+            Search("http://localhost:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/list/nummus/[id]", 101, 102);
+            silent.Stop();
+            Assert.Equal(new[] { "Wollen Sie den laufenden Vorgang wirklich abbrechen?" }, messages);
+            Assert.Equal("Vorgang abgebrochen", Field<Label>("label5").Text);
         }
 
         [Fact]
