@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -180,8 +182,12 @@ namespace NArchive.Tests
             Search("moneta", 55, 56);
             Grid.Rows[0].DefaultCellStyle.BackColor = Color.Blue;
             string[][] cells = Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Where(c => c.ColumnIndex > 1 && c.ColumnIndex != 13).Select(c => Convert.ToString(c.Value)).ToArray()).ToArray();
-            Answer<SaveListForm>(f => Fill(f, "name", "Moneta"));
+            var names = new Queue<string>(new[] { "Moneta", "Moneta", "", "Nummus" });
+            Answer<SaveListForm>(f => Fill(f, "name", names.Dequeue()));
             Click("button4_Click");
+            Search("nummus", 101, 101);
+            Click("button4_Click");
+            Assert.Equal(new[] { "Der Name 'Moneta' existiert bereits!", "Der Name '' existiert bereits!" }, messages);
             Click("button15_Click");
             Assert.Equal(0, Grid.Rows.Count);
 
@@ -216,6 +222,32 @@ namespace NArchive.Tests
             Assert.Equal(new[] { "https://nummus.example/auction/101/lot/3" }, File.ReadAllLines(root + "#archivator/Rom.arc-sources"));
             DataGridViewRow log = Field<DataGridView>("dataGridView2").Rows.Cast<DataGridViewRow>().Single();
             Assert.Equal(new[] { "Rom", "Kaiser" }, new[] { log.Cells[1].Value, log.Cells[2].Value });
+            // closed before the entry panel turns white again (2 s): nothing is left unhandled (that would end the program)
+            var unhandled = new List<object>();
+            UnhandledExceptionEventHandler note = (sender, e) => unhandled.Add(e.ExceptionObject);
+            AppDomain.CurrentDomain.UnhandledException += note;
+            form.Close();
+            Thread.Sleep(2500);
+            AppDomain.CurrentDomain.UnhandledException -= note;
+            Assert.Empty(unhandled);
+        }
+
+        [Fact]
+        public void AbortedListingEndsWithoutAskingToRetry()
+        {
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            var abort = new System.Windows.Forms.Timer { Interval = 500 };
+            abort.Tick += (sender, e) =>
+            {
+                abort.Stop();
+                Click("button11_Click");
+            };
+            abort.Start();
+            Search("http://localhost:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/list/nummus/[id]", 101, 102);
+            silent.Stop();
+            Assert.Equal(new[] { "Wollen Sie den laufenden Vorgang wirklich abbrechen?" }, messages);
+            Assert.Equal("Vorgang abgebrochen", Field<Label>("label5").Text);
         }
 
         [Fact]
