@@ -38,7 +38,18 @@ namespace NArchive.Tests
             var aes = new AES();
             string enc = aes.EncryptString(German);
             Assert.Equal(German, aes.DecryptString(enc));
-            Assert.Equal(enc, Convert.ToBase64String(aes.EncryptBytes(Encoding.UTF8.GetBytes(German))));
+            Assert.Equal(German, aes.DecryptString(Convert.ToBase64String(aes.EncryptBytes(Encoding.UTF8.GetBytes(German)))));
+        }
+
+        [Fact]
+        public void AesEncryptsTheSameTextDifferentlyEachTime()
+        {
+            var aes = new AES();
+            string first = aes.EncryptString(German), second = aes.EncryptString(German);
+            Assert.NotEqual(first, second);
+            Assert.Equal(German, aes.DecryptString(first));
+            Assert.Equal(German, aes.DecryptString(second));
+            Assert.NotEqual(aes.EncryptBytes(Encoding.UTF8.GetBytes(German)), aes.EncryptBytes(Encoding.UTF8.GetBytes(German)));
         }
 
         [Fact]

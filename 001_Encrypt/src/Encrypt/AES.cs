@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -23,24 +24,26 @@ namespace Encrypt
 
         public string EncryptString(string text)
         {
-            ICryptoTransform icrypt = acsp.CreateEncryptor();
+            acsp.GenerateIV();
+            using ICryptoTransform icrypt = acsp.CreateEncryptor();
             byte[] bytes = icrypt.TransformFinalBlock(Encoding.UTF8.GetBytes(text), 0, Encoding.UTF8.GetByteCount(text));
-            return Convert.ToBase64String(bytes);
+            return Convert.ToBase64String(acsp.IV.Concat(bytes).ToArray());
         }
 
         public string DecryptString(string text)
         {
-            ICryptoTransform icrypt = acsp.CreateDecryptor();
             byte[] bytes = Convert.FromBase64String(text);
-            bytes = icrypt.TransformFinalBlock(bytes, 0, bytes.Length);
+            using ICryptoTransform icrypt = acsp.CreateDecryptor(acsp.Key, bytes.Take(16).ToArray());
+            bytes = icrypt.TransformFinalBlock(bytes, 16, bytes.Length - 16);
             return Encoding.UTF8.GetString(bytes);
         }
 
         public byte[] EncryptBytes(byte[] bytes)
         {
 
-            ICryptoTransform icrypt = acsp.CreateEncryptor();
-            return icrypt.TransformFinalBlock(bytes, 0, bytes.Length);
+            acsp.GenerateIV();
+            using ICryptoTransform icrypt = acsp.CreateEncryptor();
+            return acsp.IV.Concat(icrypt.TransformFinalBlock(bytes, 0, bytes.Length)).ToArray();
         }
     }
 }
