@@ -73,6 +73,40 @@ namespace NArchive.Tests
         }
 
         [Fact]
+        public void RijndaelStringsKeepTextBeyondTheAnsiCodePage()
+        {
+            const string legend = "Tetradrachme ΑΛΕΞΑΝΔΡΟΥ, 2 Złote";
+            Assert.Equal(legend, Rijndael.DecryptString(Rijndael.EncryptString(legend, "pw", "saltsalt"), "pw", "saltsalt"));
+        }
+
+        [Fact]
+        public void ContainersStayInsideTheirFoldersAndReportFailures()
+        {
+            string dir = Path.Combine(root, "docs"), package = Path.Combine(root, "docs.enc"), outDir = Path.Combine(root, "out");
+            MakeFolder(dir);
+            Assert.False(Rijndael.EncryptToContainer(dir, "pw", "saltsalt", Path.Combine(root, "missing", "docs.enc")));
+            Assert.False(Rijndael.EncryptToContainer(dir, "pw", "saltsalt", Path.Combine(dir, "docs.enc")));
+            Assert.Equal("/a.txt=AAA,/sub,/sub/b.txt=BBB", Tree(dir));
+            Assert.True(Rijndael.EncryptToContainer(dir, "pw", "saltsalt", package));
+            Assert.True(Rijndael.DecryptContainer(package, "pw", "saltsalt", outDir));
+            Assert.Equal("/a.txt=AAA,/sub,/sub/b.txt=BBB", Tree(outDir));
+
+            // a package whose names climb out of the folder it is unpacked to
+            using (var stream = new MemoryStream())
+            {
+                using (var writer = new BinaryWriter(stream, Encoding.UTF8, true))
+                {
+                    writer.Write(1);
+                    writer.Write(false); writer.Write("/../c.txt"); writer.Write(3); writer.Write(Encoding.ASCII.GetBytes("CCC"));
+                }
+                File.WriteAllBytes(package, Rijndael.EncryptBytes(stream.ToArray(), "pw", "saltsalt"));
+            }
+            Assert.False(Rijndael.DecryptContainer(package, "pw", "saltsalt", outDir));
+            Assert.False(File.Exists(Path.Combine(root, "c.txt")));
+            Assert.True(File.Exists(package));
+        }
+
+        [Fact]
         public void FoldersContainersAndZipsRoundTrip()
         {
             string dir = Path.Combine(root, "zipme"), a = Path.Combine(dir, "a.txt"), b = Path.Combine(dir, "sub", "b.txt");

@@ -22,12 +22,13 @@ namespace Encrypt
             public byte[] FileContents { get; set; }
         }
 
-        public static void EncryptToContainer(string folder, string password, string salt, string file)
+        public static bool EncryptToContainer(string folder, string password, string salt, string file)
         {
             try
             {
                 List<FileEntry> Content = new List<FileEntry>();
                 var directory = new DirectoryInfo(folder);
+                if (Path.GetFullPath(file).StartsWith(directory.FullName.TrimEnd('/', '\\') + Path.DirectorySeparatorChar)) { return false; }
 
                 foreach (var item in directory.GetFiles("*", SearchOption.AllDirectories))
                 {
@@ -76,14 +77,16 @@ namespace Encrypt
                 File.WriteAllBytes(file, bytes);
 
                 Directory.Delete(folder, true);
+                return true;
             }
-            catch { }
+            catch { return false; }
         }
-        public static void DecryptContainer(string file, string password, string salt, string tofolder)
+        public static bool DecryptContainer(string file, string password, string salt, string tofolder)
         {
             try
             {
                 Directory.CreateDirectory(tofolder);
+                string inside = Path.GetFullPath(tofolder).TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
                 byte[] bytes = File.ReadAllBytes(file);
 
                 bytes = DecryptBytes(bytes, password, salt);
@@ -109,6 +112,7 @@ namespace Encrypt
                     if (!item.Directory)
                     {
                         string tFile = tofolder + "/" + item.DName;
+                        if (!Path.GetFullPath(tFile).StartsWith(inside)) { throw new IOException(item.DName); }
                         if (!File.Exists(tFile))
                         {
                             Directory.CreateDirectory(Path.GetDirectoryName(tFile));
@@ -118,6 +122,7 @@ namespace Encrypt
                     else
                     {
                         string tdFolder = tofolder + "/" + item.DName;
+                        if (!Path.GetFullPath(tdFolder).StartsWith(inside)) { throw new IOException(item.DName); }
                         if (!Directory.Exists(tdFolder))
                         {
                             Directory.CreateDirectory(Path.GetDirectoryName(tdFolder));
@@ -127,8 +132,9 @@ namespace Encrypt
                 }
 
                 File.Delete(file);
+                return true;
             }
-            catch { }
+            catch { return false; }
         }
 
         public static bool EncryptFile(string path, string password, string saltValue)
@@ -407,10 +413,10 @@ namespace Encrypt
             symmetricKey.Mode = CipherMode.CBC;
             PasswordDeriveBytes derivedPass = new PasswordDeriveBytes(passPhrase, salt, "SHA1", 2);
 
-            ICryptoTransform decryptor = symmetricKey.CreateDecryptor(derivedPass.GetBytes(32), derivedPass.GetBytes(16));
+            using ICryptoTransform decryptor = symmetricKey.CreateDecryptor(derivedPass.GetBytes(32), derivedPass.GetBytes(16));
 
-            MemoryStream memoryStream = new MemoryStream(encryptedBytes);
-            CryptoStream cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read);
+            using MemoryStream memoryStream = new MemoryStream(encryptedBytes);
+            using CryptoStream cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read);
             byte[] plainText = new byte[encryptedBytes.Length];
             int decryptedByteCount = 0;
             int read;
@@ -428,7 +434,7 @@ namespace Encrypt
 
         public static string EncryptString(string str, string password, string saltValue)
         {
-            byte[] bytes = Encoding.Default.GetBytes(str);
+            byte[] bytes = Encoding.UTF8.GetBytes(str);
             byte[] EncryptedBytes = EncryptBytes(bytes, password, saltValue);
             return Convert.ToBase64String(EncryptedBytes);
         }
@@ -437,7 +443,7 @@ namespace Encrypt
         {
             byte[] bytes = Convert.FromBase64String(str);
             byte[] DecryptedBytes = DecryptBytes(bytes, password, saltValue);
-            return Encoding.Default.GetString(DecryptedBytes);
+            return Encoding.UTF8.GetString(DecryptedBytes);
         }
 
     }
