@@ -176,6 +176,12 @@ namespace NArchive.Tests
         }
 
         [Fact]
+        public void Enc2TakesTextAndPasswordOfHighCodePoints()
+        {
+            Assert.Equal("ＭＵＥＮＺＥ", MyAlgorithms.ENC2.Decrypt(MyAlgorithms.ENC2.Encrypt("ＭＵＥＮＺＥ", "ｇｅｈｅｉｍ"), "ｇｅｈｅｉｍ"));
+        }
+
+        [Fact]
         public void ExchangeRatesConvertFromEuro()
         {
             Assert.Equal(new[] { 0.9, 0.6, 0.92, 1.3 },

@@ -183,6 +183,7 @@ namespace Encrypt
         public static int[] EncryptIntArray(int[] intArray, int[] PasswordArray, bool add)
         {
             int offset = 0;
+            if (PasswordArray.Length == 0) { return intArray; }
             for(int i = 0; i < intArray.Length; i++)
             {
                 if(offset < PasswordArray.Length - 1)
@@ -209,6 +210,7 @@ namespace Encrypt
         public static int[] DecryptIntArray(int[] intArray, int[] PasswordArray, bool added)
         {
             int offset = 0;
+            if (PasswordArray.Length == 0) { return intArray; }
             for (int i = 0; i < intArray.Length; i++)
             {
                 if (offset < PasswordArray.Length - 1)
@@ -323,7 +325,7 @@ namespace Encrypt
 
             public static string Decrypt(string str, string passwort)
             {
-                return BytesToString(DecryptIntArray(str.Select(c => (int)c).ToArray(), GetByteArray(passwort), true));
+                return BytesToString(DecryptIntArray(str.Select(c => (int)c).ToArray(), GetByteArray(passwort), true).Select(i => i & 0xFFFF).ToArray());
             }
         }
     }
