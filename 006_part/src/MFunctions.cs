@@ -124,6 +124,7 @@ namespace MFunctions
                 if (midpoint == 0)
                     return 0;
 
+                array = (double[])array.Clone();
                 Array.Sort(array);
 
                 if (midpoint % 2 == 0)

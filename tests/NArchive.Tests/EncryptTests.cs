@@ -184,7 +184,7 @@ namespace NArchive.Tests
         [Fact]
         public void ExchangeRatesConvertFromEuro()
         {
-            Assert.Equal(new[] { 0.9, 0.6, 0.92, 1.3 },
+            Assert.Equal(new[] { 0.9, 1 / 1.95583, 0.92, 1.3 },
                 new[] { Economy.Currencys.EUR_USD(), Economy.Currencys.EUR_DM(), Economy.Currencys.EUR_CHF(), Economy.Currencys.EUR_GBP() });
         }
     }
