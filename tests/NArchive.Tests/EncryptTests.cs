@@ -38,7 +38,18 @@ namespace NArchive.Tests
             var aes = new AES();
             string enc = aes.EncryptString(German);
             Assert.Equal(German, aes.DecryptString(enc));
-            Assert.Equal(enc, Convert.ToBase64String(aes.EncryptBytes(Encoding.UTF8.GetBytes(German))));
+            Assert.Equal(German, aes.DecryptString(Convert.ToBase64String(aes.EncryptBytes(Encoding.UTF8.GetBytes(German)))));
+        }
+
+        [Fact]
+        public void AesEncryptsTheSameTextDifferentlyEachTime()
+        {
+            var aes = new AES();
+            string first = aes.EncryptString(German), second = aes.EncryptString(German);
+            Assert.NotEqual(first, second);
+            Assert.Equal(German, aes.DecryptString(first));
+            Assert.Equal(German, aes.DecryptString(second));
+            Assert.NotEqual(aes.EncryptBytes(Encoding.UTF8.GetBytes(German)), aes.EncryptBytes(Encoding.UTF8.GetBytes(German)));
         }
 
         [Fact]
@@ -59,6 +70,40 @@ namespace NArchive.Tests
             Assert.True(Rijndael.DecryptFile(file, "pw", "saltsalt"));
             Assert.Equal(Text, File.ReadAllText(file));
             Assert.False(Rijndael.EncryptFile(Path.Combine(root, "none"), "pw", "saltsalt"));
+        }
+
+        [Fact]
+        public void RijndaelStringsKeepTextBeyondTheAnsiCodePage()
+        {
+            const string legend = "Tetradrachme ΑΛΕΞΑΝΔΡΟΥ, 2 Złote";
+            Assert.Equal(legend, Rijndael.DecryptString(Rijndael.EncryptString(legend, "pw", "saltsalt"), "pw", "saltsalt"));
+        }
+
+        [Fact]
+        public void ContainersStayInsideTheirFoldersAndReportFailures()
+        {
+            string dir = Path.Combine(root, "docs"), package = Path.Combine(root, "docs.enc"), outDir = Path.Combine(root, "out");
+            MakeFolder(dir);
+            Assert.False(Rijndael.EncryptToContainer(dir, "pw", "saltsalt", Path.Combine(root, "missing", "docs.enc")));
+            Assert.False(Rijndael.EncryptToContainer(dir, "pw", "saltsalt", Path.Combine(dir, "docs.enc")));
+            Assert.Equal("/a.txt=AAA,/sub,/sub/b.txt=BBB", Tree(dir));
+            Assert.True(Rijndael.EncryptToContainer(dir, "pw", "saltsalt", package));
+            Assert.True(Rijndael.DecryptContainer(package, "pw", "saltsalt", outDir));
+            Assert.Equal("/a.txt=AAA,/sub,/sub/b.txt=BBB", Tree(outDir));
+
+            // a package whose names climb out of the folder it is unpacked to
+            using (var stream = new MemoryStream())
+            {
+                using (var writer = new BinaryWriter(stream, Encoding.UTF8, true))
+                {
+                    writer.Write(1);
+                    writer.Write(false); writer.Write("/../c.txt"); writer.Write(3); writer.Write(Encoding.ASCII.GetBytes("CCC"));
+                }
+                File.WriteAllBytes(package, Rijndael.EncryptBytes(stream.ToArray(), "pw", "saltsalt"));
+            }
+            Assert.False(Rijndael.DecryptContainer(package, "pw", "saltsalt", outDir));
+            Assert.False(File.Exists(Path.Combine(root, "c.txt")));
+            Assert.True(File.Exists(package));
         }
 
         [Fact]
@@ -131,9 +176,15 @@ namespace NArchive.Tests
         }
 
         [Fact]
+        public void Enc2TakesTextAndPasswordOfHighCodePoints()
+        {
+            Assert.Equal("ＭＵＥＮＺＥ", MyAlgorithms.ENC2.Decrypt(MyAlgorithms.ENC2.Encrypt("ＭＵＥＮＺＥ", "ｇｅｈｅｉｍ"), "ｇｅｈｅｉｍ"));
+        }
+
+        [Fact]
         public void ExchangeRatesConvertFromEuro()
         {
-            Assert.Equal(new[] { 0.9, 0.6, 0.92, 1.3 },
+            Assert.Equal(new[] { 0.9, 1 / 1.95583, 0.92, 1.3 },
                 new[] { Economy.Currencys.EUR_USD(), Economy.Currencys.EUR_DM(), Economy.Currencys.EUR_CHF(), Economy.Currencys.EUR_GBP() });
         }
     }
