@@ -175,7 +175,7 @@ namespace IntelligentPP
                         L.Add(new BDPoint() { X = i, Y = j, Relevance = bmp.GetPixel(i, j).GetBrightness() });
                     }
                 List<BDPoint> l2 = L.OrderByDescending((o) => o.Relevance).ToList();
-                var l3 = l2.GetRange(0, num);
+                var l3 = l2.GetRange(0, Math.Min(num, l2.Count));
                 List<Point> l4 = new List<Point>();
                 foreach (var e in l3)
                     l4.Add(new Point(e.X, e.Y));
@@ -193,7 +193,7 @@ namespace IntelligentPP
                         L.Add(new BDPoint() { X = i, Y = j, Relevance = bmp.GetPixel(i, j).GetBrightness() });
                     }
                 List<BDPoint> l2 = L.OrderByDescending((o) => o.Relevance).ToList();
-                var l3 = l2.GetRange(0, num);
+                var l3 = l2.GetRange(0, Math.Min(num, l2.Count));
                 foreach (var e in l3)
                     res.SetPixel(e.X,e.Y, Color.White);
                 return res;

@@ -409,6 +409,7 @@ namespace IntelligentPP
         }
         private static Color GetInnerColor2(int x, int y, ref u a)
             {
+            if (x < 0 || y < 0 || x >= a.data.Width || y >= a.data.Height) throw new ArgumentOutOfRangeException();
             unsafe
             {
                 byte* p = (byte*)(void*)a.data.Scan0;
@@ -954,6 +955,9 @@ namespace IntelligentPP
                 Bitmap32 NewBitmap = (Bitmap32)MemberwiseClone();
                 NewBitmap.Bitmap = new Bitmap(Bitmap.Width, Bitmap.Height);
                 NewBitmap._IsLocked = false;
+                NewBitmap.LockBitmap();
+                ImageBytes.CopyTo(NewBitmap.ImageBytes, 0);
+                NewBitmap.UnlockBitmap();
                 if (!WasLocked) UnlockBitmap();
                 return NewBitmap;
             }

@@ -124,6 +124,21 @@ namespace NArchive.Tests
             avg.Grayscale();
             Same(Color.FromArgb(50, 50, 50), avg.Bitmap.GetPixel(20, 20));
 
+            // a clone has the pixels of its original and changes apart from it
+            var original = new Bitmap32(Disc(40));
+            Bitmap32 clone = original.Clone();
+            Same(Coin, clone.Bitmap.GetPixel(20, 20));
+            Same(Ground, clone.Bitmap.GetPixel(2, 2));
+            clone.Invert();
+            Same(Coin, original.Bitmap.GetPixel(20, 20));
+            original.LockBitmap();
+            Bitmap32 lockedClone = original.Clone();
+            original.ClearRed();
+            lockedClone.LockBitmap();
+            Assert.Equal(Coin.R, lockedClone.GetRed(20, 20));
+            lockedClone.UnlockBitmap();
+            original.UnlockBitmap();
+
             Bitmap emboss = ApplyFilter(Disc(40), Bitmap32.EmbossingFilter);
             Assert.Equal(127, emboss.GetPixel(20, 20).R);
             Assert.Equal(127, emboss.GetPixel(2, 2).R);
@@ -283,6 +298,17 @@ namespace NArchive.Tests
         }
 
         [Fact]
+        public void PointPicksGiveWhatThereIsWhenFewerAreAskedFor()
+        {
+            // a plain square has fewer strong edges in its middle than asked for: all of them come back
+            List<BDPoint> edges = FindBDPoints(Draw(100, 100, new Rectangle(40, 40, 20, 20), false), 500);
+            Assert.InRange(edges.Count, 1, 499);
+            Assert.All(edges, p => Assert.True(p.Relevance > 0.15));
+            Assert.Equal(16, Recognition.BrightestPoints(Disc(4), 20).Count);
+            Assert.Equal(Enumerable.Repeat(255, 16), Enumerable.Range(0, 16).Select(i => (int)Recognition.BrightestPointsBWB(Disc(4), 20).GetPixel(i % 4, i / 4).R));
+        }
+
+        [Fact]
         public void ComparisonAndCleanup()
         {
             Bitmap b2 = Disc(40), b3 = Disc(40);
@@ -305,6 +331,20 @@ namespace NArchive.Tests
             var clean = (Bitmap)DeleteIrregularities(photo, new Bitmap(photo), 0.5);
             Same(Color.White, clean.GetPixel(26, 26));
             Same(Coin, clean.GetPixel(100, 100));
+
+            // specks on the first and last column and row go as well
+            Bitmap framed = Draw(200, 200, new Rectangle(60, 60, 80, 80), ground: Color.White);
+            using (var g = Graphics.FromImage(framed))
+                foreach (var speck in new[] { new Point(5, 25), new Point(5, 105), new Point(192, 105), new Point(105, 5), new Point(105, 192), new Point(3, 3) })
+                    g.FillRectangle(Brushes.Black, speck.X, speck.Y, 3, 3);
+            var cleaned = (Bitmap)DeleteIrregularities(framed, new Bitmap(framed), 0.9);
+            Same(Color.White, cleaned.GetPixel(6, 26));
+            Same(Color.White, cleaned.GetPixel(6, 106));
+            Same(Color.White, cleaned.GetPixel(193, 106));
+            Same(Color.White, cleaned.GetPixel(106, 6));
+            Same(Color.White, cleaned.GetPixel(106, 193));
+            Same(Color.White, cleaned.GetPixel(4, 4));
+            Same(Coin, cleaned.GetPixel(100, 100));
         }
 
         [Fact]
@@ -369,6 +409,18 @@ namespace NArchive.Tests
             ai.InitialPoint = new Point(239, 200);
             Assert.True(ai.Restart());
             Assert.InRange(ai.Resize().Height, 199, 203);
+
+            // a start in the empty ground is critical; the next start that finds the coin isolates it
+            var again = new AdvancedIteration(Disc(400), AdvancedIteration.ISize.Small400) { AllowCriticalIso = false };
+            again.InitialPoint = new Point(20, 20);
+            again.Restart();
+            Assert.True(again.Start());
+            Same(Color.Red, again.Isolate(Color.Red).GetPixel(5, 5));
+            again.InitialPoint = new Point(20, 20);
+            again.Restart();
+            again.InitialPoint = new Point(99, 200);
+            Assert.True(again.Restart());
+            Same(Color.Red, again.Isolate(Color.Red).GetPixel(5, 5));
 
             var edge = new AdvancedIteration(Draw(400, 400, new Rectangle(1, 100, 200, 200)), AdvancedIteration.ISize.Small400, AdvancedIteration.Functions.BrightnessDifference);
             Assert.True(edge.Start());

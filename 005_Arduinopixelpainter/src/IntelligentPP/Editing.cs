@@ -384,7 +384,7 @@ namespace IntelligentPP
             List<BDPoint> rpOrdered = 
                 resultPoints.OrderByDescending(o => o.Relevance).ToList();
 
-            return rpOrdered.GetRange(0, c);
+            return rpOrdered.GetRange(0, Math.Min(c, rpOrdered.Count));
         }
 
         public static Image ToExtremeBlackWhite(Bitmap scrBitmap)

@@ -546,6 +546,7 @@ namespace IntelligentPP {
 				total_i = 0;
 				PointList.Clear();
 				x_min = x_max = y_min = y_max = -1;
+				critical = false;
 			}
 
 			public Functions Function {
