@@ -143,7 +143,8 @@ namespace MyCollection
             {
                 if (dialog.ShowDialog() != DialogResult.OK)
                     return;
-                item.SetDefaultPicture(dialog.FileName);
+                if (!item.SetDefaultPicture(dialog.FileName))
+                    MessageBox.Show("Das Bild '" + dialog.FileName + "' konnte nicht übernommen werden!");
             }
             picture.Image = Picture();
             CollectionForm.Change(c => c.ChangeObject(item.InventoryNr));

@@ -138,6 +138,11 @@ namespace IntelligentPP
                         c3.SetPixel(i, j, Color.FromArgb(255, Math.Abs(c1.R - c2.R), Math.Abs(c1.G - c2.G), Math.Abs(c1.B - c2.B)));
                     }
                 }
+                bmp.Dispose();
+                a.Dispose();
+                b.Dispose();
+                c1x.Dispose();
+                c2x.Dispose();
                 return c3;
             }
 
@@ -435,6 +440,7 @@ namespace IntelligentPP
                 }
                 InitialPoint = new Point(istep, f);
                 this.func = func;
+                im.Dispose();
             }
 
             private void GetCC()

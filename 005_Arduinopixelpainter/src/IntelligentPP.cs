@@ -156,6 +156,7 @@ namespace IntelligentPP
             //Finishing
             bmp.UnlockBits(a.data);
             map2.UnlockBits(a.data2);
+            map2.Dispose();
             return bmp;
         }
         /// <summary>
@@ -174,7 +175,7 @@ namespace IntelligentPP
                 }
             }
             values.Sort();
-            double sample = values[(int)((values.Count) * ratio)];
+            double sample = values[Math.Min((int)((values.Count) * ratio), values.Count - 1)];
             values.Clear();
             return ToBlackWhite(bmp, sample);
         }

@@ -150,6 +150,7 @@ namespace IntelligentPP
                     DrawBitmapN(result, new Point(0, 0), g);
                     DrawBitmapN((Bitmap)newI, new Point(0, dif / 2), g);
                 }
+                newI.Dispose();
                 resImages.Add((Image)result);
             }
 
@@ -185,6 +186,7 @@ namespace IntelligentPP
                     summer += res.GetPixel(x, y).GetBrightness();
                 }
             }
+            res.Dispose();
             return summer/100;
         }
         public static double GetMBIndex(Bitmap bmp)
@@ -195,6 +197,7 @@ namespace IntelligentPP
             summer += res.GetPixel(2, 3).GetBrightness();
             summer += res.GetPixel(3, 2).GetBrightness();
             summer += res.GetPixel(3, 3).GetBrightness();
+            res.Dispose();
             return summer/4;
         }
         public static double GetABIndex(Bitmap bmp)
@@ -205,6 +208,7 @@ namespace IntelligentPP
             summer += res.GetPixel(5, 0).GetBrightness();
             summer += res.GetPixel(0, 5).GetBrightness();
             summer += res.GetPixel(5, 5).GetBrightness();
+            res.Dispose();
             return summer/4;
         }
         public static double GetABMinIndex(Bitmap bmp)
@@ -215,6 +219,7 @@ namespace IntelligentPP
                 , res.GetPixel(5, 0).GetBrightness()
                 , res.GetPixel(0, 5).GetBrightness()
                 , res.GetPixel(5, 5).GetBrightness() });
+            res.Dispose();
             return summer.Min();
         }
         public static double GetABMaxIndex(Bitmap bmp)
@@ -225,6 +230,7 @@ namespace IntelligentPP
                 , res.GetPixel(5, 0).GetBrightness()
                 , res.GetPixel(0, 5).GetBrightness()
                 , res.GetPixel(5, 5).GetBrightness() });
+            res.Dispose();
             return summer.Max();
         }
 
@@ -375,7 +381,7 @@ namespace IntelligentPP
                     Color currColor = img.GetPixel(x, y);
                     double br = Math.Abs(currColor.GetBrightness() - prevColor.GetBrightness());
                     if (br > 0.15 && y>0
-                        && prevColor != Color.White)
+                        && prevColor.ToArgb() != Color.White.ToArgb())
                         resultPoints.Add(new BDPoint() { X = x, Y = y, Relevance = br });
                     prevColor = currColor;
                 }
@@ -636,11 +642,12 @@ namespace IntelligentPP
         public static Bitmap ApplyMatrix(Bitmap bmp, ColorMatrix cm)
         {
             Bitmap nb = new Bitmap(bmp.Width, bmp.Height);
-            Graphics g = Graphics.FromImage(nb);
-            ImageAttributes attributes = new ImageAttributes();
-            attributes.SetColorMatrix(cm);
-            g.DrawImage(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height), 0, 0, bmp.Width, bmp.Height, GraphicsUnit.Pixel, attributes);
-            g.Dispose();
+            using (Graphics g = Graphics.FromImage(nb))
+            using (ImageAttributes attributes = new ImageAttributes())
+            {
+                attributes.SetColorMatrix(cm);
+                g.DrawImage(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height), 0, 0, bmp.Width, bmp.Height, GraphicsUnit.Pixel, attributes);
+            }
             return nb;
         }
 

@@ -201,8 +201,9 @@ namespace MyCollection
                 try
                 {
                     using (Bitmap bitmap = (Bitmap)Image.FromFile(fullPath))
+                    using (Image thumb = Editing.Resize(bitmap, (int)(bitmap.Width * (100.0 / bitmap.Height)), 100))
                     {
-                        Editing.Resize(bitmap, (int)(bitmap.Width * (100.0 / bitmap.Height)), 100).Save(thumbPath, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        thumb.Save(thumbPath, System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                 }
                 catch { }
@@ -216,8 +217,9 @@ namespace MyCollection
                 try
                 {
                     using (Bitmap bitmap = (Bitmap)Image.FromFile(fullPath))
+                    using (Image thumb = Editing.Resize(bitmap, (int)(bitmap.Width * (100.0 / bitmap.Height)), 100))
                     {
-                        Editing.Resize(bitmap, (int)(bitmap.Width * (100.0 / bitmap.Height)), 100).Save(thumbPath, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        thumb.Save(thumbPath, System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                 }
                 catch { }
@@ -261,8 +263,12 @@ namespace MyCollection
             BinarySerialization.WriteToBinaryFile<CollectionObject>(FolderPath + "/data", this);
         }
 
-        public void AddPicturesFromDirectory(string path)
+        /// <summary>
+        /// Copies the files of path and its sub-folders into the item's pictures; false when one was not copied (unreadable, or a picture of that name is there)
+        /// </summary>
+        public bool AddPicturesFromDirectory(string path)
         {
+            bool all = true;
             Directory.CreateDirectory(FolderPath);
             Directory.CreateDirectory(FolderPath + "/Pictures");
             foreach (var file in Directory.GetFiles(path, "*", SearchOption.AllDirectories))
@@ -271,18 +277,23 @@ namespace MyCollection
                 {
                     File.Copy(file, FolderPath + "/Pictures/" + Path.GetFileName(file));
                 }
-				catch { }
+				catch { all = false; }
             }
+            return all;
         }
 
-        public void SetDefaultPicture(string path)
+        /// <summary>
+        /// Makes the picture at path the item's picture; false when it could not be copied
+        /// </summary>
+        public bool SetDefaultPicture(string path)
         {
             try
             {
                 File.Copy(path, FolderPath + "/img.jpg", true);
                 CreateThumb();
             }
-			catch { }
+			catch { return false; }
+            return true;
         }
 
         public void AddPicture(string path)

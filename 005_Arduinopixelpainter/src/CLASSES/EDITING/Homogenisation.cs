@@ -312,6 +312,7 @@ namespace IntelligentPP {
 					} catch { }
 				}
 				bPicture.Save(path);
+				bPicture.Dispose();
 			}
 
 			public List<T> GetNth<T>(List<T> list, int n) {
@@ -404,7 +405,7 @@ namespace IntelligentPP {
 				isoState.XRowsExceptions = new List<int>();
 				isoState.YRowsExceptions = new List<int>();
 				int k = 0;
-				while (k < sortedX.Count - 1) {
+				while (k < sortedX.Count) {
 					ColumnState columnState = new ColumnState();
 					columnState.CurrentX = sortedX[k].X;
 					List<Point> ps = new List<Point>();
@@ -452,7 +453,7 @@ namespace IntelligentPP {
 					k++;
 				}
 				int l = 0;
-				while (l < sortedY.Count - 1) {
+				while (l < sortedY.Count) {
 					RowState rowState = new RowState();
 					rowState.CurrentY = sortedY[l].Y;
 					List<Point> ps = new List<Point>();

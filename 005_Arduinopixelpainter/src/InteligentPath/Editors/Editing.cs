@@ -780,7 +780,8 @@ namespace IntelligentPP
             int imgDif = 1;
             int imgDif2 = 3;
             Bitmap resizebmp = (Bitmap)Resize(img, sizeFactor: Imgprozent);
-            Bitmap bpn = (Bitmap)SimpleIteration(new Bitmap(resizebmp), Function: IFunctions.BrightnessDifferenceB, set: new Settings
+            Bitmap resizecopy = new Bitmap(resizebmp);
+            Bitmap bpn = (Bitmap)SimpleIteration(resizecopy, Function: IFunctions.BrightnessDifferenceB, set: new Settings
             {
                 BrightnessDifferenceB = 0.05,
                 BackColor = Color.White
@@ -836,6 +837,7 @@ namespace IntelligentPP
             {
                 edit2 = WidthV + imgDif2;
             }
+            Bitmap iterated = trim.bpn2;
             trim.bpn2 = (Bitmap)Crop(trim.bpn2, new Rectangle(edit, 0, edit2, resizebmp.Height));
             #endregion
             //horizontal
@@ -882,9 +884,16 @@ namespace IntelligentPP
             {
                 edit4 = ((WidthW + imgDif2) * factor);
             }
+            resizecopy.Dispose();
+            bpn.Dispose();
+            iterated.Dispose();
+            trim.bpn2.Dispose();
+            resizebmp.Dispose();
             Bitmap bitmap = (Bitmap)Crop(img, new Rectangle(InL, InO, edit3, edit4));
             double difPros = ((double)MaxHeight / bitmap.Height) * (double)bitmap.Width;
-            return Resize(bitmap, (int)difPros, MaxHeight);
+            Image trimmed = Resize(bitmap, (int)difPros, MaxHeight);
+            if (bitmap != img) bitmap.Dispose();
+            return trimmed;
             #endregion
         }
 
@@ -895,7 +904,8 @@ namespace IntelligentPP
             int imgDif = 1;
             int imgDif2 = 3;
             Bitmap resizebmp = (Bitmap)Resize(img, sizeFactor: Imgprozent);
-            Bitmap bpn = (Bitmap)SimpleDIteration(new Bitmap(resizebmp), Function: iteration1, set: set1);
+            Bitmap resizecopy = new Bitmap(resizebmp);
+            Bitmap bpn = (Bitmap)SimpleDIteration(resizecopy, Function: iteration1, set: set1);
             trim.bpn2 = (Bitmap)SimpleDIteration(resizebmp, bpn, iteration2, set2);
             trim.bpn2 = (Bitmap)ToExtremeBlackWhite(trim.bpn2);
             #region verticalScan
@@ -939,6 +949,7 @@ namespace IntelligentPP
             {
                 edit2 = WidthV + imgDif2;
             }
+            Bitmap iterated = trim.bpn2;
             trim.bpn2 = (Bitmap)Crop(trim.bpn2, new Rectangle(edit, 0, edit2, resizebmp.Height));
             #endregion
             //horizontal
@@ -985,9 +996,16 @@ namespace IntelligentPP
             {
                 edit4 = ((WidthW + imgDif2) * factor);
             }
+            resizecopy.Dispose();
+            bpn.Dispose();
+            iterated.Dispose();
+            trim.bpn2.Dispose();
+            resizebmp.Dispose();
             Bitmap bitmap = (Bitmap)Crop(img, new Rectangle(InL, InO, edit3, edit4));
             double difPros = ((double)MaxHeight / bitmap.Height) * (double)bitmap.Width;
-            return Resize(bitmap, (int)difPros, MaxHeight);
+            Image trimmed = Resize(bitmap, (int)difPros, MaxHeight);
+            if (bitmap != img) bitmap.Dispose();
+            return trimmed;
             #endregion
         }
 
