@@ -138,6 +138,11 @@ namespace IntelligentPP
                         c3.SetPixel(i, j, Color.FromArgb(255, Math.Abs(c1.R - c2.R), Math.Abs(c1.G - c2.G), Math.Abs(c1.B - c2.B)));
                     }
                 }
+                bmp.Dispose();
+                a.Dispose();
+                b.Dispose();
+                c1x.Dispose();
+                c2x.Dispose();
                 return c3;
             }
 
@@ -175,7 +180,7 @@ namespace IntelligentPP
                         L.Add(new BDPoint() { X = i, Y = j, Relevance = bmp.GetPixel(i, j).GetBrightness() });
                     }
                 List<BDPoint> l2 = L.OrderByDescending((o) => o.Relevance).ToList();
-                var l3 = l2.GetRange(0, num);
+                var l3 = l2.GetRange(0, Math.Min(num, l2.Count));
                 List<Point> l4 = new List<Point>();
                 foreach (var e in l3)
                     l4.Add(new Point(e.X, e.Y));
@@ -193,7 +198,7 @@ namespace IntelligentPP
                         L.Add(new BDPoint() { X = i, Y = j, Relevance = bmp.GetPixel(i, j).GetBrightness() });
                     }
                 List<BDPoint> l2 = L.OrderByDescending((o) => o.Relevance).ToList();
-                var l3 = l2.GetRange(0, num);
+                var l3 = l2.GetRange(0, Math.Min(num, l2.Count));
                 foreach (var e in l3)
                     res.SetPixel(e.X,e.Y, Color.White);
                 return res;
@@ -435,6 +440,7 @@ namespace IntelligentPP
                 }
                 InitialPoint = new Point(istep, f);
                 this.func = func;
+                im.Dispose();
             }
 
             private void GetCC()

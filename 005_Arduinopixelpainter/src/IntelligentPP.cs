@@ -156,6 +156,7 @@ namespace IntelligentPP
             //Finishing
             bmp.UnlockBits(a.data);
             map2.UnlockBits(a.data2);
+            map2.Dispose();
             return bmp;
         }
         /// <summary>
@@ -174,7 +175,7 @@ namespace IntelligentPP
                 }
             }
             values.Sort();
-            double sample = values[(int)((values.Count) * ratio)];
+            double sample = values[Math.Min((int)((values.Count) * ratio), values.Count - 1)];
             values.Clear();
             return ToBlackWhite(bmp, sample);
         }
@@ -409,6 +410,7 @@ namespace IntelligentPP
         }
         private static Color GetInnerColor2(int x, int y, ref u a)
             {
+            if (x < 0 || y < 0 || x >= a.data.Width || y >= a.data.Height) throw new ArgumentOutOfRangeException();
             unsafe
             {
                 byte* p = (byte*)(void*)a.data.Scan0;
@@ -954,6 +956,9 @@ namespace IntelligentPP
                 Bitmap32 NewBitmap = (Bitmap32)MemberwiseClone();
                 NewBitmap.Bitmap = new Bitmap(Bitmap.Width, Bitmap.Height);
                 NewBitmap._IsLocked = false;
+                NewBitmap.LockBitmap();
+                ImageBytes.CopyTo(NewBitmap.ImageBytes, 0);
+                NewBitmap.UnlockBitmap();
                 if (!WasLocked) UnlockBitmap();
                 return NewBitmap;
             }
