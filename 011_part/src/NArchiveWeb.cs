@@ -2625,6 +2625,13 @@ namespace NArchiveWeb
             FireEvent(iargs);
             var o1 = OldTrade_Search(section, cccat, new SearchSettings() { AddLots = true });
             List<TradeEntry> o2 = Trade_Search(section, cccat, new SearchSettings() { AddLots = true }).TradeEntrys;
+            if (o1.TradeEntrys == null)
+            {
+                return new AllSearchResults
+                {
+                    Successful = false
+                };
+            }
             o2.AddRange(o1.TradeEntrys);
             var telt = o2;
             var lelt = Literature_Search(section, cccat, new SearchSettings() { AddLots = true }).LiteratureEntrys;
@@ -2634,13 +2641,6 @@ namespace NArchiveWeb
             var oelt = Others_Search(section, cccat, new SearchSettings() { AddLots = true }).OthersEntry;
             InfoChangedArgs iargs2 = new InfoChangedArgs(count, 1, "Durchsuche Einträge...", false);
             FireEvent(iargs2);
-            if (!o1.Successful)
-            {
-                return new AllSearchResults
-                {
-                    Successful = false
-                };
-            }
             foreach (var i in telt)
             {
                 if (containsOne(i.PicturePath, intern_paths))
@@ -2705,6 +2705,10 @@ namespace NArchiveWeb
             HashSet<string> hs = new HashSet<string>();
             var otslt = OldTrade_Search(section, cccat, new SearchSettings() { AddLots = true });
             var tslt = Trade_Search(section, cccat, new SearchSettings() { AddLots = true }).TradeEntrys;
+            if (otslt.TradeEntrys == null)
+            {
+                return new[] { "" };
+            }
             tslt.AddRange(otslt.TradeEntrys);
             var telt = tslt;
             var lelt = Literature_Search(section, cccat, new SearchSettings() { AddLots = true }).LiteratureEntrys;
@@ -2712,10 +2716,6 @@ namespace NArchiveWeb
             var melt = Museums_Search(section, cccat, new SearchSettings() { AddLots = true }).MuseumsEntry;
             var foelt = Forums_Search(section, cccat, new SearchSettings() { AddLots = true }).ForumsEntry;
             var oelt = Others_Search(section, cccat, new SearchSettings() { AddLots = true }).OthersEntry;
-            if (!otslt.Successful)
-            {
-                return new[] { "" };
-            }
             foreach (var i in telt)
             {
                 foreach (string s in i.PicturePath)
@@ -3032,7 +3032,7 @@ namespace NArchiveWeb
                 ForumsEntry = Forums_Search(section, cccat, searchtherms, sset).ForumsEntry,
                 MuseumEntry = Museums_Search(section, cccat, searchtherms, sset).MuseumsEntry,
                 OthersEntry = Others_Search(section, cccat, searchtherms, sset).OthersEntry,
-                Successful = otsr.Successful,
+                Successful = true,
                 InfoString = otsr.InfoString
             };
         }

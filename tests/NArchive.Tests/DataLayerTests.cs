@@ -158,6 +158,27 @@ namespace NArchiveCoding.Tests
         }
 
         [Fact]
+        public void SearchesATypeThatHasATradeFileButNoOldTradeFile()
+        {
+            using (var a = new TestArchive())
+            {
+                Environment e = a.Env;
+                var web = new NArchiveWeb.Environment(a.Root);
+                string half = TestArchive.Picture(a.Root + "half.png", Color.Black, new Rectangle(0, 0, 20, 40));
+                a.Ds.Others_Register("Rom", new[] { "RIC1.2" }, new[] { a.Ds.GetDefaultPicture("Rom", "RIC1.2", half) }, "Foto", "", "");
+                File.Delete(a.Root + "Rom/oldtrade/RomRIC1.2");
+                // all kinds at once, as the general search asks
+                AllSearchResults r = e.All_SearchCatforCat("Rom", new[] { "RIC1.2" }, new[] { "Künker" }, Plain);
+                Assert.True(r.Successful);
+                Assert.Equal("A 300", r.TradeEntrys.Single().Auction);
+                Assert.True(web.All_SearchCatforCat("Rom", new[] { "RIC1.2" }, new[] { "Künker" }, new NArchiveWeb.Environment.SearchSettings()).Successful);
+                // the picture search keeps the hits of the other kinds
+                Assert.Equal("Rom RIC1.2.png", e.img_search_PictureSearchE("Rom", "RIC1.2", half, true).AllSearchResult.OthersEntry.Single().PicturePath[0]);
+                Assert.Equal("Rom RIC1.2.png", web.img_search_PictureSearchE("Rom", "RIC1.2", half, true).AllSearchResult.OthersEntry.Single().PicturePath[0]);
+            }
+        }
+
+        [Fact]
         public void SortsEntries()
         {
             using (var a = new TestArchive())

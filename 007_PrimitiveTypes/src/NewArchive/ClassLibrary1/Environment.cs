@@ -2079,6 +2079,9 @@ namespace NArchiveCoding {
             FireEvent(e);
             TradeSearchResults tsr = OldTrade_Search(section, cccat, new SearchSettings() {AddLots=true, CheckCapitals = false });
             List<TradeEntry> l = Trade_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).TradeEntrys;
+            if (tsr.TradeEntrys == null) {
+                return new AllSearchResults() { Successful = false };
+            }
             l.AddRange(tsr.TradeEntrys);
             List<LiteratureEntry> l2 = Literature_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).LiteratureEntrys;
             List<FindsEntry> l3 = Finds_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).FindsEntry;
@@ -2087,9 +2090,6 @@ namespace NArchiveCoding {
             List<OthersEntry> l6 = Others_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).OthersEntry;
             e = new InfoChangedArgs(count,1,"Durchsuche Einträge...",false);
             FireEvent(e);
-            if (!tsr.Successful) {
-                return new AllSearchResults() { Successful = false };
-            }
             foreach(TradeEntry te in l) {
                 if(containsOne(te.PicturePath,intern_paths)) {
                     trade_results.Add(te);
@@ -2271,15 +2271,15 @@ namespace NArchiveCoding {
             HashSet<string> str = new HashSet<string>();
             TradeSearchResults tsr = OldTrade_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false });
             List<TradeEntry> l = Trade_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).TradeEntrys;
+            if (tsr.TradeEntrys == null) {
+                return new string[] { "" };
+            }
             l.AddRange(tsr.TradeEntrys);
             List<LiteratureEntry> l2 = Literature_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).LiteratureEntrys;
             List<FindsEntry> l3 = Finds_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).FindsEntry;
             List<MuseumsEntry> l4 = Museums_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).MuseumsEntry;
             List<ForumsEntry> l5 = Forums_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).ForumsEntry;
             List<OthersEntry> l6 = Others_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).OthersEntry;
-            if (!tsr.Successful) {
-                return new string[] { "" };
-            }
             foreach (TradeEntry te in l) {
                 foreach (string s in te.PicturePath) {
                     if(s!="")str.Add(s);
@@ -2341,8 +2341,10 @@ namespace NArchiveCoding {
             if (tel == null) {
                 return new AllSearchResults() { Successful = false };
             }
-            tel.AddRange(otsr.TradeEntrys);
-            return new AllSearchResults() { TradeEntrys = tel, LiteratureEntrys = Literature_Search(section, cccat, searchtherms, sset).LiteratureEntrys, FindsEntry = Finds_Search(section, cccat, searchtherms, sset).FindsEntry, ForumsEntry = Forums_Search(section, cccat, searchtherms, sset).ForumsEntry, MuseumEntry = Museums_Search(section, cccat, searchtherms, sset).MuseumsEntry, OthersEntry = Others_Search(section, cccat, searchtherms, sset).OthersEntry, Successful = otsr.Successful, InfoString = otsr.InfoString };
+            if (otsr.TradeEntrys != null) {
+                tel.AddRange(otsr.TradeEntrys);
+            }
+            return new AllSearchResults() { TradeEntrys = tel, LiteratureEntrys = Literature_Search(section, cccat, searchtherms, sset).LiteratureEntrys, FindsEntry = Finds_Search(section, cccat, searchtherms, sset).FindsEntry, ForumsEntry = Forums_Search(section, cccat, searchtherms, sset).ForumsEntry, MuseumEntry = Museums_Search(section, cccat, searchtherms, sset).MuseumsEntry, OthersEntry = Others_Search(section, cccat, searchtherms, sset).OthersEntry, Successful = true, InfoString = otsr.InfoString };
         }
 
         public static bool ContainsCaseInvariant(string value, string[] array) {
