@@ -1176,7 +1176,7 @@ namespace NArchiveWeb
                         {
                             continue;
                         }
-                        if ((Directory.Exists(d.FullName + "/struct") || File.Exists(d.Name + "/struct.enc")) &&
+                        if ((Directory.Exists(d.FullName + "/struct") || File.Exists(d.FullName + "/struct.enc")) &&
                              (File.Exists(d.FullName + "/nb.enc") || Directory.Exists(d.FullName + "/nb")))
                             sections.Add(d.Name);
                     }
@@ -2152,7 +2152,7 @@ namespace NArchiveWeb
                 {
                     continue;
                 }
-                if ((Directory.Exists(d.FullName + "/struct") || File.Exists(d.Name + "/struct.enc")) &&
+                if ((Directory.Exists(d.FullName + "/struct") || File.Exists(d.FullName + "/struct.enc")) &&
                      (File.Exists(d.FullName + "/nb.enc") || Directory.Exists(d.FullName + "/nb")))
                     sections.Add(d.Name);
             }

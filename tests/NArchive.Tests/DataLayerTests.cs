@@ -376,5 +376,21 @@ namespace NArchiveCoding.Tests
                 Assert.Equal(Environment.img_TrivialHash(pic), NArchiveWeb.Environment.img_TrivialHash(pic));
             }
         }
+
+        [Fact]
+        public void NArchiveWebReadsASectionThatHasOnlyTheEncryptedStructureFile()
+        {
+            using (var a = new TestArchive())
+            {
+                Directory.CreateDirectory(a.Root + "Gallien/nb");
+                File.WriteAllBytes(a.Root + "Gallien/struct.enc", new byte[] { 1 });
+                Assert.Equal(new[] { "Gallien", "Rom" }, new NArchiveWeb.Environment(a.Root).GetSections().OrderBy(s => s));
+                DataTable dt = new DataTable("Preise");
+                dt.Columns.Add("Typ");
+                dt.Rows.Add("RIC1.2");
+                Assert.True(new DataSetting.GeneralInfo.Tables(a.Root, "Gallien").Add(new DataSetting.GeneralInfo.Tables.Table() { Name = "preise", DataTable = dt }));
+                Assert.Equal("RIC1.2", new NArchiveWeb.Environment.GeneralInfo.Tables(a.Root, "Gallien").Get("preise").DataTable.Rows[0]["Typ"]);
+            }
+        }
     }
 }

@@ -727,7 +727,7 @@ namespace NArchiveCoding {
                         if (di.Name.ToLower() == "settings") {
                             continue;
                         }
-                        if (Directory.Exists(di.FullName + "/struct") || File.Exists(di.Name + "/struct.enc")) {
+                        if (Directory.Exists(di.FullName + "/struct") || File.Exists(di.FullName + "/struct.enc")) {
                             if (File.Exists(di.FullName + "/nb.enc")||Directory.Exists(di.FullName + "/nb")) {
                                 res.Add(di.Name);
                             }
@@ -2766,7 +2766,7 @@ namespace NArchiveCoding {
                 if (di.Name.ToLower() == "settings") {
                     continue;
                 }
-                if (Directory.Exists(di.FullName + "/struct") || File.Exists(di.Name + "/struct.enc")) {
+                if (Directory.Exists(di.FullName + "/struct") || File.Exists(di.FullName + "/struct.enc")) {
                     if (File.Exists(di.FullName + "/nb.enc") || Directory.Exists(di.FullName + "/nb")) {
                         res.Add(di.Name);
                     }
