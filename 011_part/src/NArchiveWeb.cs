@@ -2546,7 +2546,7 @@ namespace NArchiveWeb
             if (!File.Exists(target_file))
             {
                 System.Drawing.Image o = System.Drawing.Image.FromFile(ep);
-                Bitmap bm = img_ResizeImage(System.Drawing.Image.FromFile(ep), (int)((double)o.Width * ((double)height / (double)o.Height)), height);
+                Bitmap bm = img_ResizeImage(o, (int)((double)o.Width * ((double)height / (double)o.Height)), height);
                 bm.Save(target_file, ImageFormat.Jpeg);
                 try
                 {

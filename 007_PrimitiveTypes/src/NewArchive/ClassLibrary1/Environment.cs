@@ -2643,7 +2643,7 @@ namespace NArchiveCoding {
             string return_path = "thumbs/h" + height.ToString() + "/" + intern_path + ".jpg";
             if (!File.Exists(write_path)) {
                 Image i = Image.FromFile(path);
-                var imgPart = img_ResizeImage(Image.FromFile(path), (int)(i.Width * ((double)height / i.Height)), height);
+                var imgPart = img_ResizeImage(i, (int)(i.Width * ((double)height / i.Height)), height);
                 imgPart.Save(write_path, System.Drawing.Imaging.ImageFormat.Jpeg);
                 try {
                     i.Dispose();
