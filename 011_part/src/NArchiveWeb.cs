@@ -86,7 +86,7 @@ namespace NArchiveWeb
             {
                 return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Seller + str + Auction + str + Lot + str +
                      Year.ToString() + str + Month.ToString() + str + Day.ToString() + str + Estimate.ToString() + str + Startprice.ToString() + str +
-                     Result.ToString() + Currency + str + Description + str + Note + str + Link;
+                     Result.ToString() + str + Currency + str + Description + str + Note + str + Link;
             }
             public bool IsMatch(string[] seller, string[] auction, string[] lot, int day, int month, int year, double estimate, double startprice,
                 double result, string[] description, string[] notes, string currency, SearchSettings sset)
@@ -164,7 +164,7 @@ namespace NArchiveWeb
             public string ConcatAll(string str)
             {
                 return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Autor + str + Essay + str + PublishedIn + str + PublicationPlace + str + Editor + str +
-                    PublishingCompany + str + PageNr + str + PublicationDate + str + Year.ToString() + Description + str + Note + str + FullTextLink;
+                    PublishingCompany + str + PageNr + str + PublicationDate + str + Year.ToString() + str + Description + str + Note + str + FullTextLink;
             }
             public bool IsMatch(string[] autor, string[] essay, string[] publishedin, string[] publicationplace, string[] editor,
                 string[] publishingcompany, string[] pagenr, string[] publicationdate, int year, string[] description, string[] note, SearchSettings sset)
@@ -343,7 +343,7 @@ namespace NArchiveWeb
             public string Note { get; set; }
             public string ConcatAll(string str)
             {
-                StringBuilder sb = new StringBuilder(string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Forum + str + Member + str + Year.ToString() + Month.ToString() +
+                StringBuilder sb = new StringBuilder(string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Forum + str + Member + str + Year.ToString() + str + Month.ToString() + str +
                     Day.ToString() + str + ContributionTitle + str + Contribution);
                 foreach (ForumAnswer fa in Answers)
                 {

@@ -100,7 +100,7 @@ namespace NArchiveCoding
         public bool NotSold { get; set; }
         public string ConcatAll(string str)
         {
-            return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Seller + str + Auction + str + Lot + str + Year.ToString() + str + Month.ToString() + str + Day.ToString() + str + Estimate.ToString() + str + Startprice.ToString() + str + Result.ToString() + Currency + str + Description + str + Note + str + Link;
+            return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Seller + str + Auction + str + Lot + str + Year.ToString() + str + Month.ToString() + str + Day.ToString() + str + Estimate.ToString() + str + Startprice.ToString() + str + Result.ToString() + str + Currency + str + Description + str + Note + str + Link;
         }
 
         public bool IsMatch(string[] seller, string[] auction, string[] lot, int day, int month, int year, double estimate, double startprice, double result, string[] description, string[] notes, string currency, SearchSettings sset)
@@ -134,7 +134,7 @@ namespace NArchiveCoding
         public string FullTextLink { get; set; }
         public string ConcatAll(string str)
         {
-            return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Autor + str + Essay + str + PublishedIn + str + PublicationPlace + str + Editor + str + PublishingCompany + str + PageNr + str + PublicationDate + str + Year.ToString() + Description + str + Note + str + FullTextLink;
+            return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Autor + str + Essay + str + PublishedIn + str + PublicationPlace + str + Editor + str + PublishingCompany + str + PageNr + str + PublicationDate + str + Year.ToString() + str + Description + str + Note + str + FullTextLink;
         }
 
         public bool IsMatch(string[] autor, string[] essay, string[] publishedin, string[] publicationplace, string[] editor, string[] publishingcompany, string[] pagenr, string[] publicationdate, int year, string[] description, string[] note, SearchSettings sset)
@@ -238,7 +238,7 @@ namespace NArchiveCoding
         public string Note { get; set; }
         public string ConcatAll(string str)
         {
-            StringBuilder strb = new StringBuilder(string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Forum + str + Member + str + Year.ToString() + Month.ToString() + Day.ToString() + str + ContributionTitle + str + Contribution);
+            StringBuilder strb = new StringBuilder(string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Forum + str + Member + str + Year.ToString() + str + Month.ToString() + str + Day.ToString() + str + ContributionTitle + str + Contribution);
             foreach (var an in Answers)
             {
                 strb.Append(str + an.Text + str + an.Member);
