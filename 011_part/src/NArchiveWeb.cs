@@ -1601,7 +1601,7 @@ namespace NArchiveWeb
                 if (f.Name.StartsWith(od + ".") ||
                     (Regex.IsMatch(f.Name, "^" + reg + "(" + Regex.Escape(".") + "|[a-z])") && typ.Contains(".")))
                 {
-                    vars.Add(Regex.Replace(f.Name, "^" + section, ""));
+                    vars.Add(Regex.Replace(f.Name, "^" + Regex.Escape(section), ""));
                 }
             }
             return vars.ToArray();
@@ -2222,7 +2222,7 @@ namespace NArchiveWeb
         public static int GetNumberFromString(string text)
         {
             text = text.ToUpper();
-            if (!Regex.Match(text, @"[a-zA-Z0-9 ]*").Success)
+            if (!Regex.Match(text, @"^[a-zA-Z0-9 ]*$").Success)
             {
                 return -1;
             }

@@ -171,7 +171,7 @@ namespace NArchiveCoding {
                 if (fi.Name.StartsWith(scT + ".") || (
                     (System.Text.RegularExpressions.Regex.IsMatch(fi.Name, "^" + _scT + "(" + System.Text.RegularExpressions.Regex.Escape(".") + "|[a-z])"))
                     && typ.Contains("."))) {
-                    all.Add(System.Text.RegularExpressions.Regex.Replace(fi.Name, "^" + section, ""));
+                    all.Add(System.Text.RegularExpressions.Regex.Replace(fi.Name, "^" + System.Text.RegularExpressions.Regex.Escape(section), ""));
                 }
             }
             return all.ToArray();
@@ -2376,7 +2376,7 @@ namespace NArchiveCoding {
 
         public static int GetNumberFromString(string text) {
             text = text.ToUpper();
-            if (!System.Text.RegularExpressions.Regex.Match(text, "[a-zA-Z0-9 ]*").Success) {
+            if (!System.Text.RegularExpressions.Regex.Match(text, "^[a-zA-Z0-9 ]*$").Success) {
                 return -1;
             }
             int number = 0;
