@@ -86,7 +86,7 @@ namespace NArchiveWeb
             {
                 return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Seller + str + Auction + str + Lot + str +
                      Year.ToString() + str + Month.ToString() + str + Day.ToString() + str + Estimate.ToString() + str + Startprice.ToString() + str +
-                     Result.ToString() + Currency + str + Description + str + Note + str + Link;
+                     Result.ToString() + str + Currency + str + Description + str + Note + str + Link;
             }
             public bool IsMatch(string[] seller, string[] auction, string[] lot, int day, int month, int year, double estimate, double startprice,
                 double result, string[] description, string[] notes, string currency, SearchSettings sset)
@@ -164,7 +164,7 @@ namespace NArchiveWeb
             public string ConcatAll(string str)
             {
                 return string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Autor + str + Essay + str + PublishedIn + str + PublicationPlace + str + Editor + str +
-                    PublishingCompany + str + PageNr + str + PublicationDate + str + Year.ToString() + Description + str + Note + str + FullTextLink;
+                    PublishingCompany + str + PageNr + str + PublicationDate + str + Year.ToString() + str + Description + str + Note + str + FullTextLink;
             }
             public bool IsMatch(string[] autor, string[] essay, string[] publishedin, string[] publicationplace, string[] editor,
                 string[] publishingcompany, string[] pagenr, string[] publicationdate, int year, string[] description, string[] note, SearchSettings sset)
@@ -343,7 +343,7 @@ namespace NArchiveWeb
             public string Note { get; set; }
             public string ConcatAll(string str)
             {
-                StringBuilder sb = new StringBuilder(string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Forum + str + Member + str + Year.ToString() + Month.ToString() +
+                StringBuilder sb = new StringBuilder(string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Forum + str + Member + str + Year.ToString() + str + Month.ToString() + str +
                     Day.ToString() + str + ContributionTitle + str + Contribution);
                 foreach (ForumAnswer fa in Answers)
                 {
@@ -1176,7 +1176,7 @@ namespace NArchiveWeb
                         {
                             continue;
                         }
-                        if ((Directory.Exists(d.FullName + "/struct") || File.Exists(d.Name + "/struct.enc")) &&
+                        if ((Directory.Exists(d.FullName + "/struct") || File.Exists(d.FullName + "/struct.enc")) &&
                              (File.Exists(d.FullName + "/nb.enc") || Directory.Exists(d.FullName + "/nb")))
                             sections.Add(d.Name);
                     }
@@ -1601,7 +1601,7 @@ namespace NArchiveWeb
                 if (f.Name.StartsWith(od + ".") ||
                     (Regex.IsMatch(f.Name, "^" + reg + "(" + Regex.Escape(".") + "|[a-z])") && typ.Contains(".")))
                 {
-                    vars.Add(Regex.Replace(f.Name, "^" + section, ""));
+                    vars.Add(Regex.Replace(f.Name, "^" + Regex.Escape(section), ""));
                 }
             }
             return vars.ToArray();
@@ -2152,7 +2152,7 @@ namespace NArchiveWeb
                 {
                     continue;
                 }
-                if ((Directory.Exists(d.FullName + "/struct") || File.Exists(d.Name + "/struct.enc")) &&
+                if ((Directory.Exists(d.FullName + "/struct") || File.Exists(d.FullName + "/struct.enc")) &&
                      (File.Exists(d.FullName + "/nb.enc") || Directory.Exists(d.FullName + "/nb")))
                     sections.Add(d.Name);
             }
@@ -2222,7 +2222,7 @@ namespace NArchiveWeb
         public static int GetNumberFromString(string text)
         {
             text = text.ToUpper();
-            if (!Regex.Match(text, @"[a-zA-Z0-9 ]*").Success)
+            if (!Regex.Match(text, @"^[a-zA-Z0-9 ]*$").Success)
             {
                 return -1;
             }
@@ -2546,7 +2546,7 @@ namespace NArchiveWeb
             if (!File.Exists(target_file))
             {
                 System.Drawing.Image o = System.Drawing.Image.FromFile(ep);
-                Bitmap bm = img_ResizeImage(System.Drawing.Image.FromFile(ep), (int)((double)o.Width * ((double)height / (double)o.Height)), height);
+                Bitmap bm = img_ResizeImage(o, (int)((double)o.Width * ((double)height / (double)o.Height)), height);
                 bm.Save(target_file, ImageFormat.Jpeg);
                 try
                 {
@@ -2625,6 +2625,13 @@ namespace NArchiveWeb
             FireEvent(iargs);
             var o1 = OldTrade_Search(section, cccat, new SearchSettings() { AddLots = true });
             List<TradeEntry> o2 = Trade_Search(section, cccat, new SearchSettings() { AddLots = true }).TradeEntrys;
+            if (o1.TradeEntrys == null)
+            {
+                return new AllSearchResults
+                {
+                    Successful = false
+                };
+            }
             o2.AddRange(o1.TradeEntrys);
             var telt = o2;
             var lelt = Literature_Search(section, cccat, new SearchSettings() { AddLots = true }).LiteratureEntrys;
@@ -2634,13 +2641,6 @@ namespace NArchiveWeb
             var oelt = Others_Search(section, cccat, new SearchSettings() { AddLots = true }).OthersEntry;
             InfoChangedArgs iargs2 = new InfoChangedArgs(count, 1, "Durchsuche Einträge...", false);
             FireEvent(iargs2);
-            if (!o1.Successful)
-            {
-                return new AllSearchResults
-                {
-                    Successful = false
-                };
-            }
             foreach (var i in telt)
             {
                 if (containsOne(i.PicturePath, intern_paths))
@@ -2705,6 +2705,10 @@ namespace NArchiveWeb
             HashSet<string> hs = new HashSet<string>();
             var otslt = OldTrade_Search(section, cccat, new SearchSettings() { AddLots = true });
             var tslt = Trade_Search(section, cccat, new SearchSettings() { AddLots = true }).TradeEntrys;
+            if (otslt.TradeEntrys == null)
+            {
+                return new[] { "" };
+            }
             tslt.AddRange(otslt.TradeEntrys);
             var telt = tslt;
             var lelt = Literature_Search(section, cccat, new SearchSettings() { AddLots = true }).LiteratureEntrys;
@@ -2712,10 +2716,6 @@ namespace NArchiveWeb
             var melt = Museums_Search(section, cccat, new SearchSettings() { AddLots = true }).MuseumsEntry;
             var foelt = Forums_Search(section, cccat, new SearchSettings() { AddLots = true }).ForumsEntry;
             var oelt = Others_Search(section, cccat, new SearchSettings() { AddLots = true }).OthersEntry;
-            if (!otslt.Successful)
-            {
-                return new[] { "" };
-            }
             foreach (var i in telt)
             {
                 foreach (string s in i.PicturePath)
@@ -3032,7 +3032,7 @@ namespace NArchiveWeb
                 ForumsEntry = Forums_Search(section, cccat, searchtherms, sset).ForumsEntry,
                 MuseumEntry = Museums_Search(section, cccat, searchtherms, sset).MuseumsEntry,
                 OthersEntry = Others_Search(section, cccat, searchtherms, sset).OthersEntry,
-                Successful = otsr.Successful,
+                Successful = true,
                 InfoString = otsr.InfoString
             };
         }

@@ -171,7 +171,7 @@ namespace NArchiveCoding {
                 if (fi.Name.StartsWith(scT + ".") || (
                     (System.Text.RegularExpressions.Regex.IsMatch(fi.Name, "^" + _scT + "(" + System.Text.RegularExpressions.Regex.Escape(".") + "|[a-z])"))
                     && typ.Contains("."))) {
-                    all.Add(System.Text.RegularExpressions.Regex.Replace(fi.Name, "^" + section, ""));
+                    all.Add(System.Text.RegularExpressions.Regex.Replace(fi.Name, "^" + System.Text.RegularExpressions.Regex.Escape(section), ""));
                 }
             }
             return all.ToArray();
@@ -727,7 +727,7 @@ namespace NArchiveCoding {
                         if (di.Name.ToLower() == "settings") {
                             continue;
                         }
-                        if (Directory.Exists(di.FullName + "/struct") || File.Exists(di.Name + "/struct.enc")) {
+                        if (Directory.Exists(di.FullName + "/struct") || File.Exists(di.FullName + "/struct.enc")) {
                             if (File.Exists(di.FullName + "/nb.enc")||Directory.Exists(di.FullName + "/nb")) {
                                 res.Add(di.Name);
                             }
@@ -2079,6 +2079,9 @@ namespace NArchiveCoding {
             FireEvent(e);
             TradeSearchResults tsr = OldTrade_Search(section, cccat, new SearchSettings() {AddLots=true, CheckCapitals = false });
             List<TradeEntry> l = Trade_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).TradeEntrys;
+            if (tsr.TradeEntrys == null) {
+                return new AllSearchResults() { Successful = false };
+            }
             l.AddRange(tsr.TradeEntrys);
             List<LiteratureEntry> l2 = Literature_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).LiteratureEntrys;
             List<FindsEntry> l3 = Finds_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).FindsEntry;
@@ -2087,9 +2090,6 @@ namespace NArchiveCoding {
             List<OthersEntry> l6 = Others_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).OthersEntry;
             e = new InfoChangedArgs(count,1,"Durchsuche Einträge...",false);
             FireEvent(e);
-            if (!tsr.Successful) {
-                return new AllSearchResults() { Successful = false };
-            }
             foreach(TradeEntry te in l) {
                 if(containsOne(te.PicturePath,intern_paths)) {
                     trade_results.Add(te);
@@ -2271,15 +2271,15 @@ namespace NArchiveCoding {
             HashSet<string> str = new HashSet<string>();
             TradeSearchResults tsr = OldTrade_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false });
             List<TradeEntry> l = Trade_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).TradeEntrys;
+            if (tsr.TradeEntrys == null) {
+                return new string[] { "" };
+            }
             l.AddRange(tsr.TradeEntrys);
             List<LiteratureEntry> l2 = Literature_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).LiteratureEntrys;
             List<FindsEntry> l3 = Finds_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).FindsEntry;
             List<MuseumsEntry> l4 = Museums_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).MuseumsEntry;
             List<ForumsEntry> l5 = Forums_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).ForumsEntry;
             List<OthersEntry> l6 = Others_Search(section, cccat, new SearchSettings() { AddLots = true, CheckCapitals = false }).OthersEntry;
-            if (!tsr.Successful) {
-                return new string[] { "" };
-            }
             foreach (TradeEntry te in l) {
                 foreach (string s in te.PicturePath) {
                     if(s!="")str.Add(s);
@@ -2341,8 +2341,10 @@ namespace NArchiveCoding {
             if (tel == null) {
                 return new AllSearchResults() { Successful = false };
             }
-            tel.AddRange(otsr.TradeEntrys);
-            return new AllSearchResults() { TradeEntrys = tel, LiteratureEntrys = Literature_Search(section, cccat, searchtherms, sset).LiteratureEntrys, FindsEntry = Finds_Search(section, cccat, searchtherms, sset).FindsEntry, ForumsEntry = Forums_Search(section, cccat, searchtherms, sset).ForumsEntry, MuseumEntry = Museums_Search(section, cccat, searchtherms, sset).MuseumsEntry, OthersEntry = Others_Search(section, cccat, searchtherms, sset).OthersEntry, Successful = otsr.Successful, InfoString = otsr.InfoString };
+            if (otsr.TradeEntrys != null) {
+                tel.AddRange(otsr.TradeEntrys);
+            }
+            return new AllSearchResults() { TradeEntrys = tel, LiteratureEntrys = Literature_Search(section, cccat, searchtherms, sset).LiteratureEntrys, FindsEntry = Finds_Search(section, cccat, searchtherms, sset).FindsEntry, ForumsEntry = Forums_Search(section, cccat, searchtherms, sset).ForumsEntry, MuseumEntry = Museums_Search(section, cccat, searchtherms, sset).MuseumsEntry, OthersEntry = Others_Search(section, cccat, searchtherms, sset).OthersEntry, Successful = true, InfoString = otsr.InfoString };
         }
 
         public static bool ContainsCaseInvariant(string value, string[] array) {
@@ -2374,7 +2376,7 @@ namespace NArchiveCoding {
 
         public static int GetNumberFromString(string text) {
             text = text.ToUpper();
-            if (!System.Text.RegularExpressions.Regex.Match(text, "[a-zA-Z0-9 ]*").Success) {
+            if (!System.Text.RegularExpressions.Regex.Match(text, "^[a-zA-Z0-9 ]*$").Success) {
                 return -1;
             }
             int number = 0;
@@ -2641,7 +2643,7 @@ namespace NArchiveCoding {
             string return_path = "thumbs/h" + height.ToString() + "/" + intern_path + ".jpg";
             if (!File.Exists(write_path)) {
                 Image i = Image.FromFile(path);
-                var imgPart = img_ResizeImage(Image.FromFile(path), (int)(i.Width * ((double)height / i.Height)), height);
+                var imgPart = img_ResizeImage(i, (int)(i.Width * ((double)height / i.Height)), height);
                 imgPart.Save(write_path, System.Drawing.Imaging.ImageFormat.Jpeg);
                 try {
                     i.Dispose();
@@ -2764,7 +2766,7 @@ namespace NArchiveCoding {
                 if (di.Name.ToLower() == "settings") {
                     continue;
                 }
-                if (Directory.Exists(di.FullName + "/struct") || File.Exists(di.Name + "/struct.enc")) {
+                if (Directory.Exists(di.FullName + "/struct") || File.Exists(di.FullName + "/struct.enc")) {
                     if (File.Exists(di.FullName + "/nb.enc") || Directory.Exists(di.FullName + "/nb")) {
                         res.Add(di.Name);
                     }
