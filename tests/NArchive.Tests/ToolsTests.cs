@@ -215,5 +215,28 @@ namespace NArchive.Tests
                 Assert.False(console.InitializeDefault || console.InitializeEditing);
             }
         }
+
+        [Fact]
+        public void ConsoleKeepsUnsavedCodeWhenItsNameIsNotGiven()
+        {
+            using (var console = new ArchiveConsole())
+            {
+                console.Show();
+                Panel(console, 2).Text = "int x = 1;";
+                // "Ja" to saving, then "Abbrechen" in the name dialog
+                using (Answer(f => f.DialogResult = f is StringInputForm ? DialogResult.Cancel : DialogResult.Yes))
+                {
+                    ClickMenu(console, "neuToolStripMenuItem");
+                    Assert.Equal("int x = 1;", Panel(console, 2).Text);
+                    console.Close();
+                    Assert.True(console.Visible);
+                }
+                using (Answer(f => f.DialogResult = DialogResult.No))
+                {
+                    console.Close();
+                }
+                Assert.False(console.Visible);
+            }
+        }
     }
 }

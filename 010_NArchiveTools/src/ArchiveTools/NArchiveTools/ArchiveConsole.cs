@@ -161,6 +161,7 @@ namespace NArchiveTools
                     name = si.StringText;
                 }
                 IOEnvironment.FileX.WriteAllText(Main.temporary + "#code/" + name + extension, universalCode, Encoding.Default);
+                if (cs.InternName != null && cs.Extension != extension) IOEnvironment.FileX.Delete(Main.temporary + "#code/" + name + cs.Extension);
                 return new CodeSet() { Intern = true, Extension = extension, InternName = name, Saved = true };
             }
             else
@@ -439,6 +440,7 @@ namespace NArchiveTools
                 DialogResult dr = MessageBox.Show("Möchten Sie die Änderungen speichern!", "Speichern?", MessageBoxButtons.YesNoCancel);
                 if (dr == DialogResult.Cancel) return;
                 else if (dr == DialogResult.Yes) ISave();
+                if (dr == DialogResult.Yes && !currentCodeSet.Saved) return;
             }
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.CheckFileExists = true;
@@ -457,6 +459,7 @@ namespace NArchiveTools
                 DialogResult dr = MessageBox.Show("Möchten Sie die Änderungen speichern!", "Speichern?", MessageBoxButtons.YesNoCancel);
                 if (dr == DialogResult.Cancel) return;
                 else if (dr == DialogResult.Yes) ISave();
+                if (dr == DialogResult.Yes && !currentCodeSet.Saved) return;
             }
             fastColoredTextBox1.Text = "";
             fastColoredTextBox2.Text = "";
@@ -655,6 +658,7 @@ namespace NArchiveTools
                 DialogResult dr = MessageBox.Show("Möchten Sie die Daten vor dem Schließen speichern?", "Speichern?", MessageBoxButtons.YesNoCancel);
                 if (dr == DialogResult.Cancel) { e.Cancel = true; return; }
                 else if (dr == DialogResult.Yes) ISave();
+                if (dr == DialogResult.Yes && !currentCodeSet.Saved) { e.Cancel = true; return; }
             }
             SaveAssemblies();
         }
