@@ -168,6 +168,13 @@ namespace NArchive.Tests
             find.FilterSet = new ListFilterForm.FilterSettings { SellerReqirementEnabled = true, SellerReqirement = new[] { "nummus" }, OnlyUnsold = true };
             ((Button)find.AcceptButton).PerformClick();
             Assert.Equal(new[] { 1 }, Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
+            // the match was the last row: searching on finds nothing, then starts again at the top
+            Grid.ClearSelection();
+            ((Button)find.AcceptButton).PerformClick();
+            Assert.Empty(messages);
+            ((Button)find.AcceptButton).PerformClick();
+            Assert.Equal(new[] { "Die Suche hat ihren Anfangspunkt erreicht!" }, messages);
+            Assert.Equal(new[] { 1 }, Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
             find.Close();
 
             Answer<ListFilterForm>(f => f.FilterSet = new ListFilterForm.FilterSettings { SellerExcludeEnabled = true, SellerExclude = new[] { "Nummus" } });

@@ -20,6 +20,7 @@ namespace NArchiveTools
                 }
 
                 Filter filter = new Filter(lff.FilterSet);
+                CurrentFilter = lff.FilterSet;
                 for (int i = start; i < dataGridView1.Rows.Count; i++)
                 { 
                     DataGridViewRow Row = dataGridView1.Rows[i];
@@ -63,10 +64,9 @@ namespace NArchiveTools
                         start = i + 1;
                         return;
                     }
-                    start = -1;
                 }
 
-                CurrentFilter = lff.FilterSet;
+                start = -1;
             };
 
             lff.Show();
