@@ -480,7 +480,7 @@ namespace NArchiveTools
                 }
                 else
                 {
-                    if (listingThread.IsAlive)
+                    if (ListingIsAlive)
                     {
                         listingThread.Abort();
                         return true;

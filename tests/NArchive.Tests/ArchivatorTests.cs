@@ -242,6 +242,7 @@ namespace NArchive.Tests
         [Fact]
         public void AbortedListingEndsWithoutAskingToRetry()
         {
+            Assert.False(form.sy.AbortListing());
             var silent = new TcpListener(IPAddress.Loopback, 0);
             silent.Start();
             var abort = new System.Windows.Forms.Timer { Interval = 500 };
