@@ -192,10 +192,11 @@ namespace NArchiveTools
                 {
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(ent.PicturePath[0]);
                     request.Method = "GET";
-                    HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                    using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
 
                     bmp = new Bitmap(response.GetResponseStream());
                     if (bmp.Height > 150) bmp = NArchive.ImageProcessing.ResizeImage(bmp, (int)(bmp.Width * (150d / bmp.Height)), 150);
+                    else bmp = new Bitmap(bmp); // a copy that does not read from the response once it is closed
 
                     response.Close();
                 }
