@@ -186,7 +186,7 @@ namespace NArchiveTools
                         e.Info.Routine
                     ]);
                     IOEnvironment.FileX.WriteAllText(dataPath, string.Join("<|$§|>", dataToBeWritten), System.Text.Encoding.Default);
-                    WebClient client2 = new WebClient();
+                    using WebClient client2 = new WebClient();
                     int added = 0;
                     if (e.PicturePath != null)
                     {
@@ -196,7 +196,7 @@ namespace NArchiveTools
                             added++;
                         }
                     }
-                    return false;
+                    return true;
                 }
 
                 public static Result Get(string name)
@@ -300,7 +300,7 @@ namespace NArchiveTools
                         int added = dgv.Rows.Add(new object[]
                         {
                             file[0],
-                            Image.FromFile(path + ".thumb.bmp"),
+                            Image.FromStream(new MemoryStream(File.ReadAllBytes(path + ".thumb.bmp"))),
                             file[2].ToString(),
                             file[3].ToString(),
                             file[4].ToString(),
@@ -346,12 +346,12 @@ namespace NArchiveTools
                         IEnumerable<DataGridViewRow> rowlist = new List<DataGridViewRow>();
                         dgv.Invoke(new Action(() =>
                         {
-                            rowlist = dgv.Rows.Cast<DataGridViewRow>();
+                            rowlist = dgv.Rows.Cast<DataGridViewRow>().ToList();
                         }));
                         int added = 0;
                         IOEnvironment.DirectoryX.CreateDirectory(path);
                         IOEnvironment.FileX.WriteAllText(path + "/info.txt", info, System.Text.Encoding.Default);
-                        WebClient client = new WebClient();
+                        using WebClient client = new WebClient();
                         foreach (DataGridViewRow row in rowlist)
                         {
                             List<string> paths = [];
@@ -410,7 +410,7 @@ namespace NArchiveTools
                                     }
 
                                     Bitmap image = (Bitmap)row.Cells[1].Value;
-                                    image.Save(currentpath + ".thumb.bmp");
+                                    dgv.Invoke(new Action(() => image.Save(currentpath + ".thumb.bmp")));
                                 }
 
                             }
