@@ -949,7 +949,9 @@ namespace NArchiveTools
                     Synth.Entry newEntry = currentEntry;
                     newEntry.PicturePath = ofd.FileNames;
                     currentEntry = newEntry;
+                    Image old = pictureBox1.Image;
                     pictureBox1.Image = Bitmap.FromFile(ofd.FileNames[0]);
+                    if (old != Icons.DefaultPicture) old?.Dispose();
                 }
             };
 
