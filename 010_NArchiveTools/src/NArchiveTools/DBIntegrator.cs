@@ -79,6 +79,9 @@ namespace NArchiveTools
                         if (add && info2.Literature != null)
                         {
                             bibl.AddRange(info2.Literature);
+                        }
+                        if (add && info2.References != null)
+                        {
                             ff9.AddRange(info2.References);
                         }
                         foreach (LiteratureEntry te in le)
