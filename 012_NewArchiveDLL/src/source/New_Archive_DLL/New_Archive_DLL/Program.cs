@@ -57,8 +57,8 @@ namespace NewArchiveDLL
                 {
                     try
                     {
-                        System.IO.File.Delete("NArchiveUpdater.exe");
-                        System.IO.File.Move(".VersionTemp/NArchiveUpdater.exe","NArchiveUpdater.exe");
+                        System.IO.File.Copy(".VersionTemp/NArchiveUpdater.exe","NArchiveUpdater.exe", true);
+                        System.IO.File.Delete(".VersionTemp/NArchiveUpdater.exe");
                     }
                     catch
                     {
