@@ -35,8 +35,10 @@ namespace NewArchive
         {
             if(Uri.IsWellFormedUriString(picturepath_txt.Text, UriKind.Absolute))
             {
+                added.Clear();
                 Net n = new Net();
                 string filename = n.DownloadPicture(Section, new string[] { categoriesInSectionsBox1.Categorie }, picturepath_txt.Text);
+                added.Add(Main.temporary + Section + "/Pictures/" + filename);
                 return new string[] { filename };
             }
             else
@@ -589,7 +591,7 @@ namespace NewArchive
             {
                 s.AddRange(new GeneralInfo(item).Trade.Select(t => t.Seller).Distinct().ToList());
             }
-            seller_txt.DataSource = s.OrderBy(t => t).ToList();
+            seller_txt.DataSource = s.Distinct().OrderBy(t => t).ToList();
             Set();
             imgpr();
         }

@@ -217,6 +217,26 @@ namespace NArchive.Tests
             Assert.Equal(new[] { "" }, entries.Single(o => o.Kind == "ohne Bild").PicturePath);
         }
 
+        [Fact]
+        public void ARefusedEntryWithAWebPictureTakesBackItsOwnPictureOnly()
+        {
+            File.Copy(root + "Rom/Pictures/a.jpg", root + "b.jpg");
+            File.Copy(root + "Rom/Pictures/a.jpg", root + "c.jpg");
+            var me = OpenInput("Aug1");
+            var ofd = (OpenFileDialog)typeof(ManuelleEingabe).GetField("ofd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(me);
+            ofd.FileName = root + "b.jpg";
+            Find<TextBox>(me, "picturepath_txt").Text = ofd.FileName;
+            Find<RichTextBox>(me, "kind_txt").Text = "mit Bild";
+            Take(me, "sonstiges");
+            string kept = root + "Rom/Pictures/" + Archive.Others_SingleSearch("Rom", "Aug1").OthersEntry.Single().PicturePath.Single();
+            Pump(200);
+            // a type the section does not know: the entry is refused after its picture was fetched from the address
+            Find<CategoriesInSectionsBox>(me, "categoriesInSectionsBox1").Categorie = "Aug9";
+            Find<TextBox>(me, "picturepath_txt").Text = new Uri(root + "c.jpg").AbsoluteUri;
+            Take(me, "sonstiges");
+            Assert.Equal(new[] { root + "Rom/Pictures/a.jpg", kept }.OrderBy(p => p), Directory.GetFiles(root + "Rom/Pictures").OrderBy(p => p));
+        }
+
         private EditEntries OpenEditor(string type)
         {
             var eb = new EditEntries(false);
