@@ -122,6 +122,22 @@ namespace NArchive.Tests
         }
 
         [Fact]
+        public void AStartWhileTheSearchRunsStartsNoSecondSearch()
+        {
+            Control search = window.Search(typeof(ForumsSearchControl));
+            Label label = window.Find<Label>(search, "mainlabel");
+            string shownByTheSecondStart = null;
+            // the second click (or Enter) comes while the first search waits for the window's thread
+            search.BeginInvoke((Action)(() =>
+            {
+                search.GetType().GetMethod("Start").Invoke(search, null);
+                shownByTheSecondStart = label.Text;
+            }));
+            Assert.Equal("2 Treffer (Seite 1 von 1)", Search(search, "Alle", "forum_txt", "Numisforum"));
+            Assert.Equal("", shownByTheSecondStart);
+        }
+
+        [Fact]
         public void GeneralSearchFindsTheTextInOneAreaOrInAll()
         {
             Control search = window.Search(typeof(GeneralSearchControl));

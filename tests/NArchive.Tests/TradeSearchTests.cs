@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using NArchive;
 using NArchiveCoding;
@@ -124,6 +127,49 @@ namespace NArchive.Tests
             Assert.Equal("5 Treffer (Seite 3 von 3)", Label);
             click("previous");
             Assert.Equal("5 Treffer (Seite 2 von 3)", Label);
+        }
+
+        /// <summary>
+        /// A text box that counts the reads of its text and colour from a thread other than its own
+        /// </summary>
+        private class ThreadCheckedTextBox : TextBox
+        {
+            private readonly Thread owner = Thread.CurrentThread;
+            public int ForeignReads;
+
+            public override string Text
+            {
+                get { if (Thread.CurrentThread != owner) ForeignReads++; return base.Text; }
+                set { base.Text = value; }
+            }
+
+            public override System.Drawing.Color ForeColor
+            {
+                get { if (Thread.CurrentThread != owner) ForeignReads++; return base.ForeColor; }
+                set { base.ForeColor = value; }
+            }
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(child => Descendants(child).Prepend(child));
+        }
+
+        [Fact]
+        public void TheSearchReadsItsBoxesOnTheThreadOfTheWindow()
+        {
+            var checkedBoxes = new List<ThreadCheckedTextBox>();
+            foreach (GeneralTextBox box in Descendants(search).OfType<GeneralTextBox>().ToList())
+            {
+                var check = new ThreadCheckedTextBox { Dock = DockStyle.Fill, ForeColor = box.TextBox.ForeColor, Text = box.TextBox.Text };
+                box.Controls.Remove(box.TextBox);
+                box.Controls.Add(check);
+                typeof(GeneralTextBox).GetField("<TextBox>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(box, check);
+                checkedBoxes.Add(check);
+            }
+            Find<GeneralTextBox>("description_txt").StringValue = "Denar";
+            Assert.Equal(new[] { "A 300", "A 310" }, Search("Aug1", "Künker", "Ab 2000"));
+            Assert.Equal(0, checkedBoxes.Sum(box => box.ForeignReads));
         }
 
         [Fact]

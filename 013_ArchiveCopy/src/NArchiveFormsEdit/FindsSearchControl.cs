@@ -13,9 +13,12 @@ namespace NewArchive
     public partial class FindsSearchControl : System.Windows.Forms.UserControl
     {
         int treffer = 0;
+        bool searching = false;
 
         public void Start()
         {
+            if (this.searching) return;
+            this.searching = true;
             this.mainlabel.Text = "";
             this.treffer = 0;
 
@@ -28,6 +31,7 @@ namespace NewArchive
             {
                 Application.DoEvents();
             }
+            this.searching = false;
             this.archivBrowser1.BringToFront();
             if (this.treffer == 0) { this.mainlabel.Text = "Keine Treffer"; this.archivBrowser1.Empty(); }
         }
@@ -50,23 +54,33 @@ namespace NewArchive
             {
                 section = this.archivSectionsBox1.Section;
             }));
+            string designation = "", place = "", date = "", editing = "", finddescription = "", coindescription = "", comment = "";
+            int year = 0;
             this.comboBox2.Invoke(new Action(delegate ()
             {
                 cat = new string[] { this.comboBox2.Categorie };
                 if (aset.AddSubVariants) { cat = NArchive.Main.GetVariants(section, this.comboBox2.Categorie); }
+                designation = this.designation_txt.StringValue;
+                place = this.place_txt.StringValue;
+                date = this.date_txt.StringValue;
+                year = Convert.ToInt32(this.year_txt.Value);
+                editing = this.editing_txt.StringValue;
+                finddescription = this.finddescription_txt.StringValue;
+                coindescription = this.coindescription_txt.StringValue;
+                comment = this.comment_txt.StringValue;
             }));
 
             FindsSearchResults objektSearchResults;
             if (aset.Exact)
             {
                 objektSearchResults = Finds.Search(section, cat,
-                        new string[] { this.designation_txt.StringValue }, new string[] { this.place_txt.StringValue }, new string[] { this.date_txt.StringValue }, Convert.ToInt32(this.year_txt.Value), new string[] { this.editing_txt.StringValue }, new string[] { this.finddescription_txt.StringValue }, new string[] { this.coindescription_txt.StringValue }, new string[] { this.comment_txt.StringValue },
+                        new string[] { designation }, new string[] { place }, new string[] { date }, year, new string[] { editing }, new string[] { finddescription }, new string[] { coindescription }, new string[] { comment },
                         aset.DirectSearchSettings);
             }
             else
             {
                 objektSearchResults = Finds.Search(section, cat,
-                        this.designation_txt.StringValue.Split(' '), this.place_txt.StringValue.Split(' '), this.date_txt.StringValue.Split(' '), Convert.ToInt32(this.year_txt.Value), this.editing_txt.StringValue.Split(' '), this.finddescription_txt.StringValue.Split(' '), this.coindescription_txt.StringValue.Split(' '), this.comment_txt.StringValue.Split(' '),
+                        designation.Split(' '), place.Split(' '), date.Split(' '), year, editing.Split(' '), finddescription.Split(' '), coindescription.Split(' '), comment.Split(' '),
                         aset.DirectSearchSettings);
             }
 

@@ -18,6 +18,7 @@ namespace NewArchive
     public partial class MuseumsSearchControl : UserControl
     {
         int treffer = 0;
+        bool searching = false;
         public MuseumsSearchControl()
         {
             InitializeComponent();
@@ -40,6 +41,8 @@ namespace NewArchive
         }
         public void Start()
         {
+            if (this.searching) return;
+            this.searching = true;
             
 
             this.mainlabel.Text = "";
@@ -54,6 +57,7 @@ namespace NewArchive
             while (thread.IsAlive){
                 Application.DoEvents();
             }
+            this.searching = false;
             this.archivBrowser1.BringToFront() ;
             if (this.treffer == 0) { this.mainlabel.Text = "Keine Treffer"; this.archivBrowser1.Empty(); }
 
@@ -90,22 +94,28 @@ namespace NewArchive
             }));
 
             string[] cat = new string[] { "" };
+            string museum = "", place = "", publications = "", description = "", comment = "";
             comboBox2.Invoke(new Action(delegate {
                  cat = new string[] { comboBox2.Categorie };
                     if (setting.AddSubVariants)
                         cat = Main.GetVariants(section, comboBox2.Categorie);
+                museum = museum_txt.StringValue;
+                place = place_txt.StringValue;
+                publications = publications_txt.StringValue;
+                description = description_txt.StringValue;
+                comment = comment_txt.StringValue;
             }));
            
             MuseumsSearchResults results;
 
             if (setting.Exact)
             {
-                results = MuseumsCollections.Search(section, cat, new string[] { museum_txt.StringValue }, new string[] { place_txt.StringValue }, new string[] { publications_txt.StringValue }, new string[] { description_txt.StringValue }, new string[] { comment_txt.StringValue }, setting.DirectSearchSettings);
+                results = MuseumsCollections.Search(section, cat, new string[] { museum }, new string[] { place }, new string[] { publications }, new string[] { description }, new string[] { comment }, setting.DirectSearchSettings);
             }
             else
             {
-                results = MuseumsCollections.Search(section, cat, museum_txt.StringValue.Split(' '), place_txt.StringValue.Split(' ') , publications_txt.StringValue.Split(' '),
-                     description_txt.StringValue.Split(' '),  comment_txt.StringValue.Split(' '), setting.DirectSearchSettings);
+                results = MuseumsCollections.Search(section, cat, museum.Split(' '), place.Split(' ') , publications.Split(' '),
+                     description.Split(' '),  comment.Split(' '), setting.DirectSearchSettings);
                
             }
 

@@ -14,6 +14,7 @@ namespace NewArchive
     public partial class GeneralSearchControl : UserControl
     {
         int treffer = 0;
+        bool searching = false;
         #region Init
         public GeneralSearchControl()
         {
@@ -39,6 +40,7 @@ namespace NewArchive
         }
         public void Start()
         {
+            if (searching) return;
             mainlabel.Text = "";
             string categorie = categoriesInSectionsBox1.Categorie;
             string section = archivSectionsBox1.Section;
@@ -49,6 +51,7 @@ namespace NewArchive
                 archivBrowser1.Empty();
                 return;
             }
+            searching = true;
             Thread te = new Thread(new ThreadStart(() =>
             {
                 AllSearchSettings aset = new AllSearchSettings();
@@ -67,9 +70,11 @@ namespace NewArchive
                     categories = Main.GetVariants(section, categorie);
                 }
                 string areaText = "";
+                string description = "";
                 panel4.Invoke(new Action(() =>
                 {
                     areaText = area_txt.Text;
+                    description = description_txt.StringValue;
                 }));
                 #region Generalsearch
                 if (areaText == Strings.General.All_Sysnonym)
@@ -77,11 +82,11 @@ namespace NewArchive
                     HTMLSearchResult hsr;
                     if (aset.Exact)
                     {
-                        hsr = All.Search(section, categories, new string[] { description_txt.StringValue }, aset);
+                        hsr = All.Search(section, categories, new string[] { description }, aset);
                     }
                     else
                     {
-                        hsr = All.Search(section, categories, description_txt.StringValue.Split(' '), aset);
+                        hsr = All.Search(section, categories, description.Split(' '), aset);
                     }
                     if (hsr.Successful)
                     {
@@ -114,33 +119,33 @@ namespace NewArchive
                         {
                             if (aset.Exact)
                             {
-                                t = Trade.Search(section, categories, new string[] { description_txt.StringValue }, aset.DirectSearchSettings);
+                                t = Trade.Search(section, categories, new string[] { description }, aset.DirectSearchSettings);
                             }
                             else
                             {
-                                t = Trade.Search(section, categories, description_txt.StringValue.Split(' '), aset.DirectSearchSettings);
+                                t = Trade.Search(section, categories, description.Split(' '), aset.DirectSearchSettings);
                             }
                         }
                         else if (areaText.Contains(Strings.Categorie.Trade1999))
                         {
                             if (aset.Exact)
                             {
-                                t = OldTrade.Search(section, categories, new string[] { description_txt.StringValue }, aset.DirectSearchSettings);
+                                t = OldTrade.Search(section, categories, new string[] { description }, aset.DirectSearchSettings);
                             }
                             else
                             {
-                                t = OldTrade.Search(section, categories, description_txt.StringValue.Split(' '), aset.DirectSearchSettings);
+                                t = OldTrade.Search(section, categories, description.Split(' '), aset.DirectSearchSettings);
                             }
                         }
                         else
                         {
                             if (aset.Exact)
                             {
-                                t = GeneralTrade.Search(section, categories, new string[] { description_txt.StringValue }, aset.DirectSearchSettings);
+                                t = GeneralTrade.Search(section, categories, new string[] { description }, aset.DirectSearchSettings);
                             }
                             else
                             {
-                                t = GeneralTrade.Search(section, categories, description_txt.StringValue.Split(' '), aset.DirectSearchSettings);
+                                t = GeneralTrade.Search(section, categories, description.Split(' '), aset.DirectSearchSettings);
                             }
                         }
                         if (t.Successful)
@@ -177,11 +182,11 @@ namespace NewArchive
                         LiteratureSearchResults l;
                         if (aset.Exact)
                         {
-                            l = Literature.Search(section, categories, new string[] { description_txt.StringValue }, aset.DirectSearchSettings);
+                            l = Literature.Search(section, categories, new string[] { description }, aset.DirectSearchSettings);
                         }
                         else
                         {
-                            l = Literature.Search(section, categories, description_txt.StringValue.Split(' '), aset.DirectSearchSettings);
+                            l = Literature.Search(section, categories, description.Split(' '), aset.DirectSearchSettings);
                         }
                         if (l.Successful)
                         {
@@ -213,11 +218,11 @@ namespace NewArchive
                         FindsSearchResults f;
                         if (aset.Exact)
                         {
-                            f = Finds.Search(section, categories, new string[] { description_txt.StringValue }, aset.DirectSearchSettings);
+                            f = Finds.Search(section, categories, new string[] { description }, aset.DirectSearchSettings);
                         }
                         else
                         {
-                            f = Finds.Search(section, categories, description_txt.StringValue.Split(' '), aset.DirectSearchSettings);
+                            f = Finds.Search(section, categories, description.Split(' '), aset.DirectSearchSettings);
                         }
                         if (f.Successful)
                         {
@@ -249,11 +254,11 @@ namespace NewArchive
                         MuseumsSearchResults m;
                         if (aset.Exact)
                         {
-                            m = MuseumsCollections.Search(section, categories, new string[] { description_txt.StringValue }, aset.DirectSearchSettings);
+                            m = MuseumsCollections.Search(section, categories, new string[] { description }, aset.DirectSearchSettings);
                         }
                         else
                         {
-                            m = MuseumsCollections.Search(section, categories, description_txt.StringValue.Split(' '), aset.DirectSearchSettings);
+                            m = MuseumsCollections.Search(section, categories, description.Split(' '), aset.DirectSearchSettings);
                         }
                         if (m.Successful)
                         {
@@ -285,11 +290,11 @@ namespace NewArchive
                         ForumsSearchResults f;
                         if (aset.Exact)
                         {
-                            f = Forums.Search(section, categories, new string[] { description_txt.StringValue }, aset.DirectSearchSettings);
+                            f = Forums.Search(section, categories, new string[] { description }, aset.DirectSearchSettings);
                         }
                         else
                         {
-                            f = Forums.Search(section, categories, description_txt.StringValue.Split(' '), aset.DirectSearchSettings);
+                            f = Forums.Search(section, categories, description.Split(' '), aset.DirectSearchSettings);
                         }
                         if (f.Successful)
                         {
@@ -321,11 +326,11 @@ namespace NewArchive
                         OthersSearchResults o;
                         if (aset.Exact)
                         {
-                            o = Others.Search(section, categories, new string[] { description_txt.StringValue }, aset.DirectSearchSettings);
+                            o = Others.Search(section, categories, new string[] { description }, aset.DirectSearchSettings);
                         }
                         else
                         {
-                            o = Others.Search(section, categories, description_txt.StringValue.Split(' '), aset.DirectSearchSettings);
+                            o = Others.Search(section, categories, description.Split(' '), aset.DirectSearchSettings);
                         }
                         if (o.Successful)
                         {
@@ -362,6 +367,7 @@ namespace NewArchive
             {
                 Application.DoEvents();
             }
+            searching = false;
             archivBrowser1.BringToFront();
             if (treffer == 0) { mainlabel.Text = "Keine Treffer"; archivBrowser1.Empty(); }
         }

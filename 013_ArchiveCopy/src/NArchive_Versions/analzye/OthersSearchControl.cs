@@ -16,6 +16,7 @@ namespace NewArchive
     public class OthersSearchControl : UserControl
     {
         int treffer;
+        bool searching;
         private Panel panel5;
         private Label mainlabel;
         private Label next;
@@ -50,6 +51,8 @@ namespace NewArchive
         }
         public void Start()
         {
+            if (searching) return;
+            searching = true;
             mainlabel.Text = "";
             treffer = 0;
             Thread thread1 = new(new ThreadStart(void () =>
@@ -68,6 +71,7 @@ namespace NewArchive
                 {
                     section = archivSectionsBox1.Section;
                 }));
+                string kind = "", description = "", comment = "";
                 comboBox2.Invoke(new Action(delegate ()
                 {
                     cat = new string[] { comboBox2.Categorie };
@@ -75,12 +79,15 @@ namespace NewArchive
                     {
                         cat = Main.GetVariants(section, comboBox2.Categorie);
                     }
+                    kind = kind_txt.StringValue;
+                    description = description_txt.StringValue;
+                    comment = comment_txt.StringValue;
                 }));
                 OthersSearchResults search;
                 if (aset.Exact)
-                    search = Others.Search(section, cat, new string[] { kind_txt.StringValue }, new string[] { description_txt.StringValue }, new string[] { comment_txt.StringValue }, aset.DirectSearchSettings);
+                    search = Others.Search(section, cat, new string[] { kind }, new string[] { description }, new string[] { comment }, aset.DirectSearchSettings);
                 else
-                    search = Others.Search(section, cat, kind_txt.StringValue.Split(' '), description_txt.StringValue.Split(' '), comment_txt.StringValue.Split(' '), aset.DirectSearchSettings);
+                    search = Others.Search(section, cat, kind.Split(' '), description.Split(' '), comment.Split(' '), aset.DirectSearchSettings);
                 if (search.Successful)
                 {
 
@@ -115,6 +122,7 @@ namespace NewArchive
             {
                 Application.DoEvents();
             }
+            searching = false;
 
             archivBrowser1.BringToFront();
             if (treffer == 0) { mainlabel.Text = "Keine Treffer"; archivBrowser1.Empty(); }

@@ -13,6 +13,7 @@ namespace NewArchive
     public partial class LiteratureSearchControl : UserControl
     {
         int treffer = 0;
+        bool searching = false;
         public LiteratureSearchControl()
         {
             InitializeComponent();
@@ -28,6 +29,8 @@ namespace NewArchive
 
         public void Start()
         {
+            if (searching) return;
+            searching = true;
             mainlabel.Text = "";
             treffer = 0;
             Thread th = new Thread(new ThreadStart(co));
@@ -38,6 +41,7 @@ namespace NewArchive
             {
                 Application.DoEvents();
             }
+            searching = false;
             archivBrowser1.BringToFront();
             if (treffer == 0) { mainlabel.Text = "Keine Treffer"; archivBrowser1.Empty(); }
         }
@@ -59,6 +63,8 @@ namespace NewArchive
                 section = archivSectionsBox1.Section;
             }
             ));
+            string author = "", essay = "", publishedin = "", publicationplace = "", editor = "", publishing_company = "", page = "", date = "", description = "", comment = "";
+            int year = 0;
             comboBox2.Invoke(new Action(delegate
             {
                 cat = new string[] { comboBox2.Categorie };
@@ -66,31 +72,42 @@ namespace NewArchive
                 {
                     cat = Main.GetVariants(section, comboBox2.Categorie);
                 }
+                author = author_txt.StringValue;
+                essay = essay_txt.StringValue;
+                publishedin = publishedin_txt.StringValue;
+                publicationplace = publicationplace_txt.StringValue;
+                editor = editor_txt.StringValue;
+                publishing_company = publishing_company_txt.StringValue;
+                page = page_txt.StringValue;
+                date = date_txt.StringValue;
+                year = Convert.ToInt32(year_txt.Value);
+                description = description_txt.StringValue;
+                comment = comment_txt.StringValue;
             }
             ));
 
             LiteratureSearchResults sr;
             if (aset.Exact)
                 sr = Literature.Search(section,
-                    cat, new string[] { author_txt.StringValue },
-                    new string[] { essay_txt.StringValue },
-                    new string[] { publishedin_txt.StringValue },
-                    new string[] { publicationplace_txt.StringValue },
-                    new string[] { editor_txt.StringValue },
-                    new string[] { publishing_company_txt.StringValue },
+                    cat, new string[] { author },
+                    new string[] { essay },
+                    new string[] { publishedin },
+                    new string[] { publicationplace },
+                    new string[] { editor },
+                    new string[] { publishing_company },
                     new string[] {
-                        page_txt.StringValue }, new string[] { date_txt.StringValue},
-                        Convert.ToInt32(year_txt.Value), new string[] { description_txt.StringValue }, new string[] {
-                    comment_txt.StringValue}, aset.DirectSearchSettings);
+                        page }, new string[] { date},
+                        year, new string[] { description }, new string[] {
+                    comment}, aset.DirectSearchSettings);
             else
                 sr = Literature.Search(section,
-                cat, author_txt.StringValue.Split(' '),
-                essay_txt.StringValue.Split(' '),
-                    publishedin_txt.StringValue.Split(' '), publicationplace_txt.StringValue.Split(' '), editor_txt.StringValue.Split(' '),
-                    publishing_company_txt.StringValue.Split(' '), page_txt.StringValue.Split(' '),
-                    date_txt.StringValue.Split(' '),
-                    Convert.ToInt32(year_txt.Value), description_txt.StringValue.Split(' '),
-                    comment_txt.StringValue.Split(' '), aset.DirectSearchSettings);
+                cat, author.Split(' '),
+                essay.Split(' '),
+                    publishedin.Split(' '), publicationplace.Split(' '), editor.Split(' '),
+                    publishing_company.Split(' '), page.Split(' '),
+                    date.Split(' '),
+                    year, description.Split(' '),
+                    comment.Split(' '), aset.DirectSearchSettings);
 
             if (sr.Successful)
             {

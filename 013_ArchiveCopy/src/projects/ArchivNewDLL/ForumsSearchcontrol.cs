@@ -15,6 +15,7 @@ namespace NewArchive
     public class ForumsSearchControl : UserControl
     {
         int treffer = 0;
+        bool searching = false;
 
         public ForumsSearchControl()
         {
@@ -35,6 +36,8 @@ namespace NewArchive
 
         public void Start()
         {
+            if (searching) return;
+            searching = true;
             mainlabel.Text = "";
             treffer = 0;
 
@@ -44,6 +47,7 @@ namespace NewArchive
             loadControl1.BringToFront();
 
             while (t.IsAlive) { Application.DoEvents(); }
+            searching = false;
 
             archivBrowser1.BringToFront();
             if (treffer == 0) { mainlabel.Text = "Keine Treffer"; archivBrowser1.Empty(); }
@@ -124,6 +128,8 @@ namespace NewArchive
             );
             
             string[] cat = new string[] { "" };
+            string forum = "", member = "", contributiontitle = "", contribution = "", answers = "", comment = "";
+            int year = 0, month = 0, day = 0;
             comboBox2.Invoke((Action)(() =>
             {
                 cat = new string[] { comboBox2.Categorie };
@@ -132,6 +138,15 @@ namespace NewArchive
                 {
                     cat = Main.GetVariants(section, comboBox2.Categorie);
                 }
+                forum = forum_txt.StringValue;
+                member = member_txt.StringValue;
+                year = dateControl1.Year;
+                month = dateControl1.Month;
+                day = dateControl1.Day;
+                contributiontitle = contributiontitle_txt.StringValue;
+                contribution = contribution_txt.StringValue;
+                answers = answers_txt.StringValue;
+                comment = comment_txt.StringValue;
             }));
 
             ForumsSearchResults fsr;
@@ -141,15 +156,15 @@ namespace NewArchive
                 fsr = Forums.Search(
                 section,
                     cat,
-                    new string[] { forum_txt.StringValue },
-                    new string[] { member_txt.StringValue },
-                    dateControl1.Year,
-                    dateControl1.Month,
-                    dateControl1.Day,
-                    new string[] { contributiontitle_txt.StringValue },
-                    new string[] { contribution_txt.StringValue },
-                    new string[] { answers_txt.StringValue },
-                    new string[] { comment_txt.StringValue },
+                    new string[] { forum },
+                    new string[] { member },
+                    year,
+                    month,
+                    day,
+                    new string[] { contributiontitle },
+                    new string[] { contribution },
+                    new string[] { answers },
+                    new string[] { comment },
                     aset.DirectSearchSettings
                 );
             }
@@ -158,15 +173,15 @@ namespace NewArchive
                 fsr = Forums.Search(
                     section,
                     cat,
-                    (forum_txt.StringValue).Split(' '),
-                    (member_txt.StringValue).Split(' '),
-                    dateControl1.Year,
-                    dateControl1.Month,
-                    dateControl1.Day,
-                    (contributiontitle_txt.StringValue).Split(' '),
-                    (contribution_txt.StringValue).Split(' '),
-                    (answers_txt.StringValue).Split(' '),
-                    (comment_txt.StringValue).Split(' '),
+                    forum.Split(' '),
+                    member.Split(' '),
+                    year,
+                    month,
+                    day,
+                    contributiontitle.Split(' '),
+                    contribution.Split(' '),
+                    answers.Split(' '),
+                    comment.Split(' '),
                     aset.DirectSearchSettings
                 );
             }

@@ -15,6 +15,7 @@ namespace NewArchive
     {
         public List<TradeEntry> TradeEntrys;
         private int treffer;
+        private bool searching;
 
         public TradeSearchControl()
         {
@@ -32,6 +33,8 @@ namespace NewArchive
 
         public void Start()
         {
+            if (this.searching) return;
+            this.searching = true;
             this.mainlabel.Text = "";
             this.treffer = 0;
             var th = new Thread(Search);
@@ -42,6 +45,7 @@ namespace NewArchive
             {
                 System.Windows.Forms.Application.DoEvents();
             }
+            this.searching = false;
 
             this.archivBrowser1.BringToFront();
             if (this.treffer == 0) { this.mainlabel.Text = "Keine Treffer"; this.archivBrowser1.Empty(); }
@@ -76,6 +80,9 @@ namespace NewArchive
             });
             string currency = "";
             string combotext = General.All_Sysnonym;
+            string seller = "", auction = "", lot = "", description = "", comment = "";
+            int day = 0, month = 0, year = 0;
+            double estimate = 0, startprice = 0, result = 0;
             this.panel4.Invoke((Action)delegate
             {
                 if (this.currency_txt.ForeColor == System.Drawing.Color.Black)
@@ -84,39 +91,50 @@ namespace NewArchive
                 }
 
                 combotext = this.comboBox1.Text;
+                seller = this.seller_txt.StringValue;
+                auction = this.auction_txt.StringValue;
+                lot = this.lot_txt.StringValue;
+                day = this.dateControl1.Day;
+                month = this.dateControl1.Month;
+                year = this.dateControl1.Year;
+                estimate = this.estimate_txt.DoubleValue;
+                startprice = this.startprice_txt.DoubleValue;
+                result = this.result_txt.DoubleValue;
+                description = this.description_txt.StringValue;
+                comment = this.comment_txt.StringValue;
             });
             TradeSearchResults results;
             if (combotext == Categorie.T2000)
             {
                 if (aset.Exact)
                 {
-                    results = Trade.Search(section, cat, new[] { seller_txt.StringValue }, new[] { auction_txt.StringValue }, new[] { lot_txt.StringValue }, dateControl1.Day, dateControl1.Month, dateControl1.Year, estimate_txt.DoubleValue, startprice_txt.DoubleValue, result_txt.DoubleValue, currency, new[] { description_txt.StringValue }, new[] { comment_txt.StringValue }, aset.DirectSearchSettings);
+                    results = Trade.Search(section, cat, new[] { seller }, new[] { auction }, new[] { lot }, day, month, year, estimate, startprice, result, currency, new[] { description }, new[] { comment }, aset.DirectSearchSettings);
                 }
                 else
                 {
-                    results = Trade.Search(section, cat, seller_txt.StringValue.Split(' '), auction_txt.StringValue.Split(' '), lot_txt.StringValue.Split(' '), dateControl1.Day, dateControl1.Month, dateControl1.Year, estimate_txt.DoubleValue, startprice_txt.DoubleValue, result_txt.DoubleValue, currency, description_txt.StringValue.Split(' '), comment_txt.StringValue.Split(' '), aset.DirectSearchSettings);
+                    results = Trade.Search(section, cat, seller.Split(' '), auction.Split(' '), lot.Split(' '), day, month, year, estimate, startprice, result, currency, description.Split(' '), comment.Split(' '), aset.DirectSearchSettings);
                 }
             }
             else if (combotext == Categorie.T1999)
             {
                 if (aset.Exact)
                 {
-                    results = OldTrade.Search(section, cat, new[] { seller_txt.StringValue }, new[] { auction_txt.StringValue }, new[] { lot_txt.StringValue }, dateControl1.Day, dateControl1.Month, dateControl1.Year, estimate_txt.DoubleValue, startprice_txt.DoubleValue, result_txt.DoubleValue, currency, new[] { description_txt.StringValue }, new[] { comment_txt.StringValue }, aset.DirectSearchSettings);
+                    results = OldTrade.Search(section, cat, new[] { seller }, new[] { auction }, new[] { lot }, day, month, year, estimate, startprice, result, currency, new[] { description }, new[] { comment }, aset.DirectSearchSettings);
                 }
                 else
                 {
-                    results = OldTrade.Search(section, cat, seller_txt.StringValue.Split(' '), auction_txt.StringValue.Split(' '), lot_txt.StringValue.Split(' '), dateControl1.Day, dateControl1.Month, dateControl1.Year, estimate_txt.DoubleValue, startprice_txt.DoubleValue, result_txt.DoubleValue, currency, description_txt.StringValue.Split(' '), comment_txt.StringValue.Split(' '), aset.DirectSearchSettings);
+                    results = OldTrade.Search(section, cat, seller.Split(' '), auction.Split(' '), lot.Split(' '), day, month, year, estimate, startprice, result, currency, description.Split(' '), comment.Split(' '), aset.DirectSearchSettings);
                 }
             }
             else
             {
                 if (aset.Exact)
                 {
-                    results = GeneralTrade.Search(section, cat, new[] { seller_txt.StringValue }, new[] { auction_txt.StringValue }, new[] { lot_txt.StringValue }, dateControl1.Day, dateControl1.Month, dateControl1.Year, estimate_txt.DoubleValue, startprice_txt.DoubleValue, result_txt.DoubleValue, currency, new[] { description_txt.StringValue }, new[] { comment_txt.StringValue }, aset.DirectSearchSettings);
+                    results = GeneralTrade.Search(section, cat, new[] { seller }, new[] { auction }, new[] { lot }, day, month, year, estimate, startprice, result, currency, new[] { description }, new[] { comment }, aset.DirectSearchSettings);
                 }
                 else
                 {
-                    results = GeneralTrade.Search(section, cat, seller_txt.StringValue.Split(' '), auction_txt.StringValue.Split(' '), lot_txt.StringValue.Split(' '), dateControl1.Day, dateControl1.Month, dateControl1.Year, estimate_txt.DoubleValue, startprice_txt.DoubleValue, result_txt.DoubleValue, currency, description_txt.StringValue.Split(' '), comment_txt.StringValue.Split(' '), aset.DirectSearchSettings);
+                    results = GeneralTrade.Search(section, cat, seller.Split(' '), auction.Split(' '), lot.Split(' '), day, month, year, estimate, startprice, result, currency, description.Split(' '), comment.Split(' '), aset.DirectSearchSettings);
                 }
             }
 
