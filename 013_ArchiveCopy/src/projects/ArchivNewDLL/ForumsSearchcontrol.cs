@@ -627,7 +627,7 @@ namespace NewArchive
 
         private void chart2_PrePaint(object sender, ChartPaintEventArgs e)
         {
-            if (e.ChartElement is ChartArea)
+            if (e.ChartElement is ChartArea && chart2.Annotations.Count == 0)
             {
                 TextAnnotation textAnnotation = new TextAnnotation();
                 textAnnotation.Text = all.ToString();
