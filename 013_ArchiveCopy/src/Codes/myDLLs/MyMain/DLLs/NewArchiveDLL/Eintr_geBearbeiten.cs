@@ -575,7 +575,7 @@ namespace NewArchive
 
                     if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]))
                     {
-                        image = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]);
+                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0])) image = new Bitmap(file);
                     }
                     else
                     {
@@ -617,7 +617,7 @@ namespace NewArchive
 
                     if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]))
                     {
-                        image = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]);
+                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0])) image = new Bitmap(file);
                     }
                     else
                     {
@@ -657,7 +657,7 @@ namespace NewArchive
 
                     if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]))
                     {
-                        image = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]);
+                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0])) image = new Bitmap(file);
                     }
                     else
                     {
@@ -695,7 +695,7 @@ namespace NewArchive
 
                     if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]))
                     {
-                        image = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]);
+                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0])) image = new Bitmap(file);
                     }
                     else
                     {
@@ -733,7 +733,7 @@ namespace NewArchive
 
                     if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]))
                     {
-                        image = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]);
+                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0])) image = new Bitmap(file);
                     }
                     else
                     {
@@ -778,7 +778,7 @@ namespace NewArchive
 
                     if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]))
                     {
-                        image = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]);
+                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0])) image = new Bitmap(file);
                     }
                     else
                     {
@@ -823,7 +823,7 @@ namespace NewArchive
 
                     if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]))
                     {
-                        image = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]);
+                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0])) image = new Bitmap(file);
                     }
                     else
                     {
