@@ -74,6 +74,7 @@ namespace NewArchive
                 PasswordForm pf = new PasswordForm(TopMost);
                 pf.ShowDialog();
                 Credentials = pf.Credentials;
+                pf.Dispose();
             }
 
             if (Security.IsValidUser(Credentials).IsValid)

@@ -60,6 +60,7 @@ namespace NArchiveForms
             var open = new Button { Dock = DockStyle.Right, Width = 20, Text = "..." };
             open.Click += (sender, e) => list.Show(open, 0, open.Height);
             list.ItemClicked += (sender, e) => TextBox.Text = e.ClickedItem.Text;
+            Disposed += (sender, e) => list.Dispose();
             Controls.Add(TextBox);
             Controls.Add(open);
         }
