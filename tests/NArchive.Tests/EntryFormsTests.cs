@@ -198,8 +198,10 @@ namespace NArchive.Tests
             Assert.Equal("Künker", Find<ComboBox>(me, "seller_txt").Text);
         }
 
-        [Fact]
-        public void PicturesOfTheFileDialogGoOnlyToTheEntriesTheyWereChosenFor()
+        /// <summary>
+        /// Takes a "sonstiges" entry "mit Bild" of type Aug1 whose picture b.jpg was chosen in the file dialog
+        /// </summary>
+        private ManuelleEingabe TakeWithThePictureOfTheFileDialog()
         {
             File.Copy(root + "Rom/Pictures/a.jpg", root + "b.jpg");
             var me = OpenInput("Aug1");
@@ -208,6 +210,13 @@ namespace NArchive.Tests
             Find<TextBox>(me, "picturepath_txt").Text = ofd.FileName;
             Find<RichTextBox>(me, "kind_txt").Text = "mit Bild";
             Take(me, "sonstiges");
+            return me;
+        }
+
+        [Fact]
+        public void PicturesOfTheFileDialogGoOnlyToTheEntriesTheyWereChosenFor()
+        {
+            var me = TakeWithThePictureOfTheFileDialog();
             Pump(200);
             Find<Button>(me, "button3").PerformClick();
             Find<RichTextBox>(me, "kind_txt").Text = "ohne Bild";
@@ -220,14 +229,8 @@ namespace NArchive.Tests
         [Fact]
         public void ARefusedEntryWithAWebPictureTakesBackItsOwnPictureOnly()
         {
-            File.Copy(root + "Rom/Pictures/a.jpg", root + "b.jpg");
             File.Copy(root + "Rom/Pictures/a.jpg", root + "c.jpg");
-            var me = OpenInput("Aug1");
-            var ofd = (OpenFileDialog)typeof(ManuelleEingabe).GetField("ofd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(me);
-            ofd.FileName = root + "b.jpg";
-            Find<TextBox>(me, "picturepath_txt").Text = ofd.FileName;
-            Find<RichTextBox>(me, "kind_txt").Text = "mit Bild";
-            Take(me, "sonstiges");
+            var me = TakeWithThePictureOfTheFileDialog();
             string kept = root + "Rom/Pictures/" + Archive.Others_SingleSearch("Rom", "Aug1").OthersEntry.Single().PicturePath.Single();
             Pump(200);
             // a type the section does not know: the entry is refused after its picture was fetched from the address
