@@ -147,7 +147,6 @@ namespace Encrypt
             int linear = 0;
             string[] strs = str.Split(new string[] { trennzeichen }, StringSplitOptions.None);
             List<int> ints = new List<int>();
-            List<int> byteints = new List<int>();
             foreach (string s in strs)
             {
                 if(s != "")
@@ -155,23 +154,19 @@ namespace Encrypt
                     ints.Add(int.Parse(s) - d);
                 }
             }
-            foreach (int i in ints)
-            {
-                byteints.Add(i);
-            }
 
 
-            for (int i = 0; i < byteints.ToArray().Length; i++)
+            for (int i = 0; i < ints.Count; i++)
             {
                 if (i == 0)
                 {
-                    stringBuilder.Append(Convert.ToChar(byteints.ToArray()[i]));
-                    linear = byteints.ToArray()[i];
+                    stringBuilder.Append(Convert.ToChar(ints[i]));
+                    linear = ints[i];
                 }
                 else
                 {
-                    stringBuilder.Append(Convert.ToChar(byteints.ToArray()[i] + linear));
-                    linear = byteints.ToArray()[i] + linear;
+                    stringBuilder.Append(Convert.ToChar(ints[i] + linear));
+                    linear = ints[i] + linear;
                 }
             }
             return stringBuilder.ToString();

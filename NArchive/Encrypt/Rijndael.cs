@@ -385,7 +385,6 @@ namespace Encrypt
 
         public static byte[] EncryptBytes(byte[] inputBytes, string passPhrase, string saltValue)
         {
-            var plainText = inputBytes;
             var salt = Encoding.ASCII.GetBytes(saltValue);
 
             RijndaelManaged symmetricKey = new RijndaelManaged();
@@ -396,7 +395,7 @@ namespace Encrypt
 
             MemoryStream memoryStream = new MemoryStream();
             CryptoStream cryptoStream = new CryptoStream(memoryStream, encryptor, CryptoStreamMode.Write);
-            cryptoStream.Write(plainText, 0, plainText.Length);
+            cryptoStream.Write(inputBytes, 0, inputBytes.Length);
             cryptoStream.FlushFinalBlock();
             var outputBytes = memoryStream.ToArray();
             memoryStream.Close();
