@@ -27,22 +27,22 @@ namespace MyCollection
 
         public void LoadObjects()
         {
-            var tys = (CollectionObjects ?? new List<CollectionObject>()).Select(x => x.Acquisition.Date.Year);
+            var years = (CollectionObjects ?? new List<CollectionObject>()).Select(x => x.Acquisition.Date.Year);
             chart1.Series[0].Points.Clear();
             if (Mode== DisplayMode.AmountPerYear)
             {
-                foreach (var coy in tys.Distinct())
+                foreach (var coy in years.Distinct())
 				{
 					if(coy < 1755)
 					{
 						continue;
 					}
-					chart1.Series[0].Points.AddXY(coy, tys.Where(x => x == coy).Count());
+					chart1.Series[0].Points.AddXY(coy, years.Where(x => x == coy).Count());
                 }
             }
             else if (Mode == DisplayMode.PayedPerYear)
             {
-                foreach (var coy in tys.Distinct())
+                foreach (var coy in years.Distinct())
 				{
 					if (coy < 1755)
 					{
@@ -53,7 +53,7 @@ namespace MyCollection
             }
             else if (Mode == DisplayMode.EstimatePerYear)
             {
-                foreach (var coy in tys.Distinct())
+                foreach (var coy in years.Distinct())
 				{
 					if (coy < 1755)
 					{

@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 namespace MyCollection
 {
     /// <summary>
-    /// Тип предмета
+    /// Kind of object
     /// </summary>
     [Serializable]
     public enum ObjectKind

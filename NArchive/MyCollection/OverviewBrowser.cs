@@ -14,13 +14,13 @@ namespace MyCollection
     public class OverviewBrowser : UserControl
     {
         #region Properties
-        private string se;
-        public string Section { get => se; set => se = value; }
-        List<CollectionObject> OL;
+        private string section;
+        public string Section { get => section; set => section = value; }
+        List<CollectionObject> collectionObjects;
         /// <summary>
-        /// Список отображаемых объектов
+        /// The objects shown
         /// </summary>
-        public List<CollectionObject> CollectionObjects { get => OL; set => OL = value; }
+        public List<CollectionObject> CollectionObjects { get => collectionObjects; set => collectionObjects = value; }
         #endregion
         private ArchivBrowser archivBrowser1;
         private LoadControl loadControl1;
@@ -48,7 +48,7 @@ namespace MyCollection
                 e.Cancel = true;
             }
         }
-        private void LoadP(List<CollectionObject> ol)
+        private void LoadPage(List<CollectionObject> ol)
         {
             Thread t = new Thread(() =>
             {
@@ -73,7 +73,7 @@ namespace MyCollection
         }
         public void RefreshOverview()
         {
-            LoadP(CollectionObjects);
+            LoadPage(CollectionObjects);
         }
 
         protected override void Dispose(bool disposing)

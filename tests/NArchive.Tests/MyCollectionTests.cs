@@ -15,7 +15,7 @@ namespace NArchive.Tests
     using SortModes = MyCollection.SortModes;
 
     /// <summary>
-    /// My collection (004) over three items with pictures: A1 and B2 in collection "Rom", C3 in "Griechen"
+    /// My collection over three items with pictures: A1 and B2 in collection "Rom", C3 in "Griechen"
     /// </summary>
     public class MyCollectionTests : IDisposable
     {
