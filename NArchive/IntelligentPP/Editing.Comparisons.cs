@@ -20,10 +20,10 @@ namespace IntelligentPP
                 public int Left { get; set; }
                 public int Right { get; set; }
             }
-            private struct ips
+            private struct IPointCandidate
             {
                 public Point Point { get; set; }
-                public int WI { get; set; }
+                public int SquaredDistance { get; set; }
             }
 
             private struct IPointSet

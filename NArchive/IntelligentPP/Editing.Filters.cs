@@ -18,7 +18,7 @@ namespace IntelligentPP
         /// <returns>"Filtered" bitmap</returns>
         public static Bitmap FilterR(Bitmap bmp, int factor, int simplification)
         {
-            List<ts> colors = new List<ts>();
+            List<IndexedColor> colors = new List<IndexedColor>();
             unsafe
             {
                 BitmapData data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
@@ -38,7 +38,7 @@ namespace IntelligentPP
                         c = Simplify(c, simplification);
                         if (!colors.Any(v => v.c == c))
                         {
-                            colors.Add(new ts(c));
+                            colors.Add(new IndexedColor(c));
                         }
                         p[j * 3 + (i * stride)] = 255;
                         p[j * 3 + (i * stride) + 1] = 255;
@@ -49,7 +49,7 @@ namespace IntelligentPP
                         c = Simplify(c, simplification);
                         if (!colors.Any(v => v.c == c))
                         {
-                            colors.Add(new ts(c));
+                            colors.Add(new IndexedColor(c));
                         }
                         p[j * 3 + (i * stride)] = 255;
                         p[j * 3 + (i * stride) + 1] = 255;
@@ -63,7 +63,7 @@ namespace IntelligentPP
                         c = Simplify(c, simplification);
                         if (!colors.Any(v => v.c == c))
                         {
-                            colors.Add(new ts(c));
+                            colors.Add(new IndexedColor(c));
                         }
 
                         p[i * 3 + (j * stride)] = 255;
@@ -76,7 +76,7 @@ namespace IntelligentPP
                         c = Simplify(c, simplification);
                         if (!colors.Any(v => v.c == c))
                         {
-                            colors.Add(new ts(c));
+                            colors.Add(new IndexedColor(c));
                         }
 
                         p[i * 3 + (j * stride)] = 255;
@@ -85,7 +85,7 @@ namespace IntelligentPP
                     }
                     cs = new Dictionary<Color, int>();
 
-                    foreach (ts c in colors)
+                    foreach (IndexedColor c in colors)
                     {
                         cs.Add(c.c, 255);
                     }
@@ -103,7 +103,7 @@ namespace IntelligentPP
                             {
                                 double index = c.GetBrightness();
                                 List<double> possibilities = new List<double>();
-                                foreach (ts t in colors)
+                                foreach (IndexedColor t in colors)
                                 {
                                     if (Math.Abs(t.index - index) < 0.05)//for optimalization of algorithm
                                         possibilities.Add(ColorFormulas.DoFullCompare(c, t.c));
@@ -135,7 +135,7 @@ namespace IntelligentPP
         /// <param name="simplification">Filter simplification</param>
         public static Bitmap AppliedFilterR(Bitmap bmp, int factor, int simplification, Color NewBackcolor, int br)
         {
-            ah a = new ah();
+            AppliedFilterRState a = new AppliedFilterRState();
             Bitmap map2 = FilterR(new Bitmap(bmp), factor, simplification);
             a.data2 = map2.LockBits(new Rectangle(0, 0, map2.Width, map2.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
             a.stride2 = a.data2.Stride;
@@ -147,9 +147,9 @@ namespace IntelligentPP
             {
                 for (int j = 0; j < bmp.Height; j++)
                 {
-                    if (GetInnerColor20(i, j, ref a).R > 255-br)
+                    if (GetInnerColor(i, j, ref a).R > 255-br)
                     {
-                        SetInnerColor21(i, j, NewBackcolor, ref a);
+                        SetInnerColor(i, j, NewBackcolor, ref a);
                     }
                 }
             }
@@ -187,7 +187,7 @@ namespace IntelligentPP
         /// <returns>Homogenised colors</returns>
         public static Bitmap HomogenousBitmap(Bitmap bmp, HomogenisationMode hm)
         {
-            ai a = new ai();
+            HomogenousBitmapState a = new HomogenousBitmapState();
             a.data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
             a.stride = a.data.Stride;
 
@@ -195,8 +195,8 @@ namespace IntelligentPP
             {
                 for (int j = 0; j < bmp.Height; j++)
                 {
-                    Color c = GetInnerColor22(i, j, ref a);
-                    SetInnerColor23(i, j, Homogenisize(c, hm), ref a);
+                    Color c = GetInnerColor(i, j, ref a);
+                    SetInnerColor(i, j, Homogenisize(c, hm), ref a);
                 }
             }
 
@@ -205,7 +205,7 @@ namespace IntelligentPP
         }
         public static Bitmap ReplaceColor(Bitmap bmp, Color oc, Color nc)
         {
-            aj a = new aj();
+            ReplaceColorState a = new ReplaceColorState();
             a.data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
             a.stride = a.data.Stride;
 
@@ -213,9 +213,9 @@ namespace IntelligentPP
             {
                 for (int j = 0; j < bmp.Height; j++)
                 {
-                    Color c = GetInnerColor24(i, j, ref a);
+                    Color c = GetInnerColor(i, j, ref a);
                     if (c.R == oc.R && c.G == oc.G && c.B == oc.B)
-                        SetInnerColor25(i, j, nc, ref a);
+                        SetInnerColor(i, j, nc, ref a);
                 }
             }
 
@@ -224,7 +224,7 @@ namespace IntelligentPP
         }
         public static Bitmap ReplaceColors(Bitmap bmp, int r1, int r2, int g1, int g2, int b1, int b2, Color nc)
         {
-            ak a = new ak();
+            ReplaceColorsState a = new ReplaceColorsState();
             a.data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
             a.stride = a.data.Stride;
 
@@ -232,9 +232,9 @@ namespace IntelligentPP
             {
                 for (int j = 0; j < bmp.Height; j++)
                 {
-                    Color c = GetInnerColor26(i, j, ref a);
+                    Color c = GetInnerColor(i, j, ref a);
                     if (c.R >= r1 && c.R <= r2 && c.G >= g1 && c.G <= g2 && c.B >= b1 && c.B <= b2)
-                        SetInnerColor27(i, j, nc, ref a);
+                        SetInnerColor(i, j, nc, ref a);
                 }
             }
 
@@ -244,10 +244,10 @@ namespace IntelligentPP
 
 
         /// <summary>
-        /// Counts black pixels in a row
+        /// Counts black pixels in a column
         /// </summary>
-        /// <param name="i">index of row</param>
-        static int Check(int i, ref TrimState a)
+        /// <param name="i">index of column</param>
+        static int CountBlackPixelsInColumn(int i, ref TrimState a)
         {
             int count = 0;
             for (int j = 0; j < a.bpn2.Height; j++)
@@ -260,10 +260,10 @@ namespace IntelligentPP
             return count;
         }
         /// <summary>
-        /// Counts black pixels in a column
+        /// Counts black pixels in a row
         /// </summary>
-        /// <param name="j">index of column</param>
-        static int Check2(int j, ref TrimState a)
+        /// <param name="j">index of row</param>
+        static int CountBlackPixelsInRow(int j, ref TrimState a)
         {
             int count = 0;
             for (int i = 0; i < a.bpn2.Width; i++)
@@ -296,12 +296,12 @@ namespace IntelligentPP
         }
         private static Bitmap DrawRect(Bitmap b, int x, int y, BitmapData data2, int stride2)
         {
-            u a = new u { data2 = data2, stride2 = stride2 };
+            IrregularityState a = new IrregularityState { data2 = data2, stride2 = stride2 };
             for (int i = x * 20; i < x * 20 + 20; i++)
                 for (int j = y * 20; j < y * 20 + 20; j++)
                 {
                     try
-                    { SetInnerColor2(i, j, Color.White, ref a); }
+                    { SetInnerColor(i, j, Color.White, ref a); }
                     catch
                     { }
                 }
@@ -309,12 +309,12 @@ namespace IntelligentPP
         }
         private static bool CompareBright(Bitmap b, int x, int y, BitmapData data, int stride, double df)
         {
-            u a = new u { data = data, stride = stride, df = df };
+            IrregularityState a = new IrregularityState { data = data, stride = stride, df = df };
             bool isLine = true;
             //upper side
             try
             {
-                if (GetInnerColor2(x, y - 1, ref a).GetBrightness() < a.df)
+                if (GetInnerColor(x, y - 1, ref a).GetBrightness() < a.df)
                 {
                     isLine = false;
                 }
@@ -324,7 +324,7 @@ namespace IntelligentPP
             }
             try
             {
-                if (GetInnerColor2(x, y, ref a).GetBrightness() < a.df)
+                if (GetInnerColor(x, y, ref a).GetBrightness() < a.df)
                 {
                     isLine = false;
                 }
@@ -335,7 +335,7 @@ namespace IntelligentPP
             //down side
             try
             {
-                if (GetInnerColor2(x, y + 1, ref a).GetBrightness() < a.df)
+                if (GetInnerColor(x, y + 1, ref a).GetBrightness() < a.df)
                 {
                     isLine = false;
                 }
@@ -346,7 +346,7 @@ namespace IntelligentPP
             //left side
             try
             {
-                if (GetInnerColor2(x - 1, y - 1, ref a).GetBrightness() < a.df)
+                if (GetInnerColor(x - 1, y - 1, ref a).GetBrightness() < a.df)
                 {
                     isLine = false;
                 }
@@ -356,7 +356,7 @@ namespace IntelligentPP
             }
             try
             {
-                if (GetInnerColor2(x - 1, y, ref a).GetBrightness() < a.df)
+                if (GetInnerColor(x - 1, y, ref a).GetBrightness() < a.df)
                 {
                     isLine = false;
                 }
@@ -366,7 +366,7 @@ namespace IntelligentPP
             }
             try
             {
-                if (GetInnerColor2(x - 1, y + 1, ref a).GetBrightness() < a.df)
+                if (GetInnerColor(x - 1, y + 1, ref a).GetBrightness() < a.df)
                 {
                     isLine = false;
                 }
@@ -378,7 +378,7 @@ namespace IntelligentPP
             try
             {
 
-                if (GetInnerColor2(x + 1, y - 1, ref a).GetBrightness() < a.df)
+                if (GetInnerColor(x + 1, y - 1, ref a).GetBrightness() < a.df)
                 {
                     isLine = false;
                 }
@@ -388,7 +388,7 @@ namespace IntelligentPP
             }
             try
             {
-                if (GetInnerColor2(x + 1, y, ref a).GetBrightness() < a.df)
+                if (GetInnerColor(x + 1, y, ref a).GetBrightness() < a.df)
                 {
                     isLine = false;
                 }
@@ -398,7 +398,7 @@ namespace IntelligentPP
             }
             try
             {
-                if (GetInnerColor2(x + 1, y + 1, ref a).GetBrightness() < a.df)
+                if (GetInnerColor(x + 1, y + 1, ref a).GetBrightness() < a.df)
                 {
                     isLine = false;
                 }
@@ -408,7 +408,7 @@ namespace IntelligentPP
             }
             return isLine;
         }
-        private static Color GetInnerColor2(int x, int y, ref u a)
+        private static Color GetInnerColor(int x, int y, ref IrregularityState a)
             {
             if (x < 0 || y < 0 || x >= a.data.Width || y >= a.data.Height) throw new ArgumentOutOfRangeException();
             unsafe
@@ -417,7 +417,7 @@ namespace IntelligentPP
                 return Color.FromArgb(255, p[x * 3 + (y * a.stride) + 2], p[x * 3 + (y * a.stride) + 1], p[x * 3 + (y * a.stride)]);
             }
         }
-        private static void SetInnerColor2(int x, int y, Color c, ref u a)
+        private static void SetInnerColor(int x, int y, Color c, ref IrregularityState a)
             {
             unsafe
             {
@@ -513,7 +513,7 @@ namespace IntelligentPP
                 p[x * 3 + y * a.stride + 2] = c.R;
             }
         }
-        private static Color GetInnerColor20(int x, int y, ref ah a)
+        private static Color GetInnerColor(int x, int y, ref AppliedFilterRState a)
             {
             unsafe
             {
@@ -521,7 +521,7 @@ namespace IntelligentPP
                 return Color.FromArgb(255, p[x * 3 + (y * a.stride2) + 2], p[x * 3 + (y * a.stride2) + 1], p[x * 3 + (y * a.stride2)]);
             }
         }
-        private static void SetInnerColor21(int x, int y, Color c, ref ah a)
+        private static void SetInnerColor(int x, int y, Color c, ref AppliedFilterRState a)
             {
             unsafe
             {
@@ -532,7 +532,7 @@ namespace IntelligentPP
                 p[x * 3 + y * a.stride + 2] = c.R;
             }
         }
-        private static Color GetInnerColor22(int x, int y, ref ai a)
+        private static Color GetInnerColor(int x, int y, ref HomogenousBitmapState a)
             {
             unsafe
             {
@@ -540,7 +540,7 @@ namespace IntelligentPP
                 return Color.FromArgb(255, p[x * 3 + (y * a.stride) + 2], p[x * 3 + (y * a.stride) + 1], p[x * 3 + (y * a.stride)]);
             }
         }
-        private static void SetInnerColor23(int x, int y, Color c, ref ai a)
+        private static void SetInnerColor(int x, int y, Color c, ref HomogenousBitmapState a)
             {
             unsafe
             {
@@ -551,7 +551,7 @@ namespace IntelligentPP
                 p[x * 3 + y * a.stride + 2] = c.R;
             }
         }
-        private static Color GetInnerColor24(int x, int y, ref aj a)
+        private static Color GetInnerColor(int x, int y, ref ReplaceColorState a)
             {
             unsafe
             {
@@ -559,7 +559,7 @@ namespace IntelligentPP
                 return Color.FromArgb(255, p[x * 3 + (y * a.stride) + 2], p[x * 3 + (y * a.stride) + 1], p[x * 3 + (y * a.stride)]);
             }
         }
-        private static void SetInnerColor25(int x, int y, Color c, ref aj a)
+        private static void SetInnerColor(int x, int y, Color c, ref ReplaceColorState a)
             {
             unsafe
             {
@@ -570,7 +570,7 @@ namespace IntelligentPP
                 p[x * 3 + y * a.stride + 2] = c.R;
             }
         }
-        private static Color GetInnerColor26(int x, int y, ref ak a)
+        private static Color GetInnerColor(int x, int y, ref ReplaceColorsState a)
             {
             unsafe
             {
@@ -578,7 +578,7 @@ namespace IntelligentPP
                 return Color.FromArgb(255, p[x * 3 + (y * a.stride) + 2], p[x * 3 + (y * a.stride) + 1], p[x * 3 + (y * a.stride)]);
             }
         }
-        private static void SetInnerColor27(int x, int y, Color c, ref ak a)
+        private static void SetInnerColor(int x, int y, Color c, ref ReplaceColorsState a)
             {
             unsafe
             {

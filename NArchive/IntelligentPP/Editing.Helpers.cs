@@ -43,7 +43,7 @@ namespace IntelligentPP
             public Bitmap bpn2;
         }
 
-        private struct u
+        private struct IrregularityState
         {
             public BitmapData data, data2;
             public int stride, stride2;
@@ -87,25 +87,25 @@ namespace IntelligentPP
             public int stride;
         }
 
-        private struct ah
+        private struct AppliedFilterRState
         {
             public BitmapData data, data2;
             public int stride, stride2;
         }
 
-        private struct ai
+        private struct HomogenousBitmapState
         {
             public BitmapData data;
             public int stride;
         }
 
-        private struct aj
+        private struct ReplaceColorState
         {
             public BitmapData data;
             public int stride;
         }
 
-        private struct ak
+        private struct ReplaceColorsState
         {
             public BitmapData data;
             public int stride;

@@ -66,9 +66,9 @@ namespace IntelligentPP
                 new float[] {0, 0, 0, 0, 1}
             });
         }
-        public class ts
+        public class IndexedColor
         {
-            public ts (Color C)
+            public IndexedColor (Color C)
             {
                 c = C;
                 index = C.GetBrightness();

@@ -118,7 +118,7 @@ namespace IntelligentPP {
 			}
 
 			public void RepositionIPoint(Point fp) {
-				List<ips> l = new List<ips>();
+				List<IPointCandidate> l = new List<IPointCandidate>();
 				Point ip = new Point(-1, -1);
 				Point DefaultPoint = new Point(0, 0);
 				for (int r = 1; r < 15; r+=3) {
@@ -151,7 +151,7 @@ namespace IntelligentPP {
 							}
 						}
 						Point1 = new Point(d, cy);
-						l.Add(new ips() { WI = (int)Math.Pow(Math.Abs((double)fp.X - Point1.X), 2) + (int)Math.Pow(Math.Abs((double)fp.Y - Point1.Y), 2), Point = Point1 });
+						l.Add(new IPointCandidate() { SquaredDistance = (int)Math.Pow(Math.Abs((double)fp.X - Point1.X), 2) + (int)Math.Pow(Math.Abs((double)fp.Y - Point1.Y), 2), Point = Point1 });
 						d = 0;
 						for (int i = img.Width - 1; i >= 0; i--) {
 							if (img.GetPixel(i, cy).GetBrightness() < MaxBrightness) {
@@ -160,7 +160,7 @@ namespace IntelligentPP {
 							}
 						}
 						Point2 = new Point(d, cy);
-						l.Add(new ips() { WI = (int)Math.Pow(Math.Abs((double)fp.X - Point2.X), 2) + (int)Math.Pow(Math.Abs((double)fp.Y - Point2.Y), 2), Point = Point2 });
+						l.Add(new IPointCandidate() { SquaredDistance = (int)Math.Pow(Math.Abs((double)fp.X - Point2.X), 2) + (int)Math.Pow(Math.Abs((double)fp.Y - Point2.Y), 2), Point = Point2 });
 						d = 0;
 						for (int i = 0; i < img.Height; i++) {
 							if (img.GetPixel(cx, i).GetBrightness() < MaxBrightness) {
@@ -169,7 +169,7 @@ namespace IntelligentPP {
 							}
 						}
 						Point3 = new Point(cx, d);
-						l.Add(new ips() { WI = (int)Math.Pow(Math.Abs((double)fp.X - Point3.X), 2) + (int)Math.Pow(Math.Abs((double)fp.Y - Point3.Y), 2), Point = Point3 });
+						l.Add(new IPointCandidate() { SquaredDistance = (int)Math.Pow(Math.Abs((double)fp.X - Point3.X), 2) + (int)Math.Pow(Math.Abs((double)fp.Y - Point3.Y), 2), Point = Point3 });
 						d = 0;
 						for (int i = img.Height - 1; i >= 0; i--) {
 							if (img.GetPixel(cx, i).GetBrightness() < MaxBrightness) {
@@ -178,11 +178,11 @@ namespace IntelligentPP {
 							}
 						}
 						Point4 = new Point(cx, d);
-						l.Add(new ips() { WI = (int)Math.Pow(Math.Abs((double)fp.X - Point4.X), 2) + (int)Math.Pow(Math.Abs((double)fp.Y - Point4.Y), 2), Point = Point4 });
+						l.Add(new IPointCandidate() { SquaredDistance = (int)Math.Pow(Math.Abs((double)fp.X - Point4.X), 2) + (int)Math.Pow(Math.Abs((double)fp.Y - Point4.Y), 2), Point = Point4 });
 
 					}
-					List<ips> sl = l.OrderBy(o => o.WI).ToList();
-					foreach (ips s in sl) {
+					List<IPointCandidate> sl = l.OrderBy(o => o.SquaredDistance).ToList();
+					foreach (IPointCandidate s in sl) {
 						if (!PointList.Contains(s.Point) && !lips.Contains(s.Point)) {
 							lips.Add(s.Point);
 							ip = s.Point;

@@ -804,7 +804,7 @@ namespace IntelligentPP
             int TimesBiggerThanWidthMax = 0;
             for (int i = 0; i < trim.bpn2.Width; i++)
             {
-                int check = Check(i, ref trim);
+                int check = CountBlackPixelsInColumn(i, ref trim);
                 if (check > 0)
                 {
                     if (check > MaxWidth)
@@ -847,7 +847,7 @@ namespace IntelligentPP
             int MaxWidthStart2 = 0;
             for (int i = 0; i < trim.bpn2.Height; i++)
             {
-                int check = Check2(i, ref trim);
+                int check = CountBlackPixelsInRow(i, ref trim);
                 if (check > 0)
                 {
                     TimesBiggerThanWidthH2++;
@@ -916,7 +916,7 @@ namespace IntelligentPP
             int TimesBiggerThanWidthMax = 0;
             for (int i = 0; i < trim.bpn2.Width; i++)
             {
-                int check = Check(i, ref trim);
+                int check = CountBlackPixelsInColumn(i, ref trim);
                 if (check > 0)
                 {
                     if (check > MaxWidth)
@@ -959,7 +959,7 @@ namespace IntelligentPP
             int MaxWidthStart2 = 0;
             for (int i = 0; i < trim.bpn2.Height; i++)
             {
-                int check = Check2(i, ref trim);
+                int check = CountBlackPixelsInRow(i, ref trim);
                 if (check > 0)
                 {
                     TimesBiggerThanWidthH2++;
