@@ -148,7 +148,7 @@ namespace IntelligentPP
 
             public static Bitmap Create3DHashF2(Bitmap bmp)
             {
-                bmp = (Bitmap)CRImage((Bitmap)CRImage(bmp));
+                bmp = (Bitmap)CRImage(CRImage(bmp));
                 bmp.Save("1.bmp");
                 bmp = (Bitmap)Resize(bmp, 200, 200);
                 bmp.Save("2.bmp");
@@ -364,7 +364,7 @@ namespace IntelligentPP
                             break;
                         }
                 }
-                oi = new Bitmap((Image)img);
+                oi = new Bitmap(img);
                 this.Function = function;
             }
 
@@ -405,7 +405,7 @@ namespace IntelligentPP
                             break;
                         }
                 }
-                oi = new Bitmap((Image)img);
+                oi = new Bitmap(img);
                 this.Function = Functions.Brightness;
             }
 
@@ -414,13 +414,12 @@ namespace IntelligentPP
                 lips.Clear();
                 PointList.Clear();
                 img = bmp;
-                oi = new Bitmap((Image)img);
+                oi = new Bitmap(img);
                 this.Function = Functions.Brightness;
             }
 
             public void SetIP (Functions function, int h)
             {
-                Bitmap im = new Bitmap((Image)img);
                 info = new Information(img);
                 var func = this.func;
                 Function = function;
@@ -440,7 +439,6 @@ namespace IntelligentPP
                 }
                 InitialPoint = new Point(istep, f);
                 this.func = func;
-                im.Dispose();
             }
 
             private void GetCC()

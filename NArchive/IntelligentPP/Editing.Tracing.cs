@@ -120,7 +120,6 @@ namespace IntelligentPP {
 			public void RepositionIPoint(Point fp) {
 				List<IPointCandidate> l = new List<IPointCandidate>();
 				Point ip = new Point(-1, -1);
-				Point DefaultPoint = new Point(0, 0);
 				for (int r = 1; r < 15; r+=3) {
 					
 					List<int> il = new List<int>();

@@ -11,10 +11,8 @@ namespace IntelligentPP
     {
         public static Bitmap ApplyFilter(Bitmap bmp, Bitmap32.Filter filter)
         {
-            System.DateTime start_time = System.DateTime.Now;
             Bitmap32 bitmap32 = new Bitmap32(bmp);
-            Bitmap32 bitmap32_1 = bitmap32.ApplyFilter(filter, false);
-            return bitmap32_1.Bitmap;
+            return bitmap32.ApplyFilter(filter, false).Bitmap;
         }
 
         public static Bitmap EdgeDect1(Bitmap bmp, float lowerBrightness_limit, float upperBrightness_limit)
@@ -262,7 +260,7 @@ namespace IntelligentPP
 
         public static System.Drawing.Image SimpleIteration(Bitmap img, Bitmap edit_img, Func<Settings, Color, Color, bool> Function, Settings set, bool consequent)
         {
-            edit_img = new Bitmap(edit_img); ;
+            edit_img = new Bitmap(edit_img);
             for (int x = 0; x < img.Width; x++)
             {
                 for (int y = 0; y < img.Height; y++)
@@ -355,7 +353,7 @@ namespace IntelligentPP
         public static System.Drawing.Image SimpleIteration(Bitmap img, Bitmap edit_img, Func<Settings, Information, Color, Color, bool> Function, Settings set, bool consequent)
         {
             Information info = new Information(img);
-            edit_img = new Bitmap(edit_img); ;
+            edit_img = new Bitmap(edit_img);
             for (int x = 0; x < img.Width; x++)
             {
                 for (int y = 0; y < img.Height; y++)
@@ -461,7 +459,7 @@ namespace IntelligentPP
 
         public static System.Drawing.Image SimpleDIteration(Bitmap img, Bitmap edit_img, Func<Settings, Color, Color, bool> Function, Settings set)
         {
-            edit_img = new Bitmap(edit_img); ;
+            edit_img = new Bitmap(edit_img);
             for (int x = 0; x < img.Width; x++)
             {
                 for (int y = 0; y < img.Height; y++)
@@ -826,7 +824,6 @@ namespace IntelligentPP
                 }
             }
             int LinksNeu2 = (MaxWidthStart - WidthV);
-            int RechtsNeu2 = MaxWidthStart;
             int edit = 0;
             if((LinksNeu2 - imgDif) > 0 && (LinksNeu2 - imgDif) < resizebmp.Width)
             {
@@ -863,7 +860,6 @@ namespace IntelligentPP
                 }
             }
             int OnH = MaxWidthStart2 - WidthW;
-            int UnH = MaxWidthStart2;
             int InL = 0;
             if (((LinksNeu2 - imgDif) * factor) > 0)
             {
@@ -938,7 +934,6 @@ namespace IntelligentPP
                 }
             }
             int LinksNeu2 = (MaxWidthStart - WidthV);
-            int RechtsNeu2 = MaxWidthStart;
             int edit = 0;
             if ((LinksNeu2 - imgDif) > 0 && (LinksNeu2 - imgDif) < resizebmp.Width)
             {
@@ -975,7 +970,6 @@ namespace IntelligentPP
                 }
             }
             int OnH = MaxWidthStart2 - WidthW;
-            int UnH = MaxWidthStart2;
             int InL = 0;
             if (((LinksNeu2 - imgDif) * factor) > 0)
             {

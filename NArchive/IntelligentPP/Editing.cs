@@ -26,7 +26,7 @@ namespace IntelligentPP
 
             int height = formatList[formatList.Count - 1];
             Bitmap result = new Bitmap(width, height);
-            Graphics g = Graphics.FromImage((Image)result);
+            Graphics g = Graphics.FromImage(result);
             g.Clear(SystemColors.AppWorkspace);
 
             foreach (Image image in files)
@@ -68,7 +68,7 @@ namespace IntelligentPP
 
             int height = formatList[formatList.Count - 1];
             Bitmap result = new Bitmap(width, height);
-            Graphics g = Graphics.FromImage((Image)result);
+            Graphics g = Graphics.FromImage(result);
             g.Clear(SystemColors.AppWorkspace);
 
             foreach (Image image in files)
@@ -138,20 +138,19 @@ namespace IntelligentPP
 
             foreach (Image img in minImgs)
             {
-                int currArea = img.Width * img.Height;
                 double rat = (double)img.Width / (double)img.Height;
                 double nW = Math.Sqrt((double)area / rat);
-                double resP = (double)nW / img.Height;
+                double resP = nW / img.Height;
                 Image newI = Resize((Bitmap)img, resP);
                 int dif = img.Height - newI.Height;
                 Bitmap result = new Bitmap(newI.Width, img.Height);
-                using (Graphics g = Graphics.FromImage((Image)result))
+                using (Graphics g = Graphics.FromImage(result))
                 {
                     DrawBitmapN(result, new Point(0, 0), g);
                     DrawBitmapN((Bitmap)newI, new Point(0, dif / 2), g);
                 }
                 newI.Dispose();
-                resImages.Add((Image)result);
+                resImages.Add(result);
             }
 
             resImages.Add(selectedImg);
@@ -458,7 +457,7 @@ namespace IntelligentPP
                 BrightnessDifference = 0.05,
                 BackColor = Color.White
             }, false);
-            o1 = (Bitmap)ToExtremeBlackWhite((Bitmap)o1);
+            o1 = (Bitmap)ToExtremeBlackWhite(o1);
             BitmapData bmpD = o1.LockBits(new Rectangle(0, 0, o1.Width, o1.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             int stride = bmpD.Stride;
             BitmapData bmpD2 = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
@@ -611,7 +610,7 @@ namespace IntelligentPP
         public static Bitmap Sharpen(Bitmap bmp, int weight)
         {
             ConvolutionMatrix m = new ConvolutionMatrix();
-            m.Apply((int)0);
+            m.Apply(0);
             m.Pixel = weight;
             m.MidRight = m.BottomMid = m.MidLeft = m.TopMid = -2;
             m.Factor = weight - 8;
