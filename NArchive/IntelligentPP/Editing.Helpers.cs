@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 
-// Lost parts of IntelligentPP.Editing (005): the types and members its files use and no longer hold.
+// The small types and helpers that the other parts of IntelligentPP.Editing share.
 namespace IntelligentPP
 {
     public static partial class Editing
