@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 
-// Lost parts of IntelligentPP.Editing (005): the types and members its files use and no longer hold.
+// The small types and helpers that the other parts of IntelligentPP.Editing share.
 namespace IntelligentPP
 {
     public static partial class Editing
@@ -43,7 +43,7 @@ namespace IntelligentPP
             public Bitmap bpn2;
         }
 
-        private struct u
+        private struct IrregularityState
         {
             public BitmapData data, data2;
             public int stride, stride2;
@@ -87,25 +87,25 @@ namespace IntelligentPP
             public int stride;
         }
 
-        private struct ah
+        private struct AppliedFilterRState
         {
             public BitmapData data, data2;
             public int stride, stride2;
         }
 
-        private struct ai
+        private struct HomogenousBitmapState
         {
             public BitmapData data;
             public int stride;
         }
 
-        private struct aj
+        private struct ReplaceColorState
         {
             public BitmapData data;
             public int stride;
         }
 
-        private struct ak
+        private struct ReplaceColorsState
         {
             public BitmapData data;
             public int stride;
