@@ -62,9 +62,8 @@ namespace MFunctions
         {
             public static double ConvertToDouble(string Date, int jear)
             {
-                int jeardouble = 0;
+                int tag = 0;
                 int monat = 0;
-                int currentYear = jear;
 
                 Date = Date.Replace(".", "");
                 Date = Date.Replace("Januar", "y1y").Replace("Februar", "y2y").Replace("März", "y3y").Replace("April", "y4y").Replace("Mai", "y5y").Replace("Juni", "y6y");
@@ -76,11 +75,11 @@ namespace MFunctions
 
                 if (split.Length > 0)
                 {
-                    if (split[0].Trim() != "") { jeardouble=MFunctions.Int.TryParse(split[0].Trim()); }
+                    if (split[0].Trim() != "") { tag=MFunctions.Int.TryParse(split[0].Trim()); }
                     if (split.Length > 1) { monat = MFunctions.Int.TryParse( split[1].Trim()); }
                 }
 
-                return Convert.ToDouble (currentYear + monat*0.01 + jeardouble*0.0001);
+                return jear + monat*0.01 + tag*0.0001;
             }
         }
         public class Arrays
@@ -120,17 +119,17 @@ namespace MFunctions
                 if (array == null)
                     return 0;
 
-                int midpoint = array.GetLength(0);
-                if (midpoint == 0)
+                int count = array.GetLength(0);
+                if (count == 0)
                     return 0;
 
                 array = (double[])array.Clone();
                 Array.Sort(array);
 
-                if (midpoint % 2 == 0)
-                    return (array[midpoint / 2 - 1] + array[midpoint / 2]) / 2;
+                if (count % 2 == 0)
+                    return (array[count / 2 - 1] + array[count / 2]) / 2;
 
-                return array[midpoint / 2];
+                return array[count / 2];
 
             }
             public static string ArrayToString(string[] array, int beginn, int end)
