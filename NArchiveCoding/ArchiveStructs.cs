@@ -196,9 +196,9 @@ namespace NArchiveCoding
         public string ConcatAll(string str)
         {
             StringBuilder strb = new StringBuilder(string.Join(str, CC) + str + string.Join(str, PicturePath) + str + Museum + str + Location + str);
-            foreach (var asd in Publications)
+            foreach (var publication in Publications)
             {
-                strb.Append(asd.Title + str + asd.Link + str);
+                strb.Append(publication.Title + str + publication.Link + str);
             }
             strb.Append(Description + str + Note + str + Link);
             return strb.ToString();
@@ -207,9 +207,9 @@ namespace NArchiveCoding
         public bool IsMatch(string[] museum, string[] location, string[] publications, string[] description, string[] note, SearchSettings sset)
         {
             StringBuilder strb = new StringBuilder("");
-            foreach (var asd in Publications)
+            foreach (var publication in Publications)
             {
-                strb.Append(asd.Title + " " + asd.Link + " ");
+                strb.Append(publication.Title + " " + publication.Link + " ");
             }
 
             if (Environment.StringContainsArray(Museum, museum, sset) && Environment.StringContainsArray(Location, location, sset) && Environment.StringContainsArray(strb.ToString(), publications, sset) && Environment.StringContainsArray(Description, description, sset) && Environment.StringContainsArray(Note, note, sset))
@@ -251,9 +251,9 @@ namespace NArchiveCoding
         public bool IsMatch(string[] forum, string[] member, int year, int month, int day, string[] contributiontitle, string[] contribution, string[] answers, string[] note, SearchSettings sset)
         {
             StringBuilder strb = new StringBuilder();
-            foreach (var asd in Answers)
+            foreach (var answer in Answers)
             {
-                strb.Append(asd.Text + " " + asd.Member + " ");
+                strb.Append(answer.Text + " " + answer.Member + " ");
             }
 
             if (Environment.StringContainsArray(Forum, forum, sset) && Environment.StringContainsArray(Member, member, sset) && Environment.StringContainsArray(ContributionTitle, contributiontitle, sset) && Environment.StringContainsArray(Contribution, contribution, sset) && Environment.StringContainsArray(strb.ToString(), answers, sset) && Environment.StringContainsArray(Note, note, sset))

@@ -947,13 +947,13 @@ namespace NArchiveCoding
                 nullAllowedBinaryWriter.Write(true);
                 nullAllowedBinaryWriter.Write(name);
             }
-            string @default = " ";
+            string pictureName = " ";
             if (File.Exists(defaultpicture))
             {
-                @default = Path.GetFileName(defaultpicture);
+                pictureName = Path.GetFileName(defaultpicture);
                 if ((new FileInfo(defaultpicture)).Directory.FullName != (new FileInfo(this.environment + section + "/Pictures/#")).Directory.FullName)
                 {
-                    @default = this.GetDefaultPicture(section, name, defaultpicture);
+                    pictureName = this.GetDefaultPicture(section, name, defaultpicture);
                 }
             }
             using (DataSetting.NullAllowedBinaryWriter nullAllowedBinaryWriter2 = new DataSetting.NullAllowedBinaryWriter(File.Open(this.environment + section + "/struct/picture_data", FileMode.Append)))
@@ -964,7 +964,7 @@ namespace NArchiveCoding
                 nullAllowedBinaryWriter2.Write(true);
                 nullAllowedBinaryWriter2.Write(name);
                 nullAllowedBinaryWriter2.Write(true);
-                nullAllowedBinaryWriter2.Write(@default);
+                nullAllowedBinaryWriter2.Write(pictureName);
             }
             this.ActualizeAFileData(section);
             AddTCSResults result2 = default(AddTCSResults);
@@ -987,8 +987,8 @@ namespace NArchiveCoding
             }
             using (BinaryReader binaryReader = new BinaryReader(secureFileStream.FileStream))
             {
-                bool flag = true;
-                while (flag)
+                bool succ = true;
+                while (succ)
                 {
                     try
                     {
@@ -1000,7 +1000,7 @@ namespace NArchiveCoding
                     }
                     catch
                     {
-                        flag = false;
+                        succ = false;
                     }
                 }
             }
@@ -1031,15 +1031,15 @@ namespace NArchiveCoding
                 return null;
             }
             string extension = Path.GetExtension(local_path);
-            string str = this.environment + section + "/Pictures/" + section + " " + cc + extension;
+            string path = this.environment + section + "/Pictures/" + section + " " + cc + extension;
             int num = 1;
-            while (File.Exists(str))
+            while (File.Exists(path))
             {
-                str = this.environment + section + "/Pictures/" + section + " " + cc + "   p" + num.ToString() + extension;
+                path = this.environment + section + "/Pictures/" + section + " " + cc + "   p" + num.ToString() + extension;
                 num++;
             }
-            File.Copy(local_path, str);
-            return str.Replace(this.environment + section + "/Pictures/", "");
+            File.Copy(local_path, path);
+            return path.Replace(this.environment + section + "/Pictures/", "");
         }
 
         public static SecureStreamResult GetSecureFileStream(string path, int attempts, int timeout, FileMode fm)
@@ -1089,8 +1089,8 @@ namespace NArchiveCoding
             {
                 set
                 {
-                    string @string = this.environment + this.Section + "/tbl/svs";
-                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(@string, 10, 5, FileMode.Create);
+                    string path = this.environment + this.Section + "/tbl/svs";
+                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(path, 10, 5, FileMode.Create);
                     if (!secureFileStream.Successful)
                     {
                         return;
@@ -1134,8 +1134,8 @@ namespace NArchiveCoding
             {
                 set
                 {
-                    string @string = this.environment + this.Section + "/tbl/lit";
-                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(@string, 10, 5, FileMode.Create);
+                    string path = this.environment + this.Section + "/tbl/lit";
+                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(path, 10, 5, FileMode.Create);
                     if (!secureFileStream.Successful)
                     {
                         return;
@@ -1173,8 +1173,8 @@ namespace NArchiveCoding
             {
                 set
                 {
-                    string @string = this.environment + this.Section + "/tbl/tr";
-                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(@string, 10, 5, FileMode.Create);
+                    string path = this.environment + this.Section + "/tbl/tr";
+                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(path, 10, 5, FileMode.Create);
                     if (!secureFileStream.Successful)
                     {
                         return;
@@ -1220,8 +1220,8 @@ namespace NArchiveCoding
             {
                 set
                 {
-                    string @string = this.environment + this.Section + "/tbl/ms";
-                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(@string, 10, 5, FileMode.Create);
+                    string path = this.environment + this.Section + "/tbl/ms";
+                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(path, 10, 5, FileMode.Create);
                     if (!secureFileStream.Successful)
                     {
                         return;
@@ -1259,8 +1259,8 @@ namespace NArchiveCoding
             {
                 set
                 {
-                    string @string = this.environment + this.Section + "/tbl/rf";
-                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(@string, 10, 5, FileMode.Create);
+                    string path = this.environment + this.Section + "/tbl/rf";
+                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(path, 10, 5, FileMode.Create);
                     if (!secureFileStream.Successful)
                     {
                         return;
@@ -1298,8 +1298,8 @@ namespace NArchiveCoding
             {
                 set
                 {
-                    string @string = this.environment + this.Section + "/tbl/fi";
-                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(@string, 10, 5, FileMode.Create);
+                    string path = this.environment + this.Section + "/tbl/fi";
+                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(path, 10, 5, FileMode.Create);
                     if (!secureFileStream.Successful)
                     {
                         return;
@@ -1340,8 +1340,8 @@ namespace NArchiveCoding
             {
                 set
                 {
-                    string @string = this.environment + this.Section + "/tbl/ca";
-                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(@string, 10, 5, FileMode.Create);
+                    string path = this.environment + this.Section + "/tbl/ca";
+                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(path, 10, 5, FileMode.Create);
                     if (!secureFileStream.Successful)
                     {
                         return;
@@ -1368,8 +1368,8 @@ namespace NArchiveCoding
             {
                 set
                 {
-                    string @string = this.environment + this.Section + "/tbl/mi";
-                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(@string, 10, 5, FileMode.Create);
+                    string path = this.environment + this.Section + "/tbl/mi";
+                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(path, 10, 5, FileMode.Create);
                     if (!secureFileStream.Successful)
                     {
                         return;
@@ -1448,10 +1448,10 @@ namespace NArchiveCoding
                 public Tables(string env, string section)
                 {
                     this.environment = env;
-                    string str = this.environment + section + "/nb/expl/tbls";
-                    if (!Directory.Exists(str))
+                    string path = this.environment + section + "/nb/expl/tbls";
+                    if (!Directory.Exists(path))
                     {
-                        Directory.CreateDirectory(str);
+                        Directory.CreateDirectory(path);
                     }
                     if (this.GetSections().Contains(section))
                     {
@@ -1504,8 +1504,8 @@ namespace NArchiveCoding
             {
                 set
                 {
-                    string @string = this.environment + this.Section + "/fi/" + this.Section + this.Nr;
-                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(@string, FileMode.Create);
+                    string path = this.environment + this.Section + "/fi/" + this.Section + this.Nr;
+                    SecureStreamResult secureFileStream = Environment.GetSecureFileStream(path, FileMode.Create);
                     if (!secureFileStream.Successful)
                     {
                         return;
@@ -1552,46 +1552,46 @@ namespace NArchiveCoding
                         nullAllowedBinaryWriter.Write(true);
                         if (value.Finds != null)
                         {
-                            foreach (string text in value.Finds)
+                            foreach (string find in value.Finds)
                             {
                                 nullAllowedBinaryWriter.Write(false);
-                                nullAllowedBinaryWriter.Write(text);
+                                nullAllowedBinaryWriter.Write(find);
                             }
                         }
                         nullAllowedBinaryWriter.Write(true);
                         if (value.References != null)
                         {
-                            foreach (string text2 in value.References)
+                            foreach (string reference in value.References)
                             {
                                 nullAllowedBinaryWriter.Write(false);
-                                nullAllowedBinaryWriter.Write(text2);
+                                nullAllowedBinaryWriter.Write(reference);
                             }
                         }
                         nullAllowedBinaryWriter.Write(true);
                         if (value.Literature != null)
                         {
-                            foreach (string text3 in value.Literature)
+                            foreach (string literature in value.Literature)
                             {
                                 nullAllowedBinaryWriter.Write(false);
-                                nullAllowedBinaryWriter.Write(text3);
+                                nullAllowedBinaryWriter.Write(literature);
                             }
                         }
                         nullAllowedBinaryWriter.Write(true);
                         if (value.Museums != null)
                         {
-                            foreach (string text4 in value.Museums)
+                            foreach (string museum in value.Museums)
                             {
                                 nullAllowedBinaryWriter.Write(false);
-                                nullAllowedBinaryWriter.Write(text4);
+                                nullAllowedBinaryWriter.Write(museum);
                             }
                         }
                         nullAllowedBinaryWriter.Write(true);
                         if (value.Trade != null)
                         {
-                            foreach (string text5 in value.Trade)
+                            foreach (string trade in value.Trade)
                             {
                                 nullAllowedBinaryWriter.Write(false);
-                                nullAllowedBinaryWriter.Write(text5);
+                                nullAllowedBinaryWriter.Write(trade);
                             }
                         }
                         nullAllowedBinaryWriter.Write(true);

@@ -70,9 +70,9 @@ namespace NArchiveCoding {
             if (!exclude_all) {
                 list.Add("Alle");
             }
-            foreach (FileInfo di in dri.GetFiles()) {
-                if (di.Name!="all"&&di.Name!= "order" && di.Name != "picture_data" && di.Name != "alle_added_data" && !list.Contains(di.Name)) {
-                    list.Add(di.Name);
+            foreach (FileInfo fi in dri.GetFiles()) {
+                if (fi.Name!="all"&&fi.Name!= "order" && fi.Name != "picture_data" && fi.Name != "alle_added_data" && !list.Contains(fi.Name)) {
+                    list.Add(fi.Name);
                 }
             }
             return list.ToArray();
@@ -2145,13 +2145,13 @@ namespace NArchiveCoding {
                     FileInfo[] files = di.GetFiles();
                     c3 = files.Length;
                     foreach (FileInfo fi in files) {
-                        img_InternGetHashingResult slltring = img_GetInternHash10p2(section, fi.Name);
-                        string so2 = slltring.HashString;
+                        img_InternGetHashingResult hashing = img_GetInternHash10p2(section, fi.Name);
+                        string so2 = hashing.HashString;
                         if (so2 == pp) {
                             is_similar.Add(fi.Name);
                         }
                         string info = "Verarbeite";
-                        if (slltring.NewInitialisation) {
+                        if (hashing.NewInitialisation) {
                             info = "Initialisiere";
                         }
                         count++;
@@ -2163,13 +2163,13 @@ namespace NArchiveCoding {
                     c3 = of.Length;
                     foreach (string fn in of) {
                         if (!File.Exists(environment + section + "/Pictures/" + fn)) continue;
-                        img_InternGetHashingResult slltring = img_GetInternHash10p2(section, fn);
-                        string so = slltring.HashString;
+                        img_InternGetHashingResult hashing = img_GetInternHash10p2(section, fn);
+                        string so = hashing.HashString;
                         if (so == pp) {
                             is_similar.Add(fn);
                         }
                         string info = "Verarbeite";
-                        if (slltring.NewInitialisation) {
+                        if (hashing.NewInitialisation) {
                             info = "Initialisiere";
                         }
                         count++;
@@ -2192,12 +2192,12 @@ namespace NArchiveCoding {
                     FileInfo[] files = di.GetFiles();
                     c3 = files.Length + 200;
                     foreach (FileInfo fi in files) {
-                        img_InternGetHashingResult slltring = img_GetInternHash10p2(section, fi.Name);
-                        string so = slltring.HashString;
+                        img_InternGetHashingResult hashing = img_GetInternHash10p2(section, fi.Name);
+                        string so = hashing.HashString;
                         int Similarity = LevenshteinDistance.Compute(pp, so);
                         li_similarity.Add(new img_search_indexer() { Similarity = Similarity, InternPath = fi.Name });
                         string info = "Verarbeite";
-                        if (slltring.NewInitialisation) {
+                        if (hashing.NewInitialisation) {
                             info = "Initialisiere";
                         }
                         count++;
@@ -2208,12 +2208,12 @@ namespace NArchiveCoding {
                     string[] of = img_search_GetImagesOfCCCat(section, cccat);
                     c3 = of.Length + 200;
                     foreach (string fn in img_search_GetImagesOfCCCat(section, cccat)) {
-                        img_InternGetHashingResult leksssa = img_GetInternHash10p2(section, fn);
-                        string so = leksssa.HashString;
+                        img_InternGetHashingResult hashing = img_GetInternHash10p2(section, fn);
+                        string so = hashing.HashString;
                         int Similarity = LevenshteinDistance.Compute(pp, so);
                         li_similarity.Add(new img_search_indexer() { Similarity = Similarity, InternPath = fn });
                         string info = "Verarbeite";
-                        if (leksssa.NewInitialisation) {
+                        if (hashing.NewInitialisation) {
                             info = "Initialisiere";
                         }
                         count++;
@@ -2225,15 +2225,15 @@ namespace NArchiveCoding {
                 count += 200 - base_search.Count;
                 List<img_search_indexer> li2_similarity = new List<img_search_indexer>();
                 foreach (string s in base_search) {
-                    img_InternGetHashingResult leklss = img_GetInternHash20p3(section, s);
-                    string s2 = leklss.HashString;
+                    img_InternGetHashingResult hashing = img_GetInternHash20p3(section, s);
+                    string s2 = hashing.HashString;
                     int Similarity = EditedHammingDistance(opp, s2);
                     if (Similarity <= 100) {
                         li2_similarity.Add(new img_search_indexer() { Similarity = Similarity, InternPath = s });
                     }
                     count++;
                     string info = "Verarbeite";
-                    if (leklss.NewInitialisation) {
+                    if (hashing.NewInitialisation) {
                         info = "Initialisiere";
                     }
                     InfoChangedArgs e = new InfoChangedArgs(count, c3, info + " & Prüfe " + s + "...", true);
