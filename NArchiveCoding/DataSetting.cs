@@ -30,10 +30,9 @@ namespace NArchiveCoding
 
         private bool AreCCFiles(string section, string[] cc)
         {
-            string[] array = cc;
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < cc.Length; i++)
             {
-                string ccf = array[i];
+                string ccf = cc[i];
                 if (!IsCCFile(section, ccf))
                 {
                     return false;

@@ -206,7 +206,6 @@ namespace NArchiveCoding {
                 if (te.Year > 0) {
                     YearOccurrence[te.Year] = YearOccurrence[te.Year] + 1;
                 }
-                int jahr = te.Year;
                 double value = DateToValue(te.Day, te.Month, te.Year);
                 double result = te.Result;
                 double startprice = te.Startprice;
@@ -279,7 +278,6 @@ namespace NArchiveCoding {
                 allDC.AddRange(probsoldList);
             }
             double max = 0, average = 0, AverageOfProbablyAndSold = 0, AverageOfRunning = 0, AverageOfSold = 0, AverageOfNotSold = 0, MaximumOfNotSold = 0, MaximumOfProbablyAndSold = 0, MaximumOfRunning = 0, MaximumOfSold = 0, median = 0, MedianOfNotSold = 0, MedianOfProbablyAndSold = 0, MedianOfRunning = 0, MedianOfSold = 0, minimum = 0, MinimumOfNotSold = 0, MinimumOfProbablyAndSold = 0, MinimumOfRunning = 0, MinimumOfSold = 0;
-            int[] YearOccurrence2 = YearOccurrence;
             if (soldList != null) {
                 if (soldList.Count > 0) {
                     MaximumOfSold = soldList.Max();
@@ -320,12 +318,6 @@ namespace NArchiveCoding {
                     MedianOfRunning = GetMedian(runningList.ToArray());
                 }
             }
-            var ncc = notsold;
-            var aaa = prices;
-            var tttr = probsold;
-            var rr = rest;
-            var prr = running;
-            var ssa = sold;
             for (int i = 1800; i < YearPricesOfSold.Length; i++) {
                 if (YearPricesOfSold[i] != null && YearPricesOfSold[i].Count > 0) {
                     YearAverageOfSold[i] = YearPricesOfSold[i].Average();
@@ -333,7 +325,7 @@ namespace NArchiveCoding {
                     YearAverageOfSold[i] = 0;
                 }
             }
-            return new TradeAnalyseResults() { SoldPrices = ssa, YearPricesOfSold = YearPricesOfSold, YearAverageOfSold = YearAverageOfSold, Average = average, AverageOfProbablyAndSold = AverageOfProbablyAndSold, AverageOfRunning = AverageOfRunning, AverageOfSold = AverageOfSold, AverageOfNotSold = AverageOfNotSold, Maximum = max, MaximumOfNotSold = MaximumOfNotSold, MaximumOfProbablyAndSold = MaximumOfProbablyAndSold, MaximumOfRunning = MaximumOfRunning, MaximumOfSold = MaximumOfSold, Median = median, MedianOfNotSold = MedianOfNotSold, MedianOfProbablyAndSold = MedianOfProbablyAndSold, MedianOfRunning = MedianOfRunning, MedianOfSold = MedianOfSold, Minimum = minimum, MinimumOfNotSold = MinimumOfNotSold, MinimumOfProbablyAndSold = MinimumOfProbablyAndSold, MinimumOfRunning = MinimumOfRunning, MinimumOfSold = MinimumOfSold, YearOccurrence = YearOccurrence2, NotSoldPrices = ncc, Prices = aaa, ProbablySoldPrices_MinPrice = tttr, Rest = rr, RunningPrices = prr };
+            return new TradeAnalyseResults() { SoldPrices = sold, YearPricesOfSold = YearPricesOfSold, YearAverageOfSold = YearAverageOfSold, Average = average, AverageOfProbablyAndSold = AverageOfProbablyAndSold, AverageOfRunning = AverageOfRunning, AverageOfSold = AverageOfSold, AverageOfNotSold = AverageOfNotSold, Maximum = max, MaximumOfNotSold = MaximumOfNotSold, MaximumOfProbablyAndSold = MaximumOfProbablyAndSold, MaximumOfRunning = MaximumOfRunning, MaximumOfSold = MaximumOfSold, Median = median, MedianOfNotSold = MedianOfNotSold, MedianOfProbablyAndSold = MedianOfProbablyAndSold, MedianOfRunning = MedianOfRunning, MedianOfSold = MedianOfSold, Minimum = minimum, MinimumOfNotSold = MinimumOfNotSold, MinimumOfProbablyAndSold = MinimumOfProbablyAndSold, MinimumOfRunning = MinimumOfRunning, MinimumOfSold = MinimumOfSold, YearOccurrence = YearOccurrence, NotSoldPrices = notsold, Prices = prices, ProbablySoldPrices_MinPrice = probsold, Rest = rest, RunningPrices = running };
         }
 
         public static double GetMedian(double[] array) {
@@ -2748,13 +2740,13 @@ namespace NArchiveCoding {
             double i = 0;
             if (year != 0 && month != 0 && day != 0) {
                 DateTime dt = new DateTime(year, month, day);
-                i = year + (((double)dt.DayOfYear) / (double)366);
+                i = year + (((double)dt.DayOfYear) / 366);
             } else if (year == 0) {
                 i = 0;
             } else if (month == 0) {
                 i = year;
             } else if (day == 0) {
-                i = year + (((double)month) / (double)12);
+                i = year + (((double)month) / 12);
             }
             return i;
         }
