@@ -70,9 +70,9 @@ namespace NArchiveCoding {
             if (!exclude_all) {
                 list.Add("Alle");
             }
-            foreach (FileInfo di in dri.GetFiles()) {
-                if (di.Name!="all"&&di.Name!= "order" && di.Name != "picture_data" && di.Name != "alle_added_data" && !list.Contains(di.Name)) {
-                    list.Add(di.Name);
+            foreach (FileInfo fi in dri.GetFiles()) {
+                if (fi.Name!="all"&&fi.Name!= "order" && fi.Name != "picture_data" && fi.Name != "alle_added_data" && !list.Contains(fi.Name)) {
+                    list.Add(fi.Name);
                 }
             }
             return list.ToArray();
@@ -206,7 +206,6 @@ namespace NArchiveCoding {
                 if (te.Year > 0) {
                     YearOccurrence[te.Year] = YearOccurrence[te.Year] + 1;
                 }
-                int jahr = te.Year;
                 double value = DateToValue(te.Day, te.Month, te.Year);
                 double result = te.Result;
                 double startprice = te.Startprice;
@@ -279,7 +278,6 @@ namespace NArchiveCoding {
                 allDC.AddRange(probsoldList);
             }
             double max = 0, average = 0, AverageOfProbablyAndSold = 0, AverageOfRunning = 0, AverageOfSold = 0, AverageOfNotSold = 0, MaximumOfNotSold = 0, MaximumOfProbablyAndSold = 0, MaximumOfRunning = 0, MaximumOfSold = 0, median = 0, MedianOfNotSold = 0, MedianOfProbablyAndSold = 0, MedianOfRunning = 0, MedianOfSold = 0, minimum = 0, MinimumOfNotSold = 0, MinimumOfProbablyAndSold = 0, MinimumOfRunning = 0, MinimumOfSold = 0;
-            int[] YearOccurrence2 = YearOccurrence;
             if (soldList != null) {
                 if (soldList.Count > 0) {
                     MaximumOfSold = soldList.Max();
@@ -320,12 +318,6 @@ namespace NArchiveCoding {
                     MedianOfRunning = GetMedian(runningList.ToArray());
                 }
             }
-            var ncc = notsold;
-            var aaa = prices;
-            var tttr = probsold;
-            var rr = rest;
-            var prr = running;
-            var ssa = sold;
             for (int i = 1800; i < YearPricesOfSold.Length; i++) {
                 if (YearPricesOfSold[i] != null && YearPricesOfSold[i].Count > 0) {
                     YearAverageOfSold[i] = YearPricesOfSold[i].Average();
@@ -333,7 +325,7 @@ namespace NArchiveCoding {
                     YearAverageOfSold[i] = 0;
                 }
             }
-            return new TradeAnalyseResults() { SoldPrices = ssa, YearPricesOfSold = YearPricesOfSold, YearAverageOfSold = YearAverageOfSold, Average = average, AverageOfProbablyAndSold = AverageOfProbablyAndSold, AverageOfRunning = AverageOfRunning, AverageOfSold = AverageOfSold, AverageOfNotSold = AverageOfNotSold, Maximum = max, MaximumOfNotSold = MaximumOfNotSold, MaximumOfProbablyAndSold = MaximumOfProbablyAndSold, MaximumOfRunning = MaximumOfRunning, MaximumOfSold = MaximumOfSold, Median = median, MedianOfNotSold = MedianOfNotSold, MedianOfProbablyAndSold = MedianOfProbablyAndSold, MedianOfRunning = MedianOfRunning, MedianOfSold = MedianOfSold, Minimum = minimum, MinimumOfNotSold = MinimumOfNotSold, MinimumOfProbablyAndSold = MinimumOfProbablyAndSold, MinimumOfRunning = MinimumOfRunning, MinimumOfSold = MinimumOfSold, YearOccurrence = YearOccurrence2, NotSoldPrices = ncc, Prices = aaa, ProbablySoldPrices_MinPrice = tttr, Rest = rr, RunningPrices = prr };
+            return new TradeAnalyseResults() { SoldPrices = sold, YearPricesOfSold = YearPricesOfSold, YearAverageOfSold = YearAverageOfSold, Average = average, AverageOfProbablyAndSold = AverageOfProbablyAndSold, AverageOfRunning = AverageOfRunning, AverageOfSold = AverageOfSold, AverageOfNotSold = AverageOfNotSold, Maximum = max, MaximumOfNotSold = MaximumOfNotSold, MaximumOfProbablyAndSold = MaximumOfProbablyAndSold, MaximumOfRunning = MaximumOfRunning, MaximumOfSold = MaximumOfSold, Median = median, MedianOfNotSold = MedianOfNotSold, MedianOfProbablyAndSold = MedianOfProbablyAndSold, MedianOfRunning = MedianOfRunning, MedianOfSold = MedianOfSold, Minimum = minimum, MinimumOfNotSold = MinimumOfNotSold, MinimumOfProbablyAndSold = MinimumOfProbablyAndSold, MinimumOfRunning = MinimumOfRunning, MinimumOfSold = MinimumOfSold, YearOccurrence = YearOccurrence, NotSoldPrices = notsold, Prices = prices, ProbablySoldPrices_MinPrice = probsold, Rest = rest, RunningPrices = running };
         }
 
         public static double GetMedian(double[] array) {
@@ -2145,13 +2137,13 @@ namespace NArchiveCoding {
                     FileInfo[] files = di.GetFiles();
                     c3 = files.Length;
                     foreach (FileInfo fi in files) {
-                        img_InternGetHashingResult slltring = img_GetInternHash10p2(section, fi.Name);
-                        string so2 = slltring.HashString;
+                        img_InternGetHashingResult hashing = img_GetInternHash10p2(section, fi.Name);
+                        string so2 = hashing.HashString;
                         if (so2 == pp) {
                             is_similar.Add(fi.Name);
                         }
                         string info = "Verarbeite";
-                        if (slltring.NewInitialisation) {
+                        if (hashing.NewInitialisation) {
                             info = "Initialisiere";
                         }
                         count++;
@@ -2163,13 +2155,13 @@ namespace NArchiveCoding {
                     c3 = of.Length;
                     foreach (string fn in of) {
                         if (!File.Exists(environment + section + "/Pictures/" + fn)) continue;
-                        img_InternGetHashingResult slltring = img_GetInternHash10p2(section, fn);
-                        string so = slltring.HashString;
+                        img_InternGetHashingResult hashing = img_GetInternHash10p2(section, fn);
+                        string so = hashing.HashString;
                         if (so == pp) {
                             is_similar.Add(fn);
                         }
                         string info = "Verarbeite";
-                        if (slltring.NewInitialisation) {
+                        if (hashing.NewInitialisation) {
                             info = "Initialisiere";
                         }
                         count++;
@@ -2192,12 +2184,12 @@ namespace NArchiveCoding {
                     FileInfo[] files = di.GetFiles();
                     c3 = files.Length + 200;
                     foreach (FileInfo fi in files) {
-                        img_InternGetHashingResult slltring = img_GetInternHash10p2(section, fi.Name);
-                        string so = slltring.HashString;
+                        img_InternGetHashingResult hashing = img_GetInternHash10p2(section, fi.Name);
+                        string so = hashing.HashString;
                         int Similarity = LevenshteinDistance.Compute(pp, so);
                         li_similarity.Add(new img_search_indexer() { Similarity = Similarity, InternPath = fi.Name });
                         string info = "Verarbeite";
-                        if (slltring.NewInitialisation) {
+                        if (hashing.NewInitialisation) {
                             info = "Initialisiere";
                         }
                         count++;
@@ -2208,12 +2200,12 @@ namespace NArchiveCoding {
                     string[] of = img_search_GetImagesOfCCCat(section, cccat);
                     c3 = of.Length + 200;
                     foreach (string fn in img_search_GetImagesOfCCCat(section, cccat)) {
-                        img_InternGetHashingResult leksssa = img_GetInternHash10p2(section, fn);
-                        string so = leksssa.HashString;
+                        img_InternGetHashingResult hashing = img_GetInternHash10p2(section, fn);
+                        string so = hashing.HashString;
                         int Similarity = LevenshteinDistance.Compute(pp, so);
                         li_similarity.Add(new img_search_indexer() { Similarity = Similarity, InternPath = fn });
                         string info = "Verarbeite";
-                        if (leksssa.NewInitialisation) {
+                        if (hashing.NewInitialisation) {
                             info = "Initialisiere";
                         }
                         count++;
@@ -2225,15 +2217,15 @@ namespace NArchiveCoding {
                 count += 200 - base_search.Count;
                 List<img_search_indexer> li2_similarity = new List<img_search_indexer>();
                 foreach (string s in base_search) {
-                    img_InternGetHashingResult leklss = img_GetInternHash20p3(section, s);
-                    string s2 = leklss.HashString;
+                    img_InternGetHashingResult hashing = img_GetInternHash20p3(section, s);
+                    string s2 = hashing.HashString;
                     int Similarity = EditedHammingDistance(opp, s2);
                     if (Similarity <= 100) {
                         li2_similarity.Add(new img_search_indexer() { Similarity = Similarity, InternPath = s });
                     }
                     count++;
                     string info = "Verarbeite";
-                    if (leklss.NewInitialisation) {
+                    if (hashing.NewInitialisation) {
                         info = "Initialisiere";
                     }
                     InfoChangedArgs e = new InfoChangedArgs(count, c3, info + " & Prüfe " + s + "...", true);
@@ -2748,13 +2740,13 @@ namespace NArchiveCoding {
             double i = 0;
             if (year != 0 && month != 0 && day != 0) {
                 DateTime dt = new DateTime(year, month, day);
-                i = year + (((double)dt.DayOfYear) / (double)366);
+                i = year + (((double)dt.DayOfYear) / 366);
             } else if (year == 0) {
                 i = 0;
             } else if (month == 0) {
                 i = year;
             } else if (day == 0) {
-                i = year + (((double)month) / (double)12);
+                i = year + (((double)month) / 12);
             }
             return i;
         }
