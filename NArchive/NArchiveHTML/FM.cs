@@ -7,15 +7,15 @@ using NArchive;  using NArchiveSet;
 namespace NArchiveHTML {
     public partial class FM : System.Windows.Forms.UserControl {
         public FM() {
-            InitializeComponent(); generalTextBox1.VerticalScroll.Enabled = textBox1.VerticalScroll.Enabled = true;
+            InitializeComponent(); htmlTextBox.VerticalScroll.Enabled = secondHtmlTextBox.VerticalScroll.Enabled = true;
 #pragma warning disable CS0618 // Type or member is obsolete
-            generalTextBox1.Language = textBox1.Language = Language.HTML;
+            htmlTextBox.Language = secondHtmlTextBox.Language = Language.HTML;
 #pragma warning restore CS0618 // Type or member is obsolete
-            generalTextBox1.AutoCompleteBracketsList = textBox1.AutoCompleteBracketsList = new char[] { '{', '}', '(', ')', '"', '"', '\'', '\'', '<', '>' };
-            generalTextBox1.AutoCompleteBrackets = textBox1.AutoCompleteBrackets = true; generalTextBox1.AutoIndent = textBox1.AutoIndent = true;
-            generalTextBox1.AutoIndentExistingLines = textBox1.AutoIndentExistingLines = true;  } public string HTMLText {
-            get { return generalTextBox1.Text; } set { generalTextBox1.Text = value; } } public string SecondHTMLText {
-            get { return textBox1.Text; } set { textBox1.Text = value; }
+            htmlTextBox.AutoCompleteBracketsList = secondHtmlTextBox.AutoCompleteBracketsList = new char[] { '{', '}', '(', ')', '"', '"', '\'', '\'', '<', '>' };
+            htmlTextBox.AutoCompleteBrackets = secondHtmlTextBox.AutoCompleteBrackets = true; htmlTextBox.AutoIndent = secondHtmlTextBox.AutoIndent = true;
+            htmlTextBox.AutoIndentExistingLines = secondHtmlTextBox.AutoIndentExistingLines = true;  } public string HTMLText {
+            get { return htmlTextBox.Text; } set { htmlTextBox.Text = value; } } public string SecondHTMLText {
+            get { return secondHtmlTextBox.Text; } set { secondHtmlTextBox.Text = value; }
         } protected override void Dispose(bool disposing) {
             if (disposing && (components != null)) { components.Dispose(); }  base.Dispose(disposing);
         }
