@@ -69,8 +69,8 @@ namespace NArchiveSet
                 public static string Date = "Datum";
                 public static string Designation = "Fundbezeichnung";
                 public static string Editing = "Fundbearbeitung";
-                public static string Coindescription = "Fundbeschreibung";
-                public static string Finddescription = "Beschreibung der Münze";
+                public static string Coindescription = "Beschreibung der Münze";
+                public static string Finddescription = "Fundbeschreibung";
             }
             public class Forums_D
             {
