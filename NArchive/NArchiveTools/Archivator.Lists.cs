@@ -79,7 +79,7 @@ namespace NArchiveTools
             einzellisten.DropDownItems.Clear();
             DirectoryInfo di = new DirectoryInfo(Main.temporary + "#archivator/lists");
             
-                foreach (DirectoryInfo lol in di.EnumerateDirectories())
+                foreach (DirectoryInfo list in di.EnumerateDirectories())
                 {
                     {
                         ToolStripMenuItem rename = new ToolStripMenuItem();
@@ -88,7 +88,7 @@ namespace NArchiveTools
                         rename.Text = "Umbenennen";
                         rename.Click += (sender2, e2) =>
                         {
-                            if (Data.Lists.RenameList(lol.Name) != lol.Name)
+                            if (Data.Lists.RenameList(list.Name) != list.Name)
                             {
                                 UpdateSingleLists();
                             }
@@ -100,7 +100,7 @@ namespace NArchiveTools
                         load.Text = "Laden";
                         load.Click += (sender2, e2) =>
                         {
-                            Data.Lists.LoadList(lol.Name, dataGridView1, label4);
+                            Data.Lists.LoadList(list.Name, dataGridView1, label4);
                         };
 
                         ToolStripMenuItem del = new ToolStripMenuItem();
@@ -109,8 +109,8 @@ namespace NArchiveTools
                         del.Text = "Löschen";
                         del.Click += (sender2, e2) =>
                         {
-                            if (Data.Lists.DeleteList(lol.Name))
-                                einzellisten.DropDownItems.RemoveByKey(lol.Name);
+                            if (Data.Lists.DeleteList(list.Name))
+                                einzellisten.DropDownItems.RemoveByKey(list.Name);
                         };
 
                         List<ToolStripItem> thisSectionsProj = new List<ToolStripItem>();
@@ -123,7 +123,7 @@ namespace NArchiveTools
                             stri.Text = section;
                             stri.Click += (object sender, EventArgs e) =>
                             {
-                                Data.QuickInfo.GetList(section, Data.Lists.GetPathFromName(lol.Name));
+                                Data.QuickInfo.GetList(section, Data.Lists.GetPathFromName(list.Name));
                             };
 
                             thisSectionsProj.Add(stri);
@@ -140,9 +140,9 @@ namespace NArchiveTools
                                 rename, load,
                                 del,inThisProj
                             });
-                        item.Name = lol.Name;
+                        item.Name = list.Name;
                         item.Size = new System.Drawing.Size(152, 22);
-                        item.Text = "'" + lol.Name + "'";
+                        item.Text = "'" + list.Name + "'";
 
                         
 
@@ -290,14 +290,14 @@ namespace NArchiveTools
                 return;
             }
 
-            List<string> offerNr = new List<string>();
+            List<string> descriptions = new List<string>();
 
             foreach (DataGridViewRow dgvr in dataGridView1.Rows)
             {
-                offerNr.Add((string)dgvr.Cells[(int)Synth.ListCollumns.ShortDescription].Value);
+                descriptions.Add((string)dgvr.Cells[(int)Synth.ListCollumns.ShortDescription].Value);
             }
 
-            ListArcHelper arch = new ListArcHelper(offerNr);
+            ListArcHelper arch = new ListArcHelper(descriptions);
             
             if (arch.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
@@ -382,9 +382,9 @@ namespace NArchiveTools
         {
             dataGridView2.Rows.Clear();
             
-            foreach (var lol in new DirectoryInfo(Main.temporary + "#archivator/arcinfo/").EnumerateDirectories())
+            foreach (var folder in new DirectoryInfo(Main.temporary + "#archivator/arcinfo/").EnumerateDirectories())
             {
-                string arcinfoDir = lol.FullName +"/";
+                string arcinfoDir = folder.FullName +"/";
 
                 string[] arc = IOEnvironment.FileX.ReadAllLines(arcinfoDir+"arc", Encoding.Default);
 
@@ -413,7 +413,7 @@ namespace NArchiveTools
 
                 try
                 {
-                    time = DateTime.FromFileTimeUtc(long.Parse(lol.Name)).ToLocalTime().ToString("dd.MM.yyyy HH:mm:ss");
+                    time = DateTime.FromFileTimeUtc(long.Parse(folder.Name)).ToLocalTime().ToString("dd.MM.yyyy HH:mm:ss");
                 }
                 catch
                 {
@@ -434,7 +434,7 @@ namespace NArchiveTools
                     dele,
                     woref,
                     comment,
-                    lol.FullName,
+                    folder.FullName,
                     string.Join("|", sources),
                     string.Join("|", nSources)
                 });

@@ -25,15 +25,15 @@ namespace NArchiveTools
                 { 
                     DataGridViewRow Row = dataGridView1.Rows[i];
 
-                    int ndo = 0;
-                    int nmon = 0;
-                    int nyea = 0;
-                    string[] tmp = Row.Cells[5].Value.ToString().Split('-');
+                    int day = 0;
+                    int month = 0;
+                    int year = 0;
+                    string[] date = Row.Cells[5].Value.ToString().Split('-');
                     try
                     {
-                        ndo = Int32.Parse(tmp[0]);
-                        nmon = Int32.Parse(tmp[1]);
-                        nyea = Int32.Parse(tmp[2]);
+                        day = Int32.Parse(date[0]);
+                        month = Int32.Parse(date[1]);
+                        year = Int32.Parse(date[2]);
                     }
                     catch
                     {
@@ -41,18 +41,18 @@ namespace NArchiveTools
                     }
 
 
-                    double tt = 0;
-                    double nl = 0;
-                    double fua = 0;
-                    double.TryParse(Row.Cells[6].Value.ToString(), out tt);
-                    double.TryParse(Row.Cells[7].Value.ToString(), out nl);
-                    double.TryParse(Row.Cells[8].Value.ToString(), out fua);
+                    double estimate = 0;
+                    double startprice = 0;
+                    double result = 0;
+                    double.TryParse(Row.Cells[6].Value.ToString(), out estimate);
+                    double.TryParse(Row.Cells[7].Value.ToString(), out startprice);
+                    double.TryParse(Row.Cells[8].Value.ToString(), out result);
 
-                    bool issaved = IsColorMarked(Row);
+                    bool isMarked = IsColorMarked(Row);
 
 
-                    if (filter.IsOK((CellText(Row.Cells[13].Value) != ""), issaved, CellText(Row.Cells[15].Value), CellText(Row.Cells[2].Value), CellText(Row.Cells[3].Value), CellText(Row.Cells[4].Value)
-                        , ndo, nmon, nyea, tt, nl, fua, CellText(Row.Cells[9].Value), CellText(Row.Cells[11].Value), CellText(Row.Cells[12].Value), CellText(Row.Cells[0].Value).Split('/'), (bool)Row.Cells[10].Value))
+                    if (filter.IsOK((CellText(Row.Cells[13].Value) != ""), isMarked, CellText(Row.Cells[15].Value), CellText(Row.Cells[2].Value), CellText(Row.Cells[3].Value), CellText(Row.Cells[4].Value)
+                        , day, month, year, estimate, startprice, result, CellText(Row.Cells[9].Value), CellText(Row.Cells[11].Value), CellText(Row.Cells[12].Value), CellText(Row.Cells[0].Value).Split('/'), (bool)Row.Cells[10].Value))
                     {
                         dataGridView1.ClearSelection();
                         dataGridView1.Rows[i].Selected = true;

@@ -318,13 +318,13 @@ namespace NArchiveTools
                                 apiUrl = url.Replace("[id]", i.ToString());
                             }
                             string read = "";
-                            bool succ = true;
-                            while (succ)
+                            bool trying = true;
+                            while (trying)
                             {
                                 try
                                 {
                                     read = client.DownloadString(apiUrl);
-                                    succ = false;
+                                    trying = false;
                                 }
                                 catch
                                 {
@@ -333,7 +333,7 @@ namespace NArchiveTools
                                     if (System.Windows.Forms.MessageBox.Show(apiUrl + "  ist derzeit nicht erreichbar.\n\nMöchten Sie es erneut versuchen?", "Nicht erreichbar!", System.Windows.Forms.MessageBoxButtons.YesNo) !=
                                         System.Windows.Forms.DialogResult.Yes)
                                     {
-                                        succ = false;
+                                        trying = false;
                                     }
                                 }
                             }
@@ -408,13 +408,13 @@ namespace NArchiveTools
                             string apiUrl = Server("lot-records.example") + "/data/rtr/search.php?src=" + Uri.EscapeDataString(routine) + "&search=" + Uri.EscapeDataString(param) + "&ida=" + i.ToString() + "&ide=" + i.ToString();
 
                             string read = "";
-                            bool succ = true;
-                            while (succ)
+                            bool trying = true;
+                            while (trying)
                             {
                                 try
                                 {
                                     read = client.DownloadString(apiUrl);
-                                    succ = false;
+                                    trying = false;
                                 }
                                 catch
                                 {
@@ -423,7 +423,7 @@ namespace NArchiveTools
                                     if (System.Windows.Forms.MessageBox.Show(apiUrl + "  ist derzeit nicht erreichbar.\n\nMöchten Sie es erneut versuchen?", "Nicht erreichbar!", System.Windows.Forms.MessageBoxButtons.YesNo) !=
                                         System.Windows.Forms.DialogResult.Yes)
                                     {
-                                        succ = false;
+                                        trying = false;
                                     }
                                 }
                             }
