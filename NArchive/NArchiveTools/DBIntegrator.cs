@@ -52,10 +52,10 @@ namespace NArchiveTools
                         List<TradeEntry> data = OldTrade.SingleSearch(section, nr).TradeEntrys;
                         data.AddRange(Trade.SingleSearch(section, nr).TradeEntrys);
                         ttotal = data.Count;
-                        List<string> ff5 = new List<string>();
+                        List<string> trade = new List<string>();
                         if (add && info2.Trade != null)
                         {
-                            ff5.AddRange(info2.Trade);
+                            trade.AddRange(info2.Trade);
                         }
                         foreach (TradeEntry te in data)
                         {
@@ -66,23 +66,23 @@ namespace NArchiveTools
                             int si = sellers.FindIndex(x => te.Seller.Trim() != "" && x.Seller.ToLower().Contains(te.Seller.ToLower().Trim()));
                             if (si >= 0 && use_abrv)
                             {
-                                ff5.Add(sellers[si].Abbreviation + " " + Regex.Replace(te.Auction.Trim(), "^(A|a)u(k|c)tion ", "") + ", " + te.Lot);
+                                trade.Add(sellers[si].Abbreviation + " " + Regex.Replace(te.Auction.Trim(), "^(A|a)u(k|c)tion ", "") + ", " + te.Lot);
                             }
                             else
                             {
-                                ff5.Add(te.Seller + " " + Regex.Replace(te.Auction.Trim(), "^(A|a)u(k|c)tion ", "") + ", " + te.Lot);
+                                trade.Add(te.Seller + " " + Regex.Replace(te.Auction.Trim(), "^(A|a)u(k|c)tion ", "") + ", " + te.Lot);
                             }
                         }
                         List<LiteratureEntry> le = Literature.SingleSearch(section, nr).LiteratureEntrys;
                         List<string> bibl = new List<string>();
-                        List<string> ff9 = new List<string>();
+                        List<string> refs = new List<string>();
                         if (add && info2.Literature != null)
                         {
                             bibl.AddRange(info2.Literature);
                         }
                         if (add && info2.References != null)
                         {
-                            ff9.AddRange(info2.References);
+                            refs.AddRange(info2.References);
                         }
                         foreach (LiteratureEntry te in le)
                         {
@@ -90,15 +90,15 @@ namespace NArchiveTools
                             {
                                 continue;
                             }
-                            int tt2 = Array.FindIndex(literature, x => x.Description.ToLower().Contains(te.Autor.ToLower()) && x.Description.ToLower().Contains(te.Year.ToString()) && x.Description.ToLower().Contains(te.Essay.ToLower()));
-                            int tt3 = Array.FindIndex(references, x => x.Description.ToLower().Contains(te.Autor.ToLower()) && x.Description.ToLower().Contains(te.Year.ToString()) && x.Description.ToLower().Contains(te.Essay.ToLower()));
-                            if (tt2 >= 0 && use_abrv)
+                            int tableIndex = Array.FindIndex(literature, x => x.Description.ToLower().Contains(te.Autor.ToLower()) && x.Description.ToLower().Contains(te.Year.ToString()) && x.Description.ToLower().Contains(te.Essay.ToLower()));
+                            int referenceIndex = Array.FindIndex(references, x => x.Description.ToLower().Contains(te.Autor.ToLower()) && x.Description.ToLower().Contains(te.Year.ToString()) && x.Description.ToLower().Contains(te.Essay.ToLower()));
+                            if (tableIndex >= 0 && use_abrv)
                             {
-                                bibl.Add(literature[tt2].Abbreviation + " " + te.PageNr);
+                                bibl.Add(literature[tableIndex].Abbreviation + " " + te.PageNr);
                             }
-                            else if (tt3 >= 0 && use_abrv)
+                            else if (referenceIndex >= 0 && use_abrv)
                             {
-                                ff9.Add(references[tt3].Abbreviation + " " + te.PageNr);
+                                refs.Add(references[referenceIndex].Abbreviation + " " + te.PageNr);
                             }
                             else
                             {
@@ -106,10 +106,10 @@ namespace NArchiveTools
                             }
                         }
                         List<FindsEntry> fe = Finds.SingleSearch(section, nr).FindsEntry;
-                        List<string> ff = new List<string>();
+                        List<string> findspots = new List<string>();
                         if (add && info2.Finds != null)
                         {
-                            ff.AddRange(info2.Finds);
+                            findspots.AddRange(info2.Finds);
                         }
                         foreach (FindsEntry te in fe)
                         {
@@ -117,14 +117,14 @@ namespace NArchiveTools
                             {
                                 continue;
                             }
-                            int tt2 = finds.FindIndex(x => x.Description.ToLower().Contains(te.Place.ToLower()) && x.Description.ToLower().Contains(te.Year.ToString()));
-                            if (tt2 >= 0 && use_abrv)
+                            int tableIndex = finds.FindIndex(x => x.Description.ToLower().Contains(te.Place.ToLower()) && x.Description.ToLower().Contains(te.Year.ToString()));
+                            if (tableIndex >= 0 && use_abrv)
                             {
-                                ff.Add(finds[tt2].Abbreviation);
+                                findspots.Add(finds[tableIndex].Abbreviation);
                             }
                             else
                             {
-                                ff.Add(te.Place + "(" + te.Year + ")");
+                                findspots.Add(te.Place + "(" + te.Year + ")");
                             }
                         }
                         List<MuseumsEntry> me = MuseumsCollections.SingleSearch(section, nr).MuseumsEntry;
@@ -139,21 +139,21 @@ namespace NArchiveTools
                             {
                                 continue;
                             }
-                            int tt2 = Array.FindIndex(museums, x => x.Description.ToLower().Contains(te.Museum.ToLower()));
-                            if (tt2 >= 0 && use_abrv)
+                            int tableIndex = Array.FindIndex(museums, x => x.Description.ToLower().Contains(te.Museum.ToLower()));
+                            if (tableIndex >= 0 && use_abrv)
                             {
-                                mu.Add(museums[tt2].Abbreviation);
+                                mu.Add(museums[tableIndex].Abbreviation);
                             }
                             else
                             {
                                 mu.Add(te.Museum);
                             }
                         }
-                        info2.Finds = ff.Distinct().ToArray();
+                        info2.Finds = findspots.Distinct().ToArray();
                         info2.Literature = bibl.Distinct().ToArray();
                         info2.Museums = mu.Distinct().ToArray();
-                        info2.References = ff9.Distinct().ToArray();
-                        info2.Trade = ff5.Distinct().ToArray();
+                        info2.References = refs.Distinct().ToArray();
+                        info2.Trade = trade.Distinct().ToArray();
                     }
                     if (use_r)
                     {
