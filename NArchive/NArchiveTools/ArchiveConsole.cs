@@ -15,14 +15,14 @@ namespace NArchiveTools
 {
     public class ArchiveConsole : Form
     {
-        private string tsmf(MethodInfo mi)
+        private string ParameterComment(MethodInfo mi)
         {
             var l = mi.GetParameters().Select(p => p.Name).ToList();
             if (l.Count == 0) return "";
             return "/*" + string.Join(", ", l) + "*/";
         }
 
-        private readonly string dn = Main.temporary + "#code";
+        private readonly string codeFolder = Main.temporary + "#code";
         private IContainer components = null;
         private Panel panel1;
         private ComboBox comboBox1;
@@ -38,7 +38,7 @@ namespace NArchiveTools
         private ToolStripMenuItem einstellungenToolStripMenuItem;
         private ToolStripMenuItem ausführenToolStripMenuItem;
         private ToolStripMenuItem neuToolStripMenuItem;
-        private ToolStripMenuItem speichernToolStripMenuItem;
+        private ToolStripMenuItem öffnenToolStripMenuItem;
         private ToolStripMenuItem speichernToolStripMenuItem1;
         private ToolStripMenuItem speichernUnterToolStripMenuItem;
         private TextBox textBox1;
@@ -59,24 +59,24 @@ namespace NArchiveTools
         {
             var ev = new NArchiveCoding.Environment(null);
             List<string> sources = new List<string>();
-            sources.AddRange(ev.GetType().GetMethods().Select(x => "env." + x.Name + "(" + tsmf(x) + ")").ToArray());
+            sources.AddRange(ev.GetType().GetMethods().Select(x => "env." + x.Name + "(" + ParameterComment(x) + ")").ToArray());
             Type[] types = ev.GetType().GetNestedTypes();
             foreach (Type t in types)
             {
-                sources.AddRange(t.GetMethods().Select(x => "env." + t.Name + "." + x.Name + "(" + tsmf(x) + ")").ToArray());
+                sources.AddRange(t.GetMethods().Select(x => "env." + t.Name + "." + x.Name + "(" + ParameterComment(x) + ")").ToArray());
             }
             var ds = new DataSetting(null);
-            sources.AddRange(ds.GetType().GetMethods().Select(x => "ds." + x.Name + "(" + tsmf(x) + ")").ToArray());
+            sources.AddRange(ds.GetType().GetMethods().Select(x => "ds." + x.Name + "(" + ParameterComment(x) + ")").ToArray());
             types = ds.GetType().GetNestedTypes();
             foreach (Type t in types)
             {
-                sources.AddRange(t.GetMethods().Select(x => "ds." + t.Name + "." + x.Name + "(" + tsmf(x) + ")").ToArray());
+                sources.AddRange(t.GetMethods().Select(x => "ds." + t.Name + "." + x.Name + "(" + ParameterComment(x) + ")").ToArray());
             }
             ArchiveConsole.sources = sources.ToArray();
 
             InitializeComponent();
             Icon = Icons.Archive;
-            if (!IOEnvironment.DirectoryX.Exists(dn)) IOEnvironment.DirectoryX.CreateDirectory(dn);
+            if (!IOEnvironment.DirectoryX.Exists(codeFolder)) IOEnvironment.DirectoryX.CreateDirectory(codeFolder);
             var am = new AutocompleteMenu(fastColoredTextBox1);
             am.SearchPattern = @"[\w\.]";
             var il = new List<AutocompleteItem>();
@@ -102,10 +102,10 @@ namespace NArchiveTools
                 if (Path.GetFullPath(coding) != Path.GetFullPath(copy)) File.Copy(coding, copy, true);
             }
             catch { }
-            var qv = Assembly.GetExecutingAssembly().GetTypes()
+            var codingTypes = Assembly.GetExecutingAssembly().GetTypes()
                     .Where(t => t.IsClass && t.Namespace == nspace);
                     
-            qv.ToList().ForEach(t => sb.Append(t.FullName + System.Environment.NewLine));
+            codingTypes.ToList().ForEach(t => sb.Append(t.FullName + System.Environment.NewLine));
 
             fastColoredTextBox1.Language = fastColoredTextBox2.Language = Language.CSharp;
             fastColoredTextBox1.AutoCompleteBracketsList = fastColoredTextBox2.AutoCompleteBracketsList = new char[] { '{', '}', '(', ')', '"', '"' };
@@ -139,14 +139,14 @@ namespace NArchiveTools
             ISaveUnder();
         }
 
-        public static CodeSet Save(CodeSet cs, string universalCode, bool b1, bool b2)
+        public static CodeSet Save(CodeSet cs, string universalCode, bool initialize_default, bool initialize_editing)
         {
             if (cs.Saved) return cs;
 
             string extension = ".cs";
-            if (b1 & b2) extension = ".cs4";
-            else if (b1) extension = ".cs2";
-            else if (b2) extension = ".cs3";
+            if (initialize_default & initialize_editing) extension = ".cs4";
+            else if (initialize_default) extension = ".cs2";
+            else if (initialize_editing) extension = ".cs3";
 
             if (cs.Intern)
             {
@@ -221,14 +221,14 @@ namespace NArchiveTools
 
         public void ISaveUnder()
         {
-            CodeSet dsa = currentCodeSet;
-            dsa.Intern = false;
-            dsa.Saved = false;
-            dsa.AbsolutePath = null;
+            CodeSet codeSet = currentCodeSet;
+            codeSet.Intern = false;
+            codeSet.Saved = false;
+            codeSet.AbsolutePath = null;
             string code = fastColoredTextBox2.Text;
             if (startpanelToolStripMenuItem.Checked) code = fastColoredTextBox2.Text + "//<<-div->>" + fastColoredTextBox1.Text;
 
-            currentCodeSet = Save(dsa, code, archivkomponentenVorinitialisierenToolStripMenuItem.Checked, bearbeitungsKomponenteVorinitialisierenToolStripMenuItem.Checked);
+            currentCodeSet = Save(codeSet, code, archivkomponentenVorinitialisierenToolStripMenuItem.Checked, bearbeitungsKomponenteVorinitialisierenToolStripMenuItem.Checked);
         }
 
         /// <summary>
@@ -291,7 +291,7 @@ namespace NArchiveTools
         public void ILoadCodes()
         {
             panel4.Controls.Clear();
-            DirectoryInfo di = new DirectoryInfo(dn);
+            DirectoryInfo di = new DirectoryInfo(codeFolder);
             foreach (var fi in di.EnumerateFiles())
             {
                 string j = "";
@@ -433,7 +433,7 @@ namespace NArchiveTools
             }
         }
 
-        private void speichernToolStripMenuItem_Click(object sender, EventArgs e)
+        private void öffnenToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (!currentCodeSet.Saved)
             {
@@ -684,7 +684,7 @@ namespace NArchiveTools
             this.menuStrip1 = new MenuStrip();
             this.skriptToolStripMenuItem = new ToolStripMenuItem();
             this.neuToolStripMenuItem = new ToolStripMenuItem();
-            this.speichernToolStripMenuItem = new ToolStripMenuItem();
+            this.öffnenToolStripMenuItem = new ToolStripMenuItem();
             this.speichernToolStripMenuItem1 = new ToolStripMenuItem();
             this.speichernUnterToolStripMenuItem = new ToolStripMenuItem();
             this.einstellungenToolStripMenuItem = new ToolStripMenuItem();
@@ -789,7 +789,7 @@ namespace NArchiveTools
             // 
             this.skriptToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
             this.neuToolStripMenuItem,
-            this.speichernToolStripMenuItem,
+            this.öffnenToolStripMenuItem,
             this.speichernToolStripMenuItem1,
             this.speichernUnterToolStripMenuItem});
             this.skriptToolStripMenuItem.Name = "skriptToolStripMenuItem";
@@ -803,12 +803,12 @@ namespace NArchiveTools
             this.neuToolStripMenuItem.Text = "Neu";
             this.neuToolStripMenuItem.Click += new EventHandler(this.neuToolStripMenuItem_Click);
             // 
-            // speichernToolStripMenuItem
+            // öffnenToolStripMenuItem
             // 
-            this.speichernToolStripMenuItem.Name = "speichernToolStripMenuItem";
-            this.speichernToolStripMenuItem.Size = new Size(157, 22);
-            this.speichernToolStripMenuItem.Text = "Öffnen";
-            this.speichernToolStripMenuItem.Click += new EventHandler(this.speichernToolStripMenuItem_Click);
+            this.öffnenToolStripMenuItem.Name = "öffnenToolStripMenuItem";
+            this.öffnenToolStripMenuItem.Size = new Size(157, 22);
+            this.öffnenToolStripMenuItem.Text = "Öffnen";
+            this.öffnenToolStripMenuItem.Click += new EventHandler(this.öffnenToolStripMenuItem_Click);
             // 
             // speichernToolStripMenuItem1
             // 
