@@ -363,7 +363,7 @@ namespace NArchiveTools
                             }
                             for (int i = 0; i < row.Cells.Count; i++)
                             {
-                                if (i != 13)
+                                if (i != (int)Synth.ListCollumns.PicturePath)
                                 {
                                     string s = "";
                                     if (row.Cells[i].Value != null)
@@ -378,10 +378,10 @@ namespace NArchiveTools
                                     string s = string.Join("|", paths);
                                     IOEnvironment.FileX.AppendAllText(currentpath, s + "<|$§|>");
                                 }
-                                if (i == 1)
+                                if (i == (int)Synth.ListCollumns.Picture)
                                 {
                                     int picadded = 0;
-                                    string[] pics = CellText(row.Cells[13].Value).Split(new char[] { '|' });
+                                    string[] pics = CellText(row.Cells[(int)Synth.ListCollumns.PicturePath].Value).Split(new char[] { '|' });
                                     if (pics[0].Trim() != "")
                                     {
                                         foreach (string s in pics)
@@ -409,7 +409,7 @@ namespace NArchiveTools
                                         }
                                     }
 
-                                    Bitmap image = (Bitmap)row.Cells[1].Value;
+                                    Bitmap image = (Bitmap)row.Cells[(int)Synth.ListCollumns.Picture].Value;
                                     dgv.Invoke(new Action(() => image.Save(currentpath + ".thumb.bmp")));
                                 }
 
@@ -553,7 +553,7 @@ namespace NArchiveTools
                             break;
                         }
                         string[] file = IOEnvironment.FileX.ReadAllText(path2).Split(new string[] { "<|$§|>" }, StringSplitOptions.None);
-                        string source = file[15];
+                        string source = file[(int)Synth.ListCollumns.Source];
                         if (sources.Contains(source))
                         {
                             usedsources++;

@@ -28,7 +28,7 @@ namespace NArchiveTools
                     int day = 0;
                     int month = 0;
                     int year = 0;
-                    string[] date = Row.Cells[5].Value.ToString().Split('-');
+                    string[] date = Row.Cells[(int)Synth.ListCollumns.Day].Value.ToString().Split('-');
                     try
                     {
                         day = Int32.Parse(date[0]);
@@ -44,15 +44,15 @@ namespace NArchiveTools
                     double estimate = 0;
                     double startprice = 0;
                     double result = 0;
-                    double.TryParse(Row.Cells[6].Value.ToString(), out estimate);
-                    double.TryParse(Row.Cells[7].Value.ToString(), out startprice);
-                    double.TryParse(Row.Cells[8].Value.ToString(), out result);
+                    double.TryParse(Row.Cells[(int)Synth.ListCollumns.Estimate].Value.ToString(), out estimate);
+                    double.TryParse(Row.Cells[(int)Synth.ListCollumns.Startingprice].Value.ToString(), out startprice);
+                    double.TryParse(Row.Cells[(int)Synth.ListCollumns.Hammerprice].Value.ToString(), out result);
 
                     bool isMarked = IsColorMarked(Row);
 
 
-                    if (filter.IsOK((CellText(Row.Cells[13].Value) != ""), isMarked, CellText(Row.Cells[15].Value), CellText(Row.Cells[2].Value), CellText(Row.Cells[3].Value), CellText(Row.Cells[4].Value)
-                        , day, month, year, estimate, startprice, result, CellText(Row.Cells[9].Value), CellText(Row.Cells[11].Value), CellText(Row.Cells[12].Value), CellText(Row.Cells[0].Value).Split('/'), (bool)Row.Cells[10].Value))
+                    if (filter.IsOK((CellText(Row.Cells[(int)Synth.ListCollumns.PicturePath].Value) != ""), isMarked, CellText(Row.Cells[(int)Synth.ListCollumns.Source].Value), CellText(Row.Cells[(int)Synth.ListCollumns.Bidder].Value), CellText(Row.Cells[(int)Synth.ListCollumns.Auction].Value), CellText(Row.Cells[(int)Synth.ListCollumns.LotNumber].Value)
+                        , day, month, year, estimate, startprice, result, CellText(Row.Cells[(int)Synth.ListCollumns.Currency].Value), CellText(Row.Cells[(int)Synth.ListCollumns.ShortDescription].Value), CellText(Row.Cells[(int)Synth.ListCollumns.Definition].Value), CellText(Row.Cells[(int)Synth.ListCollumns.Reference].Value).Split('/'), (bool)Row.Cells[(int)Synth.ListCollumns.Unsold].Value))
                     {
                         dataGridView1.ClearSelection();
                         dataGridView1.Rows[i].Selected = true;
