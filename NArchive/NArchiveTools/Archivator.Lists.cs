@@ -673,7 +673,7 @@ namespace NArchiveTools
                     if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
                         Bitmap pic = (Bitmap)Bitmap.FromFile(ofd.FileNames[0]);
-                        pic = ImageProcessing.ResizeImage(pic, (int)(pic.Width * (150.0 / (double)pic.Height)), 150);
+                        pic = ImageProcessing.ResizeImage(pic, (int)(pic.Width * (150.0 / pic.Height)), 150);
 
                         dataGridView1.Rows[e.RowIndex].Cells[(int)Synth.ListCollumns.Picture].Value = pic;
                         dataGridView1.Rows[e.RowIndex].Cells[(int)Synth.ListCollumns.PicturePath].Value = string.Join("|", ofd.FileNames);
@@ -686,9 +686,7 @@ namespace NArchiveTools
                 {
                     if (MessageBox.Show("Bilder entfernen?", "", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
                     {
-                        Bitmap pic = (Bitmap)Icons.DefaultPicture;
-
-                        dataGridView1.Rows[e.RowIndex].Cells[(int)Synth.ListCollumns.Picture].Value = pic;
+                        dataGridView1.Rows[e.RowIndex].Cells[(int)Synth.ListCollumns.Picture].Value = Icons.DefaultPicture;
                         dataGridView1.Rows[e.RowIndex].Cells[(int)Synth.ListCollumns.PicturePath].Value = "";
                     }
                 };
@@ -717,9 +715,8 @@ namespace NArchiveTools
                 {
                     List<object> newRow = new List<object>();
 
-                    foreach (object o in dataGridView1.Rows[e.RowIndex].Cells)
+                    foreach (DataGridViewCell cell in dataGridView1.Rows[e.RowIndex].Cells)
                     {
-                        DataGridViewCell cell = o as DataGridViewCell;
                         newRow.Add(cell.Value);
                     }
 
@@ -946,9 +943,7 @@ namespace NArchiveTools
 
                 if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    Synth.Entry newEntry = currentEntry;
-                    newEntry.PicturePath = ofd.FileNames;
-                    currentEntry = newEntry;
+                    currentEntry.PicturePath = ofd.FileNames;
                     Image old = pictureBox1.Image;
                     pictureBox1.Image = Bitmap.FromFile(ofd.FileNames[0]);
                     if (old != Icons.DefaultPicture) old?.Dispose();
@@ -961,9 +956,7 @@ namespace NArchiveTools
             {
                 if (MessageBox.Show("Bilder entfernen?", "", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
                 {
-                    Synth.Entry newEntry = currentEntry;
-                    newEntry.PicturePath = new string[0];
-                    currentEntry = newEntry;
+                    currentEntry.PicturePath = new string[0];
                     pictureBox1.Image = Icons.DefaultPicture;
                 }
             };

@@ -257,7 +257,6 @@ namespace NArchiveTools
                 }
                 else
                 {
-                    string cont = text;
                     MSy sym = new MSy();
                     foreach (MSy m in SynthList)
                     {
@@ -276,7 +275,7 @@ namespace NArchiveTools
                     }
                     if (sym.DomainBaseName == null)
                         return new Entry();
-                    return sym.SynthesizeSingleEntry(cont);
+                    return sym.SynthesizeSingleEntry(text);
                 }
 
             }

@@ -453,8 +453,7 @@ namespace NArchiveTools
 
         private void neuToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            CodeSet cs = currentCodeSet;
-            if (!cs.Saved)
+            if (!currentCodeSet.Saved)
             {
                 DialogResult dr = MessageBox.Show("Möchten Sie die Änderungen speichern!", "Speichern?", MessageBoxButtons.YesNoCancel);
                 if (dr == DialogResult.Cancel) return;
@@ -472,9 +471,7 @@ namespace NArchiveTools
 
         private void SetToEdited()
         {
-            CodeSet cs = currentCodeSet;
-            cs.Saved = false;
-            this.ccs = cs;
+            ccs.Saved = false;
         }
 
         private void SetInformation()
