@@ -257,7 +257,6 @@ namespace NArchiveTools
                 }
                 else
                 {
-                    string cont = text;
                     MSy sym = new MSy();
                     foreach (MSy m in SynthList)
                     {
@@ -276,7 +275,7 @@ namespace NArchiveTools
                     }
                     if (sym.DomainBaseName == null)
                         return new Entry();
-                    return sym.SynthesizeSingleEntry(cont);
+                    return sym.SynthesizeSingleEntry(text);
                 }
 
             }
@@ -318,13 +317,13 @@ namespace NArchiveTools
                                 apiUrl = url.Replace("[id]", i.ToString());
                             }
                             string read = "";
-                            bool succ = true;
-                            while (succ)
+                            bool trying = true;
+                            while (trying)
                             {
                                 try
                                 {
                                     read = client.DownloadString(apiUrl);
-                                    succ = false;
+                                    trying = false;
                                 }
                                 catch
                                 {
@@ -333,7 +332,7 @@ namespace NArchiveTools
                                     if (System.Windows.Forms.MessageBox.Show(apiUrl + "  ist derzeit nicht erreichbar.\n\nMöchten Sie es erneut versuchen?", "Nicht erreichbar!", System.Windows.Forms.MessageBoxButtons.YesNo) !=
                                         System.Windows.Forms.DialogResult.Yes)
                                     {
-                                        succ = false;
+                                        trying = false;
                                     }
                                 }
                             }
@@ -408,13 +407,13 @@ namespace NArchiveTools
                             string apiUrl = Server("lot-records.example") + "/data/rtr/search.php?src=" + Uri.EscapeDataString(routine) + "&search=" + Uri.EscapeDataString(param) + "&ida=" + i.ToString() + "&ide=" + i.ToString();
 
                             string read = "";
-                            bool succ = true;
-                            while (succ)
+                            bool trying = true;
+                            while (trying)
                             {
                                 try
                                 {
                                     read = client.DownloadString(apiUrl);
-                                    succ = false;
+                                    trying = false;
                                 }
                                 catch
                                 {
@@ -423,7 +422,7 @@ namespace NArchiveTools
                                     if (System.Windows.Forms.MessageBox.Show(apiUrl + "  ist derzeit nicht erreichbar.\n\nMöchten Sie es erneut versuchen?", "Nicht erreichbar!", System.Windows.Forms.MessageBoxButtons.YesNo) !=
                                         System.Windows.Forms.DialogResult.Yes)
                                     {
-                                        succ = false;
+                                        trying = false;
                                     }
                                 }
                             }
