@@ -59,7 +59,7 @@ namespace NArchiveTools
                         Save(url);
                         return;
                     }
-                    IOEnvironment.FileX.AppendAllLines(path, [url + "|||" + customname], System.Text.Encoding.Default);
+                    File.AppendAllLines(path, [url + "|||" + customname], System.Text.Encoding.Default);
                 }
                 public static bool NameExists(string name)
                 {
@@ -71,13 +71,13 @@ namespace NArchiveTools
                 }
                 public static void SetAll(List<NamedLink> nl)
                 {
-                    IOEnvironment.FileX.WriteAllLines(path, nl.Select(x => x.Url + "|||" + x.Name), System.Text.Encoding.Default);
+                    File.WriteAllLines(path, nl.Select(x => x.Url + "|||" + x.Name), System.Text.Encoding.Default);
                 }
                 public static List<NamedLink> GetAll()
                 {
-                    if (!IOEnvironment.FileX.Exists(path))
+                    if (!File.Exists(path))
                         return [];
-                    List<string[]> ls = [.. (IOEnvironment.FileX.ReadAllLines(path, System.Text.Encoding.Default).ToList()).Select(x => x.Split(new[] { "|||" }, StringSplitOptions.None))];
+                    List<string[]> ls = [.. (File.ReadAllLines(path, System.Text.Encoding.Default).ToList()).Select(x => x.Split(new[] { "|||" }, StringSplitOptions.None))];
                     List<NamedLink> nl = [.. (ls.Select(x => new NamedLink { Url = x[0], Name = x[1] })).OrderBy(x => x.Name)];
                     return nl;
                 }
@@ -149,7 +149,7 @@ namespace NArchiveTools
                 }
                 public static bool ObjectExists(string name) 
                 {
-                    return (IOEnvironment.DirectoryX.Exists(Main.temporary + "#archivator/sO/" + name));
+                    return (Directory.Exists(Main.temporary + "#archivator/sO/" + name));
                 }
                 public static string GetPathFromName(string name)
                 {
@@ -158,11 +158,11 @@ namespace NArchiveTools
                 public static bool Save(string name, Synth.Entry e)
                 {
                     string sOpath = Main.temporary + "#archivator/sO/" + name + "/";
-                    if (!IOEnvironment.DirectoryX.Exists(sOpath))
+                    if (!Directory.Exists(sOpath))
                     {
-                        IOEnvironment.DirectoryX.CreateDirectory(sOpath);
+                        Directory.CreateDirectory(sOpath);
                     }
-                    IOEnvironment.FileX.WriteAllText(sOpath + "info.txt", e.Info.ToString(), System.Text.Encoding.Default);
+                    File.WriteAllText(sOpath + "info.txt", e.Info.ToString(), System.Text.Encoding.Default);
                     string dataPath = sOpath + "data.txt";
                     List<string> dataToBeWritten = [];
                     dataToBeWritten.AddRange(
@@ -185,7 +185,7 @@ namespace NArchiveTools
                         e.Info.FromCatalogarcchive ? "1" : "0",
                         e.Info.Routine
                     ]);
-                    IOEnvironment.FileX.WriteAllText(dataPath, string.Join("<|$§|>", dataToBeWritten), System.Text.Encoding.Default);
+                    File.WriteAllText(dataPath, string.Join("<|$§|>", dataToBeWritten), System.Text.Encoding.Default);
                     using WebClient client2 = new WebClient();
                     int added = 0;
                     if (e.PicturePath != null)
@@ -203,7 +203,7 @@ namespace NArchiveTools
                 {
                     string sOpath = Main.temporary + "#archivator/sO/" + name + "/";
                     string dataPath = sOpath + "data.txt";
-                    string[] content = IOEnvironment.FileX.ReadAllText(dataPath, System.Text.Encoding.Default).Split(new string[] { "<|$§|>" }, StringSplitOptions.None);
+                    string[] content = File.ReadAllText(dataPath, System.Text.Encoding.Default).Split(new string[] { "<|$§|>" }, StringSplitOptions.None);
                     Synth.Entry e = new Synth.Entry
                     {
                         Seller = content[0],
@@ -242,7 +242,7 @@ namespace NArchiveTools
                 {
                     if (MessageBox.Show("Möchten Sie das Objekt '" + name + "' wirklich löschen?", "Löschen?", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
-                        IOEnvironment.DirectoryX.Delete(Main.temporary + "#archivator/sO/" + name, true);
+                        Directory.Delete(Main.temporary + "#archivator/sO/" + name, true);
                         return true;
                     }
                     else
@@ -265,7 +265,7 @@ namespace NArchiveTools
                         }
                         else
                         {
-                            IOEnvironment.DirectoryX.Move(GetPathFromName(name), GetPathFromName(newname));
+                            Directory.Move(GetPathFromName(name), GetPathFromName(newname));
                         }
                         return newname;
                     }
@@ -277,7 +277,7 @@ namespace NArchiveTools
             {
                 public static bool ListExists(string name)
                 {
-                    return (IOEnvironment.DirectoryX.Exists(Main.temporary + "#archivator/lists/" + name));
+                    return (Directory.Exists(Main.temporary + "#archivator/lists/" + name));
                 }
                 public static string GetPathFromName(string name)
                 {
@@ -287,12 +287,12 @@ namespace NArchiveTools
                 {
                     dgv.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
                     dgv.Rows.Clear();
-                    if (IOEnvironment.FileX.Exists(fullpath + "/info.txt"))
-                        l.Text = IOEnvironment.FileX.ReadAllText(fullpath + "/info.txt", System.Text.Encoding.Default);
+                    if (File.Exists(fullpath + "/info.txt"))
+                        l.Text = File.ReadAllText(fullpath + "/info.txt", System.Text.Encoding.Default);
                     for (int i = 0; i < int.MaxValue; i++)
                     {
                         string path = fullpath + "/" + i.ToString();
-                        if (!IOEnvironment.FileX.Exists(path))
+                        if (!File.Exists(path))
                         {
                             return;
                         }
@@ -317,9 +317,9 @@ namespace NArchiveTools
                             file[15],
                         });
                         string colorPath = path + ".color";
-                        if (IOEnvironment.FileX.Exists(colorPath))
+                        if (File.Exists(colorPath))
                         {
-                            string[] colorN = IOEnvironment.FileX.ReadAllText(colorPath, System.Text.Encoding.Default).Split(new char[] { '|' });
+                            string[] colorN = File.ReadAllText(colorPath, System.Text.Encoding.Default).Split(new char[] { '|' });
                             try
                             {
                                 int A = int.Parse(colorN[0]);
@@ -349,8 +349,8 @@ namespace NArchiveTools
                             rowlist = dgv.Rows.Cast<DataGridViewRow>().ToList();
                         }));
                         int added = 0;
-                        IOEnvironment.DirectoryX.CreateDirectory(path);
-                        IOEnvironment.FileX.WriteAllText(path + "/info.txt", info, System.Text.Encoding.Default);
+                        Directory.CreateDirectory(path);
+                        File.WriteAllText(path + "/info.txt", info, System.Text.Encoding.Default);
                         using WebClient client = new WebClient();
                         foreach (DataGridViewRow row in rowlist)
                         {
@@ -359,7 +359,7 @@ namespace NArchiveTools
                             Color col = row.DefaultCellStyle.BackColor;
                             if ((col.A != 0 || col.B != 0 || col.R != 0 || col.G != 0) && col != Color.White)
                             {
-                                IOEnvironment.FileX.WriteAllText(currentpath + ".color", col.A.ToString() + "|" + col.B.ToString() + "|" + col.G.ToString() + "|" + col.R.ToString(), System.Text.Encoding.Default);
+                                File.WriteAllText(currentpath + ".color", col.A.ToString() + "|" + col.B.ToString() + "|" + col.G.ToString() + "|" + col.R.ToString(), System.Text.Encoding.Default);
                             }
                             for (int i = 0; i < row.Cells.Count; i++)
                             {
@@ -371,12 +371,12 @@ namespace NArchiveTools
                                         s = row.Cells[i].Value.ToString();
                                     }
                                     s ??= "";
-                                    IOEnvironment.FileX.AppendAllText(currentpath, s + "<|$§|>");
+                                    File.AppendAllText(currentpath, s + "<|$§|>");
                                 }
                                 else
                                 {
                                     string s = string.Join("|", paths);
-                                    IOEnvironment.FileX.AppendAllText(currentpath, s + "<|$§|>");
+                                    File.AppendAllText(currentpath, s + "<|$§|>");
                                 }
                                 if (i == (int)Synth.ListCollumns.Picture)
                                 {
@@ -437,7 +437,7 @@ namespace NArchiveTools
                 {
                     if (MessageBox.Show("Möchten Sie die Liste '" + name + "' wirklich löschen?", "Löschen?", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
-                        IOEnvironment.DirectoryX.Delete(Main.temporary + "#archivator/lists/" + name, true);
+                        Directory.Delete(Main.temporary + "#archivator/lists/" + name, true);
                         return true;
                     }
                     else
@@ -461,7 +461,7 @@ namespace NArchiveTools
                         }
                         else
                         {
-                            IOEnvironment.DirectoryX.Move(GetPathFromName(name), GetPathFromName(newname));
+                            Directory.Move(GetPathFromName(name), GetPathFromName(newname));
 
                         }
                         return newname;
@@ -482,7 +482,7 @@ namespace NArchiveTools
                 }
                 public static bool ListExists(string name, string cat)
                 {
-                    return (IOEnvironment.DirectoryX.Exists(GetPathFromName(name, cat)));
+                    return (Directory.Exists(GetPathFromName(name, cat)));
                 }
                 public static string GetPathFromName(string name, string cat)
                 {
@@ -494,7 +494,7 @@ namespace NArchiveTools
                 }
                 public static void SaveList(string name, string cat, DataGridView dgv, string info, bool topmost)
                 {
-                    IOEnvironment.DirectoryX.CreateDirectory(GetPathFromName(name, cat));
+                    Directory.CreateDirectory(GetPathFromName(name, cat));
                     Lists.SaveListToPath(GetPathFromName(name, cat), dgv, info, topmost);
                 }
 
@@ -502,7 +502,7 @@ namespace NArchiveTools
                 {
                     if (MessageBox.Show("Möchten Sie die Liste '" + name + "' in '" + cat +"' wirklich löschen?", "Löschen?", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
-                        IOEnvironment.DirectoryX.Delete(GetPathFromName(name, cat), true);
+                        Directory.Delete(GetPathFromName(name, cat), true);
                         return true;
                     }
                     else
@@ -526,7 +526,7 @@ namespace NArchiveTools
                         }
                         else
                         {
-                            IOEnvironment.DirectoryX.Move(GetPathFromName(name, cat), GetPathFromName(newname, cat));
+                            Directory.Move(GetPathFromName(name, cat), GetPathFromName(newname, cat));
 
                         }
                         return newname;
@@ -539,20 +539,20 @@ namespace NArchiveTools
             {
                 public static void GetList(string section, string path)
                 {
-                    string info = IOEnvironment.FileX.ReadAllText(path + "/info.txt", System.Text.Encoding.Default);
+                    string info = File.ReadAllText(path + "/info.txt", System.Text.Encoding.Default);
                     string[] sources = [];
-                    if (IOEnvironment.FileX.Exists(Main.temporary + "#archivator/" + section + ".arc-sources"))
-                        sources = IOEnvironment.FileX.ReadAllLines(Main.temporary + "#archivator/" + section + ".arc-sources", System.Text.Encoding.Default);
+                    if (File.Exists(Main.temporary + "#archivator/" + section + ".arc-sources"))
+                        sources = File.ReadAllLines(Main.temporary + "#archivator/" + section + ".arc-sources", System.Text.Encoding.Default);
                     int usedsources = 0;
                     int unusedsources = 0;
                     for (int i = 0; i < int.MaxValue; i++)
                     {
                         string path2 = path + "/" + i.ToString();
-                        if (!IOEnvironment.FileX.Exists(path2))
+                        if (!File.Exists(path2))
                         {
                             break;
                         }
-                        string[] file = IOEnvironment.FileX.ReadAllText(path2).Split(new string[] { "<|$§|>" }, StringSplitOptions.None);
+                        string[] file = File.ReadAllText(path2).Split(new string[] { "<|$§|>" }, StringSplitOptions.None);
                         string source = file[(int)Synth.ListCollumns.Source];
                         if (sources.Contains(source))
                         {
@@ -577,12 +577,12 @@ namespace NArchiveTools
 
                 public static void GetSingleObject(string section, string path)
                 {
-                    string[] file = IOEnvironment.FileX.ReadAllText(path + "/data.txt", System.Text.Encoding.Default).Split(new string[] { "<|$§|>" }, StringSplitOptions.None);
+                    string[] file = File.ReadAllText(path + "/data.txt", System.Text.Encoding.Default).Split(new string[] { "<|$§|>" }, StringSplitOptions.None);
                     StringBuilder sb = new StringBuilder();
                     string source = file[14];
                     sb.Append("Quelle: \"" + source + "\"" + Environment.NewLine + Environment.NewLine);
-                    if (IOEnvironment.FileX.Exists(Main.temporary + "#archivator/" + section + ".arc-sources") &&
-                        IOEnvironment.FileX.ReadAllLines(Main.temporary + "#archivator/" + section + ".arc-sources", System.Text.Encoding.Default).Contains(source))
+                    if (File.Exists(Main.temporary + "#archivator/" + section + ".arc-sources") &&
+                        File.ReadAllLines(Main.temporary + "#archivator/" + section + ".arc-sources", System.Text.Encoding.Default).Contains(source))
                     {
                         sb.Append(
                         "Diese Quelle wurde in " + section + " bereits verwendet!" + Environment.NewLine + Environment.NewLine +
@@ -598,8 +598,8 @@ namespace NArchiveTools
                 }
                 public static bool SourceUsed(string url, string section)
                 {
-                    if (IOEnvironment.FileX.Exists(Main.temporary + "#archivator/" + section + ".arc-sources") &&
-                        IOEnvironment.FileX.ReadAllLines(Main.temporary + "#archivator/" + section + ".arc-sources", System.Text.Encoding.Default).Contains(url))
+                    if (File.Exists(Main.temporary + "#archivator/" + section + ".arc-sources") &&
+                        File.ReadAllLines(Main.temporary + "#archivator/" + section + ".arc-sources", System.Text.Encoding.Default).Contains(url))
                     {
                         return true;
                     }

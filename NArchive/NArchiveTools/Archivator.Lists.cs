@@ -18,7 +18,7 @@ namespace NArchiveTools
             linksToolStripMenuItem.DropDownItems.Clear();
 
             string p = Main.temporary + "#archivator/linklist";
-            if (!NArchive.IOEnvironment.FileX.Exists(p))
+            if (!File.Exists(p))
                 return;
 
             foreach (Data.Links.NamedLink di in Data.Links.GetAll())
@@ -386,12 +386,12 @@ namespace NArchiveTools
             {
                 string arcinfoDir = folder.FullName +"/";
 
-                string[] arc = IOEnvironment.FileX.ReadAllLines(arcinfoDir+"arc", Encoding.Default);
+                string[] arc = File.ReadAllLines(arcinfoDir+"arc", Encoding.Default);
 
                 string section = arc[0];
                 string cat = arc[1];
 
-                string[] set = IOEnvironment.FileX.ReadAllLines(arcinfoDir+"set", Encoding.Default);
+                string[] set = File.ReadAllLines(arcinfoDir+"set", Encoding.Default);
 
                 string createNew = set[0];
                 string defRef = set[1];
@@ -401,13 +401,13 @@ namespace NArchiveTools
                 string dele = set[5];
                 string woref = set[6];
 
-                string comment = IOEnvironment.FileX.ReadAllText(arcinfoDir + "comment", Encoding.Default);
-                string info = IOEnvironment.FileX.ReadAllText(arcinfoDir + "info", Encoding.Default);
+                string comment = File.ReadAllText(arcinfoDir + "comment", Encoding.Default);
+                string info = File.ReadAllText(arcinfoDir + "info", Encoding.Default);
 
-                bool singleObj = IOEnvironment.FileX.Exists(arcinfoDir + "sO");
+                bool singleObj = File.Exists(arcinfoDir + "sO");
 
-                string[] sources = IOEnvironment.FileX.ReadAllLines(arcinfoDir + "sources", Encoding.Default);
-                string[] nSources = IOEnvironment.FileX.ReadAllLines(arcinfoDir + "nsources", Encoding.Default);
+                string[] sources = File.ReadAllLines(arcinfoDir + "sources", Encoding.Default);
+                string[] nSources = File.ReadAllLines(arcinfoDir + "nsources", Encoding.Default);
 
                 string time = "";
 
@@ -450,21 +450,21 @@ namespace NArchiveTools
             DateTime now = DateTime.Now;
 
             string Ordner = Main.temporary + "#archivator/arcinfo/" + now.ToFileTimeUtc().ToString() + "/";
-            IOEnvironment.DirectoryX.CreateDirectory(Ordner);
+            Directory.CreateDirectory(Ordner);
 
 
-            IOEnvironment.FileX.WriteAllLines(Ordner + "arc", new string[]{section,categorie},Encoding.Default);
-            IOEnvironment.FileX.WriteAllLines(Ordner + "set", new string[] { create_new.ToString(),
+            File.WriteAllLines(Ordner + "arc", new string[]{section,categorie},Encoding.Default);
+            File.WriteAllLines(Ordner + "set", new string[] { create_new.ToString(),
                 defaultRef, duplicateSourcesAllowed.ToString(), duplicateSourceWarning.ToString(), 
                 mark.ToString(), delete.ToString(), deleteWithoutRef.ToString(), withoutRefOnDef.ToString() }, Encoding.Default);
 
-            IOEnvironment.FileX.WriteAllText(Ordner + "comment", comment, Encoding.Default);
-            IOEnvironment.FileX.WriteAllText(Ordner + "info", info, Encoding.Default);
+            File.WriteAllText(Ordner + "comment", comment, Encoding.Default);
+            File.WriteAllText(Ordner + "info", info, Encoding.Default);
 
-            IOEnvironment.FileX.WriteAllText(Ordner + "list", "", Encoding.Default);
+            File.WriteAllText(Ordner + "list", "", Encoding.Default);
 
-            IOEnvironment.FileX.WriteAllLines(Ordner + "sources", sources, Encoding.Default);
-            IOEnvironment.FileX.WriteAllLines(Ordner + "nsources", neglectedSources, Encoding.Default);
+            File.WriteAllLines(Ordner + "sources", sources, Encoding.Default);
+            File.WriteAllLines(Ordner + "nsources", neglectedSources, Encoding.Default);
         }
 
         
@@ -474,19 +474,19 @@ namespace NArchiveTools
             DateTime now = DateTime.Now;
 
             string Ordner = Main.temporary + "#archivator/arcinfo/" + now.ToFileTimeUtc().ToString() + "/";
-            IOEnvironment.DirectoryX.CreateDirectory(Ordner);
+            Directory.CreateDirectory(Ordner);
 
 
-            IOEnvironment.FileX.WriteAllLines(Ordner + "arc", new string[] { section, categorie }, Encoding.Default);
-            IOEnvironment.FileX.WriteAllLines(Ordner + "set", new string[] { create_new.ToString(),
+            File.WriteAllLines(Ordner + "arc", new string[] { section, categorie }, Encoding.Default);
+            File.WriteAllLines(Ordner + "set", new string[] { create_new.ToString(),
                 "", "-", "TRUE", "","",""}, Encoding.Default);
 
-            IOEnvironment.FileX.WriteAllText(Ordner + "comment", comment, Encoding.Default);
-            IOEnvironment.FileX.WriteAllText(Ordner + "info", info, Encoding.Default);
-            IOEnvironment.FileX.WriteAllText(Ordner + "sO","",Encoding.Default);
+            File.WriteAllText(Ordner + "comment", comment, Encoding.Default);
+            File.WriteAllText(Ordner + "info", info, Encoding.Default);
+            File.WriteAllText(Ordner + "sO","",Encoding.Default);
 
-            IOEnvironment.FileX.WriteAllLines(Ordner + "sources", new string[]{ source }, Encoding.Default);
-            IOEnvironment.FileX.WriteAllLines(Ordner + "nsources", new string[0], Encoding.Default);
+            File.WriteAllLines(Ordner + "sources", new string[]{ source }, Encoding.Default);
+            File.WriteAllLines(Ordner + "nsources", new string[0], Encoding.Default);
         }
 
         public void archivate(string section, bool create_new,
@@ -627,7 +627,7 @@ namespace NArchiveTools
             foreach (DataGridViewRow row in rowsToDelete)
                 dataGridView1.Rows.Remove(row);
 
-            IOEnvironment.FileX.AppendAllLines(Main.temporary + "#archivator/" + section + ".arc-sources", usedSources, Encoding.Default);
+            File.AppendAllLines(Main.temporary + "#archivator/" + section + ".arc-sources", usedSources, Encoding.Default);
             ListArchivationView(section, create_new, new_categorie, defaultRef, duplicateSourcesAllowed, duplicateSourceWarning, mark, delete,
                 deleteWithoutRef, withoutRefOnDef, label4.Text, "", usedSources.ToArray(), neglectedSources.ToArray());
             LoadArchivationView();
@@ -749,7 +749,7 @@ namespace NArchiveTools
 
                     foreach (FileInfo fi in new DirectoryInfo(Main.temporary + "#archivator").EnumerateFiles("*.arc-sources"))
                     {
-                        string[] sources = IOEnvironment.FileX.ReadAllLines(fi.FullName, Encoding.Default);
+                        string[] sources = File.ReadAllLines(fi.FullName, Encoding.Default);
 
                         if (sources.Contains(source))
                         {

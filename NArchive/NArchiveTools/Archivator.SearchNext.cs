@@ -75,13 +75,13 @@ namespace NArchiveTools
 
         public void SaveGeneralComment()
         {
-            NArchive.IOEnvironment.FileX.WriteAllText(NArchive.Main.temporary + "#archivator/info.txt", textBox3.Text, Encoding.Default);
+            System.IO.File.WriteAllText(NArchive.Main.temporary + "#archivator/info.txt", textBox3.Text, Encoding.Default);
         }
 
         public void GetGeneralComment()
         {
             string path = NArchive.Main.temporary + "#archivator/info.txt";
-            if (NArchive.IOEnvironment.FileX.Exists(path)) textBox3.Text = NArchive.IOEnvironment.FileX.ReadAllText(path, Encoding.Default);
+            if (System.IO.File.Exists(path)) textBox3.Text = System.IO.File.ReadAllText(path, Encoding.Default);
         }
 
         private void Archivator_FormClosing(object sender, FormClosingEventArgs e)

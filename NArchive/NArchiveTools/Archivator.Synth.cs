@@ -31,7 +31,7 @@ namespace NArchiveTools
             public static string Server(string host)
             {
                 string setting = NArchive.Main.temporary + "#archivator/server";
-                return NArchive.IOEnvironment.FileX.Exists(setting) ? NArchive.IOEnvironment.FileX.ReadAllText(setting).Trim().TrimEnd('/') : "http://" + host;
+                return System.IO.File.Exists(setting) ? System.IO.File.ReadAllText(setting).Trim().TrimEnd('/') : "http://" + host;
             }
 
             private bool listingSuspended = false;

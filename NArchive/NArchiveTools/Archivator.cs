@@ -8,7 +8,6 @@ using System.Drawing;
 using NArchive;
 using NArchiveCoding;
 using static NArchive.Main;
-using IO = NArchive.IOEnvironment;
 using NArchiveForms;
 using System.Collections.Generic;
 using System.Linq;
@@ -163,12 +162,12 @@ namespace NArchiveTools
             string[] initialdirs = new string[] { "sO", "lists", "arcinfo", "arclists" };
 
             dataGridView1.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
-            if (!IO.DirectoryX.Exists(path)) { IO.DirectoryX.CreateDirectory(path); }
+            if (!Directory.Exists(path)) { Directory.CreateDirectory(path); }
 
             foreach (string dir in initialdirs)
             {
                 string p = path + dir;
-                if (!IO.DirectoryX.Exists(p)) { IO.DirectoryX.CreateDirectory(p); }
+                if (!Directory.Exists(p)) { Directory.CreateDirectory(p); }
             }
 
             LoadArchivationView();
@@ -326,7 +325,7 @@ namespace NArchiveTools
                     cmt = obj.ToString();
                 }
                     
-                IO.FileX.WriteAllText(path + "/comment", cmt, System.Text.Encoding.Default);
+                File.WriteAllText(path + "/comment", cmt, System.Text.Encoding.Default);
 
             }
         }
@@ -407,7 +406,7 @@ namespace NArchiveTools
                     if (path == "")
                         continue;
 
-                    if (!NArchive.IOEnvironment.FileX.Exists(path))
+                    if (!File.Exists(path))
                     {
                         bool trying = true;
                         while (trying)
@@ -506,7 +505,7 @@ namespace NArchiveTools
             }
             else
             {
-                IO.FileX.AppendAllLines(Main.temporary + "#archivator/" + section + ".arc-sources", new[] { currentEntry.Info.SourceURL }, System.Text.Encoding.Default);
+                File.AppendAllLines(Main.temporary + "#archivator/" + section + ".arc-sources", new[] { currentEntry.Info.SourceURL }, System.Text.Encoding.Default);
 
                 SingleArchivationView(section, CatAsigned, category, currentEntry.Info.ToString(), "", currentEntry.Info.SourceURL);
                 LoadArchivationView();

@@ -76,7 +76,7 @@ namespace NArchiveTools
 
             InitializeComponent();
             Icon = Icons.Archive;
-            if (!IOEnvironment.DirectoryX.Exists(codeFolder)) IOEnvironment.DirectoryX.CreateDirectory(codeFolder);
+            if (!Directory.Exists(codeFolder)) Directory.CreateDirectory(codeFolder);
             var am = new AutocompleteMenu(fastColoredTextBox1);
             am.SearchPattern = @"[\w\.]";
             var il = new List<AutocompleteItem>();
@@ -160,15 +160,15 @@ namespace NArchiveTools
                         return new CodeSet() { Saved = false, InternName = null, Extension = extension, Intern = true };
                     name = si.StringText;
                 }
-                IOEnvironment.FileX.WriteAllText(Main.temporary + "#code/" + name + extension, universalCode, Encoding.Default);
-                if (cs.InternName != null && cs.Extension != extension) IOEnvironment.FileX.Delete(Main.temporary + "#code/" + name + cs.Extension);
+                File.WriteAllText(Main.temporary + "#code/" + name + extension, universalCode, Encoding.Default);
+                if (cs.InternName != null && cs.Extension != extension) File.Delete(Main.temporary + "#code/" + name + cs.Extension);
                 return new CodeSet() { Intern = true, Extension = extension, InternName = name, Saved = true };
             }
             else
             {
 
                 string path = cs.AbsolutePath;
-                if (path == null || !IOEnvironment.FileX.Exists(path))
+                if (path == null || !File.Exists(path))
                 {
                     SaveFileDialog sfd = new SaveFileDialog();
                     sfd.DefaultExt = extension.TrimStart('.');
@@ -177,11 +177,11 @@ namespace NArchiveTools
                         return new CodeSet() { Intern = false, Saved = false };
 
                     path = sfd.FileName;
-                    IOEnvironment.FileX.WriteAllText(path, universalCode, Encoding.Default);
+                    File.WriteAllText(path, universalCode, Encoding.Default);
                 }
                 else
                 {
-                    IOEnvironment.FileX.WriteAllText(path, universalCode, Encoding.Default);
+                    File.WriteAllText(path, universalCode, Encoding.Default);
                 }
                 return new CodeSet() { Intern = false, AbsolutePath = path, Saved = true, Extension = extension };
             }
@@ -244,7 +244,7 @@ namespace NArchiveTools
                 return;
             }
 
-            string text = IOEnvironment.FileX.ReadAllText(path, Encoding.Default);
+            string text = File.ReadAllText(path, Encoding.Default);
             fastColoredTextBox1.Text = "";
             if (extension.EndsWith("cs"))
             {
@@ -314,7 +314,7 @@ namespace NArchiveTools
                 {
                     if (MessageBox.Show("Möchten Sie die Datei '" + fi.Name + "' wirklich löschen?", "Löschen?", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
-                        IOEnvironment.FileX.Delete(fi.FullName);
+                        File.Delete(fi.FullName);
                         ILoadCodes();
                     }
                 };
@@ -629,18 +629,18 @@ namespace NArchiveTools
             {
                 if (dr.Visible) asses.Add(dr.Cells[0].Value.ToString());
             }
-            IOEnvironment.FileX.WriteAllLines(Main.temporary + "#code/assemblies", asses.ToArray(), Encoding.Default);
+            File.WriteAllLines(Main.temporary + "#code/assemblies", asses.ToArray(), Encoding.Default);
         }
 
         public void GetAssemblies()
         {
             string staticassemblypath = Main.temporary + "#code/assemblies";
-            if (!IOEnvironment.FileX.Exists(staticassemblypath)) return;
+            if (!File.Exists(staticassemblypath)) return;
             else
             {
                 dataGridView1.Rows.Clear();
                 List<string> asses = new List<string>();
-                string[] l = IOEnvironment.FileX.ReadAllLines(staticassemblypath, Encoding.Default);
+                string[] l = File.ReadAllLines(staticassemblypath, Encoding.Default);
                 foreach (string s in l)
                 {
                     dataGridView1.Rows.Add(s);
