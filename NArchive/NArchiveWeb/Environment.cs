@@ -2784,8 +2784,8 @@ namespace NArchiveWeb
             List<MuseumsEntry> mel = new List<MuseumsEntry>();
             List<ForumsEntry> foel = new List<ForumsEntry>();
             List<OthersEntry> oel = new List<OthersEntry>();
-            string hash20p3 = img_GetPictureHash10p2(extern_path);
-            string hash10p2 = img_GetPictureHash20p3(extern_path);
+            string hash10p2 = img_GetPictureHash10p2(extern_path);
+            string hash20p3 = img_GetPictureHash20p3(extern_path);
             var returnlist = new List<string>();
 
             var directoryInfo = new DirectoryInfo(environment + section + "/Pictures");
@@ -2802,7 +2802,7 @@ namespace NArchiveWeb
                     {
                         var interngr = img_GetInternHash10p2(section, f.Name);
                         string hsh = interngr.HashString;
-                        if (hsh == hash20p3)
+                        if (hsh == hash10p2)
                         {
                             ex.Add(f.Name);
                         }
@@ -2828,7 +2828,7 @@ namespace NArchiveWeb
                         }
                         var interngr = img_GetInternHash10p2(section, s);
                         string hsh = interngr.HashString;
-                        if (hsh == hash20p3)
+                        if (hsh == hash10p2)
                         {
                             ex.Add(s);
                         }
@@ -2864,7 +2864,7 @@ namespace NArchiveWeb
                     {
                         var interngr = img_GetInternHash10p2(section, f.Name);
                         string hsh = interngr.HashString;
-                        int i = Environment.LevenshteinDistance.Compute(hash20p3, hsh);
+                        int i = Environment.LevenshteinDistance.Compute(hash10p2, hsh);
                         things.Add(new img_search_indexer
                         {
                             Similarity = i,
@@ -2888,7 +2888,7 @@ namespace NArchiveWeb
                     {
                         var interngr = img_GetInternHash10p2(section, s);
                         string hsh = interngr.HashString;
-                        int i = Environment.LevenshteinDistance.Compute(hash20p3, hsh);
+                        int i = Environment.LevenshteinDistance.Compute(hash10p2, hsh);
                         things.Add(new img_search_indexer()
                         {
                             Similarity = i,
@@ -2911,7 +2911,7 @@ namespace NArchiveWeb
                 {
                     var hr = img_GetInternHash20p3(section, f);
                     var h = hr.HashString;
-                    var i = Environment.EditedHammingDistance(hash10p2, h);
+                    var i = Environment.EditedHammingDistance(hash20p3, h);
                     if (i <= 100)
                     {
                         s2.Add(new img_search_indexer()
