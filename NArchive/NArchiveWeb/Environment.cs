@@ -1784,7 +1784,6 @@ namespace NArchiveWeb
             {
                 probSold.AddRange(ProbablySold_MinPrice);
             }
-            int[] YO = YearOccurrence;
             double
             Average = 0, AverageOfProbablyAndSold = 0, AverageOfRunning = 0, AverageOfSold = 0, AverageOfNotSold = 0, Maximum = 0, MaximumOfNotSold = 0, MaximumOfProbablyAndSold = 0, MaximumOfRunning = 0,
             MaximumOfSold = 0, Median = 0, MedianOfNotSold = 0, MedianOfProbablyAndSold = 0, MedianOfRunning = 0, MedianOfSold = 0, Minimum = 0, MinimumOfNotSold = 0, MinimumOfProbablyAndSold = 0,
@@ -1824,12 +1823,6 @@ namespace NArchiveWeb
                 MinimumOfRunning = RunningPrices_Double.Min();
                 MedianOfRunning = GetMedian(RunningPrices_Double.ToArray());
             }
-            List<Price> NS = NotSoldPrices;
-            List<Price> P = Prices;
-            List<Price> PS_M = ProbablySoldPrices_MinPrice;
-            List<TradeEntry> R = Rest;
-            List<Price> RP = RunningPrices;
-            List<Price> SP = SoldPrices;
             for (int i = 1800; i < YearPricesOfSold.Length; i++)
             {
                 if (YearPricesOfSold[i] != null && YearPricesOfSold[i].Count > 0)
@@ -1865,13 +1858,13 @@ namespace NArchiveWeb
                 MinimumOfProbablyAndSold = MinimumOfProbablyAndSold,
                 MinimumOfRunning = MinimumOfRunning,
                 MinimumOfSold = MinimumOfSold,
-                YearOccurrence = YO,
-                NotSoldPrices = NS,
-                Prices = P,
-                ProbablySoldPrices_MinPrice = PS_M,
-                Rest = R,
-                RunningPrices = RP,
-                SoldPrices = SP
+                YearOccurrence = YearOccurrence,
+                NotSoldPrices = NotSoldPrices,
+                Prices = Prices,
+                ProbablySoldPrices_MinPrice = ProbablySoldPrices_MinPrice,
+                Rest = Rest,
+                RunningPrices = RunningPrices,
+                SoldPrices = SoldPrices
             };
         }
 
@@ -2230,7 +2223,7 @@ namespace NArchiveWeb
             for (int i = text.Length - 1; i >= 0; i--)
             {
                 int k = text.Length - i;
-                e += ((int)text[i] - '/') * k * 50;
+                e += (text[i] - '/') * k * 50;
             }
             return e;
         }
@@ -2546,7 +2539,7 @@ namespace NArchiveWeb
             if (!File.Exists(target_file))
             {
                 System.Drawing.Image o = System.Drawing.Image.FromFile(ep);
-                Bitmap bm = img_ResizeImage(o, (int)((double)o.Width * ((double)height / (double)o.Height)), height);
+                Bitmap bm = img_ResizeImage(o, (int)(o.Width * ((double)height / o.Height)), height);
                 bm.Save(target_file, ImageFormat.Jpeg);
                 try
                 {
@@ -2623,17 +2616,16 @@ namespace NArchiveWeb
             List<OthersEntry> oel = new List<OthersEntry>();
             InfoChangedArgs iargs = new InfoChangedArgs(count, 1, "Lade Einträge...", false);
             FireEvent(iargs);
-            var o1 = OldTrade_Search(section, cccat, new SearchSettings() { AddLots = true });
-            List<TradeEntry> o2 = Trade_Search(section, cccat, new SearchSettings() { AddLots = true }).TradeEntrys;
-            if (o1.TradeEntrys == null)
+            var otslt = OldTrade_Search(section, cccat, new SearchSettings() { AddLots = true });
+            List<TradeEntry> telt = Trade_Search(section, cccat, new SearchSettings() { AddLots = true }).TradeEntrys;
+            if (otslt.TradeEntrys == null)
             {
                 return new AllSearchResults
                 {
                     Successful = false
                 };
             }
-            o2.AddRange(o1.TradeEntrys);
-            var telt = o2;
+            telt.AddRange(otslt.TradeEntrys);
             var lelt = Literature_Search(section, cccat, new SearchSettings() { AddLots = true }).LiteratureEntrys;
             var felt = Finds_Search(section, cccat, new SearchSettings() { AddLots = true }).FindsEntry;
             var melt = Museums_Search(section, cccat, new SearchSettings() { AddLots = true }).MuseumsEntry;
@@ -2704,13 +2696,12 @@ namespace NArchiveWeb
         {
             HashSet<string> hs = new HashSet<string>();
             var otslt = OldTrade_Search(section, cccat, new SearchSettings() { AddLots = true });
-            var tslt = Trade_Search(section, cccat, new SearchSettings() { AddLots = true }).TradeEntrys;
+            var telt = Trade_Search(section, cccat, new SearchSettings() { AddLots = true }).TradeEntrys;
             if (otslt.TradeEntrys == null)
             {
                 return new[] { "" };
             }
-            tslt.AddRange(otslt.TradeEntrys);
-            var telt = tslt;
+            telt.AddRange(otslt.TradeEntrys);
             var lelt = Literature_Search(section, cccat, new SearchSettings() { AddLots = true }).LiteratureEntrys;
             var felt = Finds_Search(section, cccat, new SearchSettings() { AddLots = true }).FindsEntry;
             var melt = Museums_Search(section, cccat, new SearchSettings() { AddLots = true }).MuseumsEntry;
