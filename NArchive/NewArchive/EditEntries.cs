@@ -25,7 +25,7 @@ namespace NewArchive
 
         public bool InitialSearch { get; set; } = false;
 
-        Kind ec;
+        Kind editCategorie;
         Kind UsedEditCategorie;
 
         public EditEntries(bool topmost)
@@ -99,7 +99,7 @@ namespace NewArchive
         /// </summary>
         public Kind EditCategorie
         {
-            get { return ec; }
+            get { return editCategorie; }
             set
             {
                 dataGridView1.Columns.Clear();
@@ -513,48 +513,48 @@ namespace NewArchive
 
                 dataGridView1.Columns.AddRange(new DataGridViewColumn[] { so });
 
-                ec = value;
+                editCategorie = value;
             }
         }
 
-        public void LoadI(string cat, string typ)
+        public void LoadEntries(string sec, string typ)
         {
             UsedEditCategorie = EditCategorie;
 
             pictureBox1.Visible = true;
             section = section_txt.Section;
-            string ta = "";
+            string folder = "";
 
             if (UsedEditCategorie == EditEntries.Kind.Finds)
             {
-                ta = "finds";
+                folder = "finds";
             }
             else if (UsedEditCategorie == EditEntries.Kind.Forums)
             {
-                ta = "forums";
+                folder = "forums";
             }
             else if (UsedEditCategorie == EditEntries.Kind.Literature)
             {
-                ta = "literature";
+                folder = "literature";
             }
             else if (UsedEditCategorie == EditEntries.Kind.Museums)
             {
-                ta = "museums";
+                folder = "museums";
             }
             else if (UsedEditCategorie == EditEntries.Kind.Others)
             {
-                ta = "others";
+                folder = "others";
             }
             else if (UsedEditCategorie == EditEntries.Kind.Trade1999)
             {
-                ta = "oldtrade";
+                folder = "oldtrade";
             }
             else
             {
-                ta = "trade";
+                folder = "trade";
             }
 
-            ccfile = NArchive.Main.temporary + section + "/" + ta + "/" + section_txt.Section + categoriesInSectionsBox1.Categorie;
+            ccfile = NArchive.Main.temporary + section + "/" + folder + "/" + section_txt.Section + categoriesInSectionsBox1.Categorie;
 
             if (!IOEnvironment.FileX.Exists(ccfile))
             {
@@ -565,41 +565,41 @@ namespace NewArchive
 
             if (UsedEditCategorie == Kind.Trade2000)
             {
-                TradeSearchResults kenn = NArchive.Trade.SingleSearch(section, categoriesInSectionsBox1.Categorie);
+                TradeSearchResults r = NArchive.Trade.SingleSearch(section, categoriesInSectionsBox1.Categorie);
 
                 dataGridView1.Rows.Clear();
 
-                foreach (TradeEntry uff in kenn.TradeEntrys)
+                foreach (TradeEntry entry in r.TradeEntrys)
                 {
                     Image image;
 
-                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]))
+                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
                     {
-                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0])) image = new Bitmap(file);
+                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0])) image = new Bitmap(file);
                     }
                     else
                     {
                         image = Icons.DefaultPicture;
                     }
 
-                    StringBuilder pppaaattthh = new StringBuilder();
+                    StringBuilder path_builder = new StringBuilder();
 
-                    foreach (string uff2 in uff.PicturePath)
+                    foreach (string picture in entry.PicturePath)
                     {
-                        pppaaattthh.Append(uff2 + "|");
+                        path_builder.Append(picture + "|");
                     }
 
 
                     StringBuilder ccc_builder = new StringBuilder();
 
-                    foreach (string ccc in uff.CC)
+                    foreach (string ccc in entry.CC)
                     {
                         ccc_builder.Append(ccc + "/");
                     }
 
-                    string date = uff.Day.ToString() + "-" + uff.Month.ToString() + "-" + uff.Year.ToString();
+                    string date = entry.Day.ToString() + "-" + entry.Month.ToString() + "-" + entry.Year.ToString();
 
-                    dataGridView1.Rows.Add(false, ccc_builder.ToString().TrimEnd('/'), image, pppaaattthh.ToString().TrimEnd('|'), uff.Seller, uff.Auction, uff.Lot, date, uff.Estimate, uff.Startprice, uff.Result, uff.Currency, uff.Link, uff.NotSold, uff.Description, uff.Note);
+                    dataGridView1.Rows.Add(false, ccc_builder.ToString().TrimEnd('/'), image, path_builder.ToString().TrimEnd('|'), entry.Seller, entry.Auction, entry.Lot, date, entry.Estimate, entry.Startprice, entry.Result, entry.Currency, entry.Link, entry.NotSold, entry.Description, entry.Note);
 
                     pictureBox1.Visible = false;
                 }
@@ -607,40 +607,40 @@ namespace NewArchive
             }
             else if (UsedEditCategorie == Kind.Trade1999)
             {
-                TradeSearchResults kenn = NArchive.OldTrade.SingleSearch(section, categoriesInSectionsBox1.Categorie);
+                TradeSearchResults r = NArchive.OldTrade.SingleSearch(section, categoriesInSectionsBox1.Categorie);
 
                 dataGridView1.Rows.Clear();
 
-                foreach (TradeEntry uff in kenn.TradeEntrys)
+                foreach (TradeEntry entry in r.TradeEntrys)
                 {
                     Image image;
 
-                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]))
+                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
                     {
-                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0])) image = new Bitmap(file);
+                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0])) image = new Bitmap(file);
                     }
                     else
                     {
                         image = Icons.DefaultPicture;
                     }
 
-                    StringBuilder pppaaattthh = new StringBuilder();
+                    StringBuilder path_builder = new StringBuilder();
 
-                    foreach (string uff2 in uff.PicturePath)
+                    foreach (string picture in entry.PicturePath)
                     {
-                        pppaaattthh.Append(uff2 + "|");
+                        path_builder.Append(picture + "|");
                     }
 
                     StringBuilder ccc_builder = new StringBuilder();
 
-                    foreach (string ccc in uff.CC)
+                    foreach (string ccc in entry.CC)
                     {
                         ccc_builder.Append(ccc + "/");
                     }
 
-                    string date = uff.Day.ToString() + "-" + uff.Month.ToString() + "-" + uff.Year.ToString();
+                    string date = entry.Day.ToString() + "-" + entry.Month.ToString() + "-" + entry.Year.ToString();
 
-                    dataGridView1.Rows.Add(false, ccc_builder.ToString().TrimEnd('/'), image, pppaaattthh.ToString().TrimEnd('|'), uff.Seller, uff.Auction, uff.Lot, date, uff.Estimate, uff.Startprice, uff.Result, uff.Currency, uff.Link, uff.NotSold, uff.Description, uff.Note);
+                    dataGridView1.Rows.Add(false, ccc_builder.ToString().TrimEnd('/'), image, path_builder.ToString().TrimEnd('|'), entry.Seller, entry.Auction, entry.Lot, date, entry.Estimate, entry.Startprice, entry.Result, entry.Currency, entry.Link, entry.NotSold, entry.Description, entry.Note);
 
                     pictureBox1.Visible = false;
                 }
@@ -651,34 +651,34 @@ namespace NewArchive
 
                 dataGridView1.Rows.Clear();
 
-                foreach (LiteratureEntry uff in r.LiteratureEntrys)
+                foreach (LiteratureEntry entry in r.LiteratureEntrys)
                 {
                     Image image;
 
-                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]))
+                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
                     {
-                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0])) image = new Bitmap(file);
+                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0])) image = new Bitmap(file);
                     }
                     else
                     {
                         image = Icons.DefaultPicture;
                     }
 
-                    StringBuilder pppaaattthh = new StringBuilder();
+                    StringBuilder path_builder = new StringBuilder();
 
-                    foreach (string uff2 in uff.PicturePath)
+                    foreach (string picture in entry.PicturePath)
                     {
-                        pppaaattthh.Append(uff2 + "|");
+                        path_builder.Append(picture + "|");
                     }
 
                     StringBuilder ccc_builder = new StringBuilder();
 
-                    foreach (string ccc in uff.CC)
+                    foreach (string ccc in entry.CC)
                     {
                         ccc_builder.Append(ccc + "/");
                     }
 
-                    dataGridView1.Rows.Add(false, ccc_builder.ToString().TrimEnd('/'), image, pppaaattthh.ToString().TrimEnd('|'), uff.Autor, uff.Essay, uff.PublishedIn, uff.PublicationPlace, uff.Editor, uff.Year, uff.PublicationDate, uff.PublishingCompany, uff.PageNr, uff.FullTextLink, uff.Description, uff.Note);
+                    dataGridView1.Rows.Add(false, ccc_builder.ToString().TrimEnd('/'), image, path_builder.ToString().TrimEnd('|'), entry.Autor, entry.Essay, entry.PublishedIn, entry.PublicationPlace, entry.Editor, entry.Year, entry.PublicationDate, entry.PublishingCompany, entry.PageNr, entry.FullTextLink, entry.Description, entry.Note);
 
                     pictureBox1.Visible = false;
                 }
@@ -689,34 +689,34 @@ namespace NewArchive
 
                 dataGridView1.Rows.Clear();
 
-                foreach (FindsEntry uff in r.FindsEntry)
+                foreach (FindsEntry entry in r.FindsEntry)
                 {
                     Image image;
 
-                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]))
+                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
                     {
-                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0])) image = new Bitmap(file);
+                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0])) image = new Bitmap(file);
                     }
                     else
                     {
                         image = Icons.DefaultPicture;
                     }
 
-                    StringBuilder pppaaattthh = new StringBuilder();
+                    StringBuilder path_builder = new StringBuilder();
 
-                    foreach (string uff2 in uff.PicturePath)
+                    foreach (string picture in entry.PicturePath)
                     {
-                        pppaaattthh.Append(uff2 + "|");
+                        path_builder.Append(picture + "|");
                     }
 
                     StringBuilder ccc_builder = new StringBuilder();
 
-                    foreach (string ccc in uff.CC)
+                    foreach (string ccc in entry.CC)
                     {
                         ccc_builder.Append(ccc + "/");
                     }
 
-                    dataGridView1.Rows.Add(false, ccc_builder.ToString().TrimEnd('/'), image, pppaaattthh.ToString().TrimEnd('|'), uff.Designation, uff.Place, uff.Year, uff.Date, uff.Editing, uff.EditingLiterature.Autor, uff.EditingLiterature.Essay, uff.EditingLiterature.PublishedIn, uff.EditingLiterature.Year, uff.EditingLiterature.PublicationPlace, uff.EditingLiterature.PublishingCompany, uff.EditingLiterature.Editor, uff.EditingLiterature.PageNr, uff.EditingLiterature.FullTextLink, uff.FindDescription, uff.CoinDescription, uff.Note);
+                    dataGridView1.Rows.Add(false, ccc_builder.ToString().TrimEnd('/'), image, path_builder.ToString().TrimEnd('|'), entry.Designation, entry.Place, entry.Year, entry.Date, entry.Editing, entry.EditingLiterature.Autor, entry.EditingLiterature.Essay, entry.EditingLiterature.PublishedIn, entry.EditingLiterature.Year, entry.EditingLiterature.PublicationPlace, entry.EditingLiterature.PublishingCompany, entry.EditingLiterature.Editor, entry.EditingLiterature.PageNr, entry.EditingLiterature.FullTextLink, entry.FindDescription, entry.CoinDescription, entry.Note);
 
                     pictureBox1.Visible = false;
                 }
@@ -727,41 +727,41 @@ namespace NewArchive
 
                 dataGridView1.Rows.Clear();
 
-                foreach (MuseumsEntry uff in r.MuseumsEntry)
+                foreach (MuseumsEntry entry in r.MuseumsEntry)
                 {
                     Image image;
 
-                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]))
+                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
                     {
-                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0])) image = new Bitmap(file);
+                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0])) image = new Bitmap(file);
                     }
                     else
                     {
                         image = Icons.DefaultPicture;
                     }
 
-                    StringBuilder pppaaattthh = new StringBuilder();
+                    StringBuilder path_builder = new StringBuilder();
 
-                    foreach (string uff2 in uff.PicturePath)
+                    foreach (string picture in entry.PicturePath)
                     {
-                        pppaaattthh.Append(uff2 + "|");
+                        path_builder.Append(picture + "|");
                     }
 
                     StringBuilder ccc_builder = new StringBuilder();
 
-                    foreach (string ccc in uff.CC)
+                    foreach (string ccc in entry.CC)
                     {
                         ccc_builder.Append(ccc + "/");
                     }
 
                     StringBuilder publica_builder = new StringBuilder();
 
-                    foreach (GeneralPublication pub in uff.Publications)
+                    foreach (GeneralPublication pub in entry.Publications)
                     {
                         publica_builder.Append(pub.Title + "|" + pub.Link + "| |");
                     }
 
-                    dataGridView1.Rows.Add(false, ccc_builder.ToString().TrimEnd('/'), image, pppaaattthh.ToString().TrimEnd('|'), uff.Museum, uff.Location, uff.Link, publica_builder.ToString().TrimEnd('|'), uff.Description, uff.Note);
+                    dataGridView1.Rows.Add(false, ccc_builder.ToString().TrimEnd('/'), image, path_builder.ToString().TrimEnd('|'), entry.Museum, entry.Location, entry.Link, publica_builder.ToString().TrimEnd('|'), entry.Description, entry.Note);
 
                     pictureBox1.Visible = false;
                 }
@@ -772,41 +772,41 @@ namespace NewArchive
 
                 dataGridView1.Rows.Clear();
 
-                foreach (ForumsEntry uff in r.ForumsEntry)
+                foreach (ForumsEntry entry in r.ForumsEntry)
                 {
                     Image image;
 
-                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]))
+                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
                     {
-                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0])) image = new Bitmap(file);
+                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0])) image = new Bitmap(file);
                     }
                     else
                     {
                         image = Icons.DefaultPicture;
                     }
 
-                    StringBuilder pppaaattthh = new StringBuilder();
+                    StringBuilder path_builder = new StringBuilder();
 
-                    foreach (string uff2 in uff.PicturePath)
+                    foreach (string picture in entry.PicturePath)
                     {
-                        pppaaattthh.Append(uff2 + "|");
+                        path_builder.Append(picture + "|");
                     }
 
                     StringBuilder ccc_builder = new StringBuilder();
 
-                    foreach (string ccc in uff.CC)
+                    foreach (string ccc in entry.CC)
                     {
                         ccc_builder.Append(ccc + "/");
                     }
 
                     StringBuilder antworten_builder = new StringBuilder();
 
-                    foreach (ForumAnswer pub in uff.Answers)
+                    foreach (ForumAnswer pub in entry.Answers)
                     {
                         antworten_builder.Append(pub.Text + "|" + pub.Member + "| |");
                     }
 
-                    dataGridView1.Rows.Add(false, ccc_builder.ToString().TrimEnd('/'), image, pppaaattthh.ToString().TrimEnd('|'), uff.Forum, uff.Member, uff.Day.ToString() + "-" + uff.Month.ToString() + "-" + uff.Year.ToString(), uff.ContributionTitle, uff.Contribution, antworten_builder.ToString().TrimEnd('|'), uff.Note);
+                    dataGridView1.Rows.Add(false, ccc_builder.ToString().TrimEnd('/'), image, path_builder.ToString().TrimEnd('|'), entry.Forum, entry.Member, entry.Day.ToString() + "-" + entry.Month.ToString() + "-" + entry.Year.ToString(), entry.ContributionTitle, entry.Contribution, antworten_builder.ToString().TrimEnd('|'), entry.Note);
 
                     pictureBox1.Visible = false;
                 }
@@ -817,34 +817,34 @@ namespace NewArchive
 
                 dataGridView1.Rows.Clear();
 
-                foreach (OthersEntry uff in r.OthersEntry)
+                foreach (OthersEntry entry in r.OthersEntry)
                 {
                     Image image;
 
-                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0]))
+                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
                     {
-                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + uff.PicturePath[0])) image = new Bitmap(file);
+                        using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0])) image = new Bitmap(file);
                     }
                     else
                     {
                         image = Icons.DefaultPicture;
                     }
 
-                    StringBuilder pppaaattthh = new StringBuilder();
+                    StringBuilder path_builder = new StringBuilder();
 
-                    foreach (string uff2 in uff.PicturePath)
+                    foreach (string picture in entry.PicturePath)
                     {
-                        pppaaattthh.Append(uff2 + "|");
+                        path_builder.Append(picture + "|");
                     }
 
                     StringBuilder ccc_builder = new StringBuilder();
 
-                    foreach (string ccc in uff.CC)
+                    foreach (string ccc in entry.CC)
                     {
                         ccc_builder.Append(ccc + "/");
                     }
 
-                    dataGridView1.Rows.Add(false, ccc_builder.ToString().TrimEnd('/'), image, pppaaattthh.ToString().TrimEnd('|'), uff.Kind, uff.Description, uff.Note);
+                    dataGridView1.Rows.Add(false, ccc_builder.ToString().TrimEnd('/'), image, path_builder.ToString().TrimEnd('|'), entry.Kind, entry.Description, entry.Note);
 
                     pictureBox1.Visible = false;
                 }
@@ -888,7 +888,7 @@ namespace NewArchive
 
             if (UsedEditCategorie == Kind.Trade2000 || UsedEditCategorie == Kind.Trade1999)
             {
-                List<DataGridViewRow> rr = new List<DataGridViewRow>();
+                List<DataGridViewRow> failedRows = new List<DataGridViewRow>();
 
                 foreach (DataGridViewRow r in dataGridView1.Rows)
                 {
@@ -907,7 +907,7 @@ namespace NewArchive
                         catch
                         {
                             r.Cells[7].Style.BackColor = System.Drawing.Color.Red;
-                            rr.Add(r);
+                            failedRows.Add(r);
                             continue;
                         }
 
@@ -922,7 +922,7 @@ namespace NewArchive
                         catch
                         {
                             r.Cells[8].Style.BackColor = System.Drawing.Color.Red;
-                            rr.Add(r);
+                            failedRows.Add(r);
                             continue;
                         }
 
@@ -933,7 +933,7 @@ namespace NewArchive
                         catch
                         {
                             r.Cells[9].Style.BackColor = System.Drawing.Color.Red;
-                            rr.Add(r);
+                            failedRows.Add(r);
                             continue;
                         }
 
@@ -944,7 +944,7 @@ namespace NewArchive
                         catch
                         {
                             r.Cells[10].Style.BackColor = System.Drawing.Color.Red;
-                            rr.Add(r);
+                            failedRows.Add(r);
                             continue;
                         }
 
@@ -971,7 +971,7 @@ namespace NewArchive
                             {
                                 r.Cells[1].Style.BackColor = System.Drawing.Color.Red;
                             }
-                            rr.Add(r);
+                            failedRows.Add(r);
                         }
                     }
 
@@ -979,7 +979,7 @@ namespace NewArchive
 
                 dataGridView1.Rows.Clear();
 
-                if (rr.Count > 0)
+                if (failedRows.Count > 0)
                 {
                     panel1.Enabled = false;
                     button7.Enabled = false;
@@ -997,7 +997,7 @@ namespace NewArchive
                     ccfile = "";
                 }
 
-                foreach (DataGridViewRow r in rr)
+                foreach (DataGridViewRow r in failedRows)
                 {
                     dataGridView1.Rows.AddRange(new DataGridViewRow[] { r });
                 }
@@ -1005,7 +1005,7 @@ namespace NewArchive
             }
             else if (UsedEditCategorie == Kind.Literature)
             {
-                List<DataGridViewRow> rr = new List<DataGridViewRow>();
+                List<DataGridViewRow> failedRows = new List<DataGridViewRow>();
 
                 foreach (DataGridViewRow r in dataGridView1.Rows)
                 {
@@ -1020,7 +1020,7 @@ namespace NewArchive
                         catch
                         {
                             r.Cells[9].Style.BackColor = System.Drawing.Color.Red;
-                            rr.Add(r);
+                            failedRows.Add(r);
                             continue;
                         }
 
@@ -1034,7 +1034,7 @@ namespace NewArchive
                             {
                                 r.Cells[1].Style.BackColor = System.Drawing.Color.Red;
                             }
-                            rr.Add(r);
+                            failedRows.Add(r);
                         }
                     }
 
@@ -1042,7 +1042,7 @@ namespace NewArchive
 
                 dataGridView1.Rows.Clear();
 
-                if (rr.Count > 0)
+                if (failedRows.Count > 0)
                 {
                     panel1.Enabled = false;
                     button7.Enabled = false;
@@ -1060,7 +1060,7 @@ namespace NewArchive
                     ccfile = "";
                 }
 
-                foreach (DataGridViewRow r in rr)
+                foreach (DataGridViewRow r in failedRows)
                 {
                     dataGridView1.Rows.AddRange(new DataGridViewRow[] { r });
                 }
@@ -1068,7 +1068,7 @@ namespace NewArchive
             }
             else if (UsedEditCategorie == Kind.Finds)
             {
-                List<DataGridViewRow> rr = new List<DataGridViewRow>();
+                List<DataGridViewRow> failedRows = new List<DataGridViewRow>();
                 foreach (DataGridViewRow r in dataGridView1.Rows)
                 {
                     if (r.Visible == true)
@@ -1083,7 +1083,7 @@ namespace NewArchive
                         catch
                         {
                             r.Cells[6].Style.BackColor = System.Drawing.Color.Red;
-                            rr.Add(r);
+                            failedRows.Add(r);
                             continue;
                         }
 
@@ -1094,7 +1094,7 @@ namespace NewArchive
                         catch
                         {
                             r.Cells[12].Style.BackColor = System.Drawing.Color.Red;
-                            rr.Add(r);
+                            failedRows.Add(r);
                             continue;
                         }
 
@@ -1120,7 +1120,7 @@ namespace NewArchive
                             {
                                 r.Cells[1].Style.BackColor = System.Drawing.Color.Red;
                             }
-                            rr.Add(r);
+                            failedRows.Add(r);
                         }
                     }
 
@@ -1128,7 +1128,7 @@ namespace NewArchive
 
                 dataGridView1.Rows.Clear();
 
-                if (rr.Count > 0)
+                if (failedRows.Count > 0)
                 {
                     panel1.Enabled = false;
                     button7.Enabled = false;
@@ -1146,7 +1146,7 @@ namespace NewArchive
                     ccfile = "";
                 }
 
-                foreach (DataGridViewRow r in rr)
+                foreach (DataGridViewRow r in failedRows)
                 {
                     dataGridView1.Rows.AddRange(new DataGridViewRow[] { r });
                 }
@@ -1154,22 +1154,22 @@ namespace NewArchive
             }
             else if (UsedEditCategorie == Kind.Museums)
             {
-                List<DataGridViewRow> rr = new List<DataGridViewRow>();
+                List<DataGridViewRow> failedRows = new List<DataGridViewRow>();
                 foreach (DataGridViewRow r in dataGridView1.Rows)
                 {
                     if (r.Visible == true)
                     {
                         List<GeneralPublication> Publications = new List<GeneralPublication>();
 
-                        foreach (string piu in r.Cells[7].Value.ToString().Split(new[] { "| |" }, StringSplitOptions.None))
+                        foreach (string item in r.Cells[7].Value.ToString().Split(new[] { "| |" }, StringSplitOptions.None))
                         {
-                            string[] piu2 = piu.Split('|');
-                            if (piu2.Length > 1)
+                            string[] fields = item.Split('|');
+                            if (fields.Length > 1)
                             {
                                 Publications.Add(new GeneralPublication
                                 {
-                                    Title = piu2[0],
-                                    Link = piu2[1]
+                                    Title = fields[0],
+                                    Link = fields[1]
                                 });
                             }
                         }
@@ -1184,7 +1184,7 @@ namespace NewArchive
                             {
                                 r.Cells[1].Style.BackColor = System.Drawing.Color.Red;
                             }
-                            rr.Add(r);
+                            failedRows.Add(r);
                         }
                     }
 
@@ -1192,7 +1192,7 @@ namespace NewArchive
 
                 dataGridView1.Rows.Clear();
 
-                if (rr.Count > 0)
+                if (failedRows.Count > 0)
                 {
                     panel1.Enabled = false;
                     button7.Enabled = false;
@@ -1210,7 +1210,7 @@ namespace NewArchive
                     ccfile = "";
                 }
 
-                foreach (DataGridViewRow r in rr)
+                foreach (DataGridViewRow r in failedRows)
                 {
                     dataGridView1.Rows.AddRange(new DataGridViewRow[] { r });
                 }
@@ -1218,7 +1218,7 @@ namespace NewArchive
             }
             else if (UsedEditCategorie == Kind.Forums)
             {
-                List<DataGridViewRow> rr = new List<DataGridViewRow>();
+                List<DataGridViewRow> failedRows = new List<DataGridViewRow>();
 
                 foreach (DataGridViewRow r in dataGridView1.Rows)
                 {
@@ -1237,21 +1237,21 @@ namespace NewArchive
                         catch
                         {
                             r.Cells[6].Style.BackColor = System.Drawing.Color.Red;
-                            rr.Add(r);
+                            failedRows.Add(r);
                             continue;
                         }
 
                         List<ForumAnswer> answers = new List<ForumAnswer>();
 
-                        foreach (string piu in r.Cells[9].Value.ToString().Split(new[] { "| |" }, StringSplitOptions.None))
+                        foreach (string item in r.Cells[9].Value.ToString().Split(new[] { "| |" }, StringSplitOptions.None))
                         {
-                            string[] piu2 = piu.Split('|');
-                            if (piu2.Length > 1)
+                            string[] fields = item.Split('|');
+                            if (fields.Length > 1)
                             {
                                 answers.Add(new ForumAnswer
                                 {
-                                    Text = piu2[0],
-                                    Member = piu2[1]
+                                    Text = fields[0],
+                                    Member = fields[1]
                                 });
                             }
                         }
@@ -1266,7 +1266,7 @@ namespace NewArchive
                             {
                                 r.Cells[1].Style.BackColor = System.Drawing.Color.Red;
                             }
-                            rr.Add(r);
+                            failedRows.Add(r);
                         }
                     }
 
@@ -1274,7 +1274,7 @@ namespace NewArchive
 
                 dataGridView1.Rows.Clear();
 
-                if (rr.Count > 0)
+                if (failedRows.Count > 0)
                 {
                     panel1.Enabled = false;
                     button7.Enabled = false;
@@ -1292,7 +1292,7 @@ namespace NewArchive
                     ccfile = "";
                 }
 
-                foreach (DataGridViewRow r in rr)
+                foreach (DataGridViewRow r in failedRows)
                 {
                     dataGridView1.Rows.AddRange(new DataGridViewRow[] { r });
                 }
@@ -1300,7 +1300,7 @@ namespace NewArchive
             }
             else
             {
-                List<DataGridViewRow> rr = new List<DataGridViewRow>();
+                List<DataGridViewRow> failedRows = new List<DataGridViewRow>();
 
                 foreach (DataGridViewRow r in dataGridView1.Rows)
                 {
@@ -1316,7 +1316,7 @@ namespace NewArchive
                             {
                                 r.Cells[1].Style.BackColor = System.Drawing.Color.Red;
                             }
-                            rr.Add(r);
+                            failedRows.Add(r);
                         }
                     }
 
@@ -1324,7 +1324,7 @@ namespace NewArchive
 
                 dataGridView1.Rows.Clear();
 
-                if (rr.Count > 0)
+                if (failedRows.Count > 0)
                 {
                     panel1.Enabled = false;
                     button7.Enabled = false;
@@ -1342,7 +1342,7 @@ namespace NewArchive
                     ccfile = "";
                 }
 
-                foreach (DataGridViewRow r in rr)
+                foreach (DataGridViewRow r in failedRows)
                 {
                     dataGridView1.Rows.AddRange(new DataGridViewRow[] { r });
                 }
@@ -1419,7 +1419,7 @@ namespace NewArchive
 
         private void label1_Click(object sender, EventArgs e)
         {
-            LoadI(section_txt.Section, categoriesInSectionsBox1.Categorie);
+            LoadEntries(section_txt.Section, categoriesInSectionsBox1.Categorie);
         }
 
         private void EinträgeBearbeiten_Load(object sender, EventArgs e)
@@ -1441,7 +1441,7 @@ namespace NewArchive
 
             categoriesInSectionsBox1.TextBox.Focus();
             if (InitialSearch)
-                LoadI(section_txt.Section, categoriesInSectionsBox1.Categorie);
+                LoadEntries(section_txt.Section, categoriesInSectionsBox1.Categorie);
         }
 
         private void button1_Click(object sender, EventArgs e)

@@ -41,7 +41,7 @@ namespace NewArchive
             mainlabel.Text = "";
             treffer = 0;
 
-            Thread t = new Thread(bx);
+            Thread t = new Thread(Search);
             t.IsBackground = true;
             t.Start();
             loadControl1.BringToFront();
@@ -106,7 +106,7 @@ namespace NewArchive
             next.ForeColor = Color.Gray;
         }
 
-        private void bx()
+        private void Search()
         {
             AllSearchSettings aset = new AllSearchSettings();
             SortModes sm = new SortModes();
@@ -188,12 +188,12 @@ namespace NewArchive
 
             if (fsr.Successful)
             {
-                List<ForumsEntry> ae_total = fsr.ForumsEntry;
+                List<ForumsEntry> entries = fsr.ForumsEntry;
 
-                ae_total = Forums.Sort(ae_total, sm.Forums);
+                entries = Forums.Sort(entries, sm.Forums);
 
                 NArchiveHTML.HTML.GeneralConverter gc = new NArchiveHTML.HTML.GeneralConverter(aset.HTMLMainSet, aset.HTMLSet);
-                string[] pages = gc.ToPages(ae_total.ToArray(), section, aset.ResultsPerPage);
+                string[] pages = gc.ToPages(entries.ToArray(), section, aset.ResultsPerPage);
                 treffer = fsr.ForumsEntry.Count;
 
                 if (treffer > 0)

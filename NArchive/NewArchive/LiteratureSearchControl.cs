@@ -33,7 +33,7 @@ namespace NewArchive
             searching = true;
             mainlabel.Text = "";
             treffer = 0;
-            Thread th = new Thread(new ThreadStart(co));
+            Thread th = new Thread(new ThreadStart(Search));
             th.IsBackground = true;
             th.Start();
             loadControl1.BringToFront();
@@ -45,7 +45,7 @@ namespace NewArchive
             archivBrowser1.BringToFront();
             if (treffer == 0) { mainlabel.Text = "Keine Treffer"; archivBrowser1.Empty(); }
         }
-        private void co()
+        private void Search()
         {
             string section = "";
             string[] cat = { "" };

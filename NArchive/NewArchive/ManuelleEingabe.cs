@@ -29,7 +29,7 @@ namespace NewArchive
         private void ComboBox_TextChanged(Object sender, EventArgs e)
         {
             categoriesInSectionsBox1.Section = archivSectionsBox1.Section;
-            imgpr();
+            PreviewPicture();
         }
         private string[] GetPictures()
         {
@@ -51,7 +51,7 @@ namespace NewArchive
                 else
                 {
 
-                    List<string> @return = new List<string>();
+                    List<string> pictures = new List<string>();
                     if (ofd.FileNames != null && ofd.FileNames.Length > 0 && ofd.FileName == picturepath_txt.Text)
                     {
                         foreach (string item in ofd.FileNames)
@@ -62,9 +62,9 @@ namespace NewArchive
                                 filename = Net.GetDefaultPicture(Section, categoriesInSectionsBox1.Categorie, item); 
                                 added.Add(Main.temporary + Section + "/Pictures/" + filename);
                             }
-                            @return.Add(filename);
+                            pictures.Add(filename);
                         }
-                        return @return.ToArray();
+                        return pictures.ToArray();
                     }
                     else if (picturepath_txt.Text != "")
                     {
@@ -542,7 +542,7 @@ namespace NewArchive
                 picturepath_txt.Text = ofd.FileName;
             }
         }
-        public void imgpr()
+        public void PreviewPicture()
         {
             string path = picturepath_txt.Text;
 
@@ -563,7 +563,7 @@ namespace NewArchive
         }
         private void picturepath_txt_TextChanged(object sender, EventArgs e)
         {
-            imgpr();
+            PreviewPicture();
         }
         private void dateControl1_Leave(object sender, EventArgs e)
         {
@@ -593,7 +593,7 @@ namespace NewArchive
             }
             seller_txt.DataSource = s.Distinct().OrderBy(t => t).ToList();
             Set();
-            imgpr();
+            PreviewPicture();
         }
 
         private void button3_Click(object sender, EventArgs e)

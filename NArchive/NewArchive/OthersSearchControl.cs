@@ -63,9 +63,9 @@ namespace NewArchive
                 SortModes sm = default;
                 this.Invoke(new Action(delegate ()
                 {
-                    Form1 userControl = (Form1)Application.OpenForms["Form1"];
-                    aset = userControl.GetAllSearchSettings();
-                    sm = userControl.GetSortModes();
+                    Form1 form1 = (Form1)Application.OpenForms["Form1"];
+                    aset = form1.GetAllSearchSettings();
+                    sm = form1.GetSortModes();
                 }));
                 archivSectionsBox1.Invoke(new Action(delegate ()
                 {
@@ -94,8 +94,8 @@ namespace NewArchive
 
                     List<OthersEntry> others = search.OthersEntry;
                     others = Others.Sort(others, sm.Others);
-                    GeneralConverter disconc = new(aset.HTMLMainSet, aset.HTMLSet);
-                    string[] pages = disconc.ToPages(others.ToArray(), section, aset.ResultsPerPage);
+                    GeneralConverter converter = new(aset.HTMLMainSet, aset.HTMLSet);
+                    string[] pages = converter.ToPages(others.ToArray(), section, aset.ResultsPerPage);
 
 
                     treffer = search.OthersEntry.Count;
