@@ -15,7 +15,7 @@ namespace NewArchive
             this.comboBox2.Section = this.archivSectionsBox1.Section;
             this.archivSectionsBox1.ComboBox.TextChanged += new System.EventHandler(this.ComboBox_TextUpdate);
             this.archivBrowser1.BringToFront();
-            NArchive.Main.EnterHandling eh = new NArchive.Main.EnterHandling(this, new Action(Start));
+            new NArchive.Main.EnterHandling(this, new Action(Start));
         }
         private void ComboBox_TextUpdate(object sender, EventArgs e)
         {

@@ -26,7 +26,7 @@ namespace NewArchive
 
             archivBrowser1.BringToFront();
 
-            Main.EnterHandling eh = new Main.EnterHandling(this, Start);
+            new Main.EnterHandling(this, Start);
         }
 
         private void ComboBox_TextUpdate(object sender, EventArgs e)

@@ -20,7 +20,7 @@ namespace NewArchive
             comboBox2.Section = archivSectionsBox1.Section;
             archivSectionsBox1.ComboBox.TextChanged += ComboBox_TextUpdate;
             archivBrowser1.BringToFront();
-            Main.EnterHandling enter = new Main.EnterHandling(this, Start);
+            new Main.EnterHandling(this, Start);
         }
         void ComboBox_TextUpdate(object sender, EventArgs e)
         {

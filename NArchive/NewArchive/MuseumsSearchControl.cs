@@ -30,7 +30,7 @@ namespace NewArchive
             this.comboBox2.Section = this.archivSectionsBox1.Section;
             this.archivSectionsBox1.ComboBox.TextChanged += ComboBox_TextUpdate;
             this.archivBrowser1.BringToFront();
-          Main.EnterHandling handling = new Main.EnterHandling(this, delegate
+          new Main.EnterHandling(this, delegate
           {
               this.Start();
           });

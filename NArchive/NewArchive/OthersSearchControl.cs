@@ -43,7 +43,7 @@ namespace NewArchive
             comboBox2.Section = archivSectionsBox1.Section;
             archivSectionsBox1.ComboBox.TextChanged += this.ComboBox_TextUpdate;
             archivBrowser1.BringToFront();
-            Main.EnterHandling set = new(this, () => Start());
+            new Main.EnterHandling(this, () => Start());
         }
         private void ComboBox_TextUpdate(object sender, EventArgs e)
         {

@@ -23,7 +23,7 @@ namespace NewArchive
             this.comboBox1.Text = General.All_Sysnonym;
             this.archivSectionsBox1.ComboBox.TextChanged += ComboBox_TextUpdate;
             this.archivBrowser1.BringToFront();
-            var eh = new Main.EnterHandling(this, this.Start);
+            new Main.EnterHandling(this, this.Start);
         }
 
         private void ComboBox_TextUpdate(object sender, EventArgs e)
