@@ -556,7 +556,7 @@ namespace NewArchive
 
             ccfile = NArchive.Main.temporary + section + "/" + folder + "/" + section_txt.Section + categoriesInSectionsBox1.Categorie;
 
-            if (!IOEnvironment.FileX.Exists(ccfile))
+            if (!System.IO.File.Exists(ccfile))
             {
                 dataGridView1.Rows.Clear();
                 ccfile = null;
@@ -573,7 +573,7 @@ namespace NewArchive
                 {
                     Image image;
 
-                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
+                    if (System.IO.File.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
                     {
                         using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0])) image = new Bitmap(file);
                     }
@@ -615,7 +615,7 @@ namespace NewArchive
                 {
                     Image image;
 
-                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
+                    if (System.IO.File.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
                     {
                         using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0])) image = new Bitmap(file);
                     }
@@ -655,7 +655,7 @@ namespace NewArchive
                 {
                     Image image;
 
-                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
+                    if (System.IO.File.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
                     {
                         using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0])) image = new Bitmap(file);
                     }
@@ -693,7 +693,7 @@ namespace NewArchive
                 {
                     Image image;
 
-                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
+                    if (System.IO.File.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
                     {
                         using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0])) image = new Bitmap(file);
                     }
@@ -731,7 +731,7 @@ namespace NewArchive
                 {
                     Image image;
 
-                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
+                    if (System.IO.File.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
                     {
                         using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0])) image = new Bitmap(file);
                     }
@@ -776,7 +776,7 @@ namespace NewArchive
                 {
                     Image image;
 
-                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
+                    if (System.IO.File.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
                     {
                         using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0])) image = new Bitmap(file);
                     }
@@ -821,7 +821,7 @@ namespace NewArchive
                 {
                     Image image;
 
-                    if (NArchive.IOEnvironment.FileX.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
+                    if (System.IO.File.Exists(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0]))
                     {
                         using (Image file = Image.FromFile(NArchive.Main.temporary + section + "/Pictures/" + entry.PicturePath[0])) image = new Bitmap(file);
                     }
@@ -883,7 +883,7 @@ namespace NewArchive
 
             if (!retry)
             {
-                NArchive.IOEnvironment.FileX.WriteAllText(ccfile, "");
+                System.IO.File.WriteAllText(ccfile, "");
             }
 
             if (UsedEditCategorie == Kind.Trade2000 || UsedEditCategorie == Kind.Trade1999)

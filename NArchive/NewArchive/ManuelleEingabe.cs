@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using NArchive;
 using System.IO;
 using System.Threading;
-using static NArchive.IOEnvironment;
 using NArchiveCoding;
 using NArchiveForms;
 
@@ -69,7 +68,7 @@ namespace NewArchive
                     else if (picturepath_txt.Text != "")
                     {
                        
-                        if (FileX.Exists(
+                        if (File.Exists(
                     pictureBox.ImageLocation))
                         {
                             string filename = Path.GetFileName(pictureBox.ImageLocation);
@@ -94,7 +93,7 @@ namespace NewArchive
         }
         public void Save()
         {
-            DirectoryX.CreateDirectory("eset");
+            Directory.CreateDirectory("eset");
             SecureStreamResult s = Main.GetSecureFileStream("eset/r1", 10, 3, FileMode.Create);
             if (!s.Successful) return;
             using (BinaryWriter w = new BinaryWriter(s.FileStream))
@@ -232,7 +231,7 @@ namespace NewArchive
         }
         public void Set()
         {
-            if (!FileX.Exists("eset/r1")) return;
+            if (!File.Exists("eset/r1")) return;
             SecureStreamResult s = Main.GetSecureFileStream("eset/r1", 10, 3, FileMode.Open);
             if (!s.Successful) return;
             using (BinaryReader r = new BinaryReader(s.FileStream))
@@ -450,9 +449,9 @@ namespace NewArchive
             {
                 foreach (var item in added)
                 {
-                    if (FileX.Exists(item))
+                    if (File.Exists(item))
                     {
-                        FileX.Delete(item);
+                        File.Delete(item);
                     }
                 }
                 TempInfoForm i = new TempInfoForm("Der Eintrag konnte nicht archiviert werden! Bitte prüfen sie ihre Eingaben!", 3500);
@@ -546,12 +545,12 @@ namespace NewArchive
         {
             string path = picturepath_txt.Text;
 
-            if (FileX.Exists(path)|| Uri.IsWellFormedUriString(path, UriKind.Absolute))
+            if (File.Exists(path)|| Uri.IsWellFormedUriString(path, UriKind.Absolute))
             {
                 pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
                 pictureBox.ImageLocation = path;
             }
-            else if(FileX.Exists(Main.temporary + Section + "/Pictures/" + picturepath_txt.Text))
+            else if(File.Exists(Main.temporary + Section + "/Pictures/" + picturepath_txt.Text))
             {
                 pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
                 pictureBox.ImageLocation = Main.temporary + Section + "/Pictures/" + path;
